@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Look_camera : MonoBehaviour {
+
+    // Update is called once per frame
+    void Update () {
+        this.transform.LookAt(GameData.gamedata.camera_1.transform);
+    }
+}
