@@ -5,7 +5,7 @@ public class GameSource : MonoBehaviour
 
     public GameObject shengyin;
     public AudioClip[] audioclip;
-    public void playsource(int yin, float yinliang, float deltime)
+    public void playsource(int yin, float yinliang = 1, float deltime = 1)
     {
         if (GameData.gamedata.IS_ShengYin)
         {

@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// 0 means none; other values must stay unique.
+/// </summary>
 public enum YunShi
 {
     无,

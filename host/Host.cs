@@ -1,0 +1,135 @@
+// The start: does what Unity and the scene files would. It registers the scenes, loads scene 0,
+// then runs frames and the typed commands of shared/DESIGN.md (frames, call, set, show, tap, key, scene, quit).
+using System;
+using System.Collections;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Host
+{
+    static bool registered;
+
+    /// <summary>Registers the scene table, forgets every object and loads scene 0.</summary>
+    public static void Start()
+    {
+        if (!registered)
+        {
+            SceneManager.Register(0, "landing", Scenes.Landing);
+            SceneManager.Register(1, "GameStart", Scenes.Menu);
+            registered = true;
+        }
+        Engine.Reset();
+        SceneManager.LoadScene(0);
+    }
+
+    /// <summary>Runs one command line; returns what it prints, or null for quit.</summary>
+    public static string Run(string line)
+    {
+        string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0 || w[0].StartsWith("#")) return "";
+        string rest = w.Length > 2 ? string.Join(" ", w.Skip(2)) : "";
+        switch (w[0])
+        {
+            case "frames":
+                for (int i = int.Parse(w[1]); i > 0 && !Engine.QuitRequested; i--) Engine.Frame();
+                return "";
+            case "call": return Call(w[1], w.Skip(2).ToArray());
+            case "set": Set(w[1], rest); return "";
+            case "show": return Show(w.Length > 1 ? w[1] : null);
+            case "tap":
+                Engine.SetPointer(Num(w[1]), Num(w[2]), true); Engine.Frame();
+                Engine.SetPointer(Num(w[1]), Num(w[2]), false); Engine.Frame();
+                return "";
+            case "key": Engine.PressKey(Enum.Parse<KeyCode>(w[1])); Engine.Frame(); return "";
+            case "scene": SceneManager.LoadScene(int.Parse(w[1])); return "";
+            case "quit": return null;
+        }
+        return "unknown command: " + w[0] + "\n";
+    }
+
+    public static int Main(string[] args)
+    {
+        Console.OutputEncoding = Encoding.UTF8;
+        Start();
+        TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+        string line;
+        while (!Engine.QuitRequested && (line = input.ReadLine()) != null)
+        {
+            string output;
+            try { output = Run(line); }
+            catch (Exception e) { output = "error: " + (e.InnerException ?? e).Message + "\n"; }
+            if (output == null) break;
+            Console.Write(output);
+        }
+        return 0;
+    }
+
+    static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    /// <summary>The active, enabled component of that type (by class name).</summary>
+    public static Component Find(string type)
+    {
+        foreach (GameObject go in Engine.Objects())
+            if (go.activeInHierarchy)
+                foreach (Component c in go.GetComponents<Component>())
+                    if (c.GetType().Name == type && (!(c is Behaviour b) || b.enabled)) return c;
+        throw new ArgumentException("no active " + type);
+    }
+
+    static string Call(string target, string[] args)
+    {
+        int dot = target.LastIndexOf('.');
+        Component c = Find(target.Substring(0, dot));
+        MethodInfo m = c.GetType().GetMethods().First(x => x.Name == target.Substring(dot + 1) && x.GetParameters().Length == args.Length);
+        object[] values = m.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
+        object r = m.Invoke(c, values);
+        if (r is IEnumerator e) { ((MonoBehaviour)c).StartCoroutine(e); return ""; }
+        return m.ReturnType == typeof(void) ? "" : r + "\n";
+    }
+
+    static void Set(string path, string value)
+    {
+        string[] p = path.Split('.');
+        object o = Find(p[0]);
+        for (int i = 1; i < p.Length - 1; i++) o = Member(o.GetType(), p[i]).get(o);
+        var last = Member(o.GetType(), p[p.Length - 1]);
+        last.set(o, Convert(value, last.type));
+    }
+
+    static (Type type, Func<object, object> get, Action<object, object> set) Member(Type t, string name)
+    {
+        const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+        for (; t != null; t = t.BaseType)
+        {
+            PropertyInfo pi = t.GetProperty(name, all | BindingFlags.DeclaredOnly);
+            if (pi != null) return (pi.PropertyType, pi.GetValue, pi.SetValue);
+            FieldInfo fi = t.GetField(name, all | BindingFlags.DeclaredOnly);
+            if (fi != null) return (fi.FieldType, fi.GetValue, fi.SetValue);
+        }
+        throw new ArgumentException("no member " + name);
+    }
+
+    static object Convert(string s, Type t)
+    {
+        if (t == typeof(string)) return s;
+        if (t.IsEnum) return Enum.Parse(t, s);
+        return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+    }
+
+    static string Show(string type)
+    {
+        var sb = new StringBuilder();
+        var texts = type == null
+            ? Engine.Objects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Text>())
+            : Find(type).GetComponentsInChildren<Text>();
+        foreach (Text t in texts)
+            if (t.gameObject.activeInHierarchy) sb.Append(t.name).Append(": ").Append(t.text).Append('\n');
+        return sb.ToString();
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>Starts the game through the host, with its own PlayerPrefs folder and the server stand-in.</summary>
+    public static class Run
+    {
+        static GameServer server;
+        static string address;
+
+        public static GameServer Server
+        {
+            get
+            {
+                if (server == null)
+                {
+                    var l = new TcpListener(IPAddress.Loopback, 0);
+                    l.Start();
+                    int port = ((IPEndPoint)l.LocalEndpoint).Port;
+                    l.Stop();
+                    server = new GameServer(port);
+                    address = "http://127.0.0.1:" + port;
+                }
+                return server;
+            }
+        }
+
+        /// <summary>A fresh start of the game: scene 0 loaded, nothing run yet.</summary>
+        public static void Start(string platform = "LinuxPlayer", bool online = true, Action<GameServer> before = null)
+        {
+            Environment.SetEnvironmentVariable("GAME_DATA", Directory.CreateTempSubdirectory("game").FullName);
+            Environment.SetEnvironmentVariable("GAME_PLATFORM", platform);
+            Environment.SetEnvironmentVariable("GAME_SERVER", online ? (Server != null ? address : null) : null);
+            lock (Server) { Server.saves.Clear(); Server.bindings.Clear(); }
+            TD_static.IS_denglu = false;
+            before?.Invoke(Server);
+            Host.Start();
+        }
+
+        public static string Do(params string[] lines)
+        {
+            string output = "";
+            foreach (string line in lines) output += Host.Run(line);
+            return output;
+        }
+
+        public static T Get<T>() where T : Component { return (T)Host.Find(typeof(T).Name); }
+    }
+}
