@@ -51,7 +51,7 @@ public static class Scenes
         l.banben = "1";
         l.banben_shu = 1;
         Fill(l);
-        l.siyinbaohu.onValueChanged.AddListener(on => { l.siyin_text(); l.setsiyin(); });
+        l.siyinbaohu.onValueChanged.AddListener(on => { l.siyin_text(); l.setsiyin(); l.Button_Init(); });
         l.siyin_win.SetActive(false);
         l.exit_win.SetActive(false);
         l.win_jcdcl.SetActive(false);

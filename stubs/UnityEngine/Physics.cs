@@ -145,23 +145,39 @@ namespace UnityEngine
             return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
         }
 
-        static bool Overlap(Collider a, Collider b)
+        // a collider's world shape, taken once per physics step
+        struct Shape
         {
-            if (a is SphereCollider s) return (b.Closest(s.WorldCenter) - s.WorldCenter).magnitude <= s.WorldRadius;
-            if (b is SphereCollider) return Overlap(b, a);
-            var ba = (BoxCollider)a; var bb = (BoxCollider)b;
-            return SeparatedOnAxes(ba, bb) == false && SeparatedOnAxes(bb, ba) == false;
+            public Vector3 c, half; public Quaternion q; public float r; public bool sphere;
+            public Shape(Collider col)
+            {
+                c = col.WorldCenter; q = col.transform.rotation; r = col.BoundRadius;
+                sphere = col is SphereCollider; half = sphere ? Vector3.zero : ((BoxCollider)col).Half;
+            }
+            public Vector3 Closest(Vector3 p)
+            {
+                if (sphere) { var d = p - c; return d.magnitude <= r ? p : c + d.normalized * r; }
+                var l = Quaternion.Inverse(q) * (p - c);
+                l = new Vector3(Mathf.Clamp(l.x, -half.x, half.x), Mathf.Clamp(l.y, -half.y, half.y), Mathf.Clamp(l.z, -half.z, half.z));
+                return c + q * l;
+            }
         }
-        static bool SeparatedOnAxes(BoxCollider a, BoxCollider b)
+
+        static bool Overlap(Shape a, Shape b)
         {
-            var qa = a.transform.rotation; var qb = b.transform.rotation; var ha = a.Half; var hb = b.Half;
-            var d = b.WorldCenter - a.WorldCenter;
-            Vector3[] ax = { qa * Vector3.right, qa * Vector3.up, qa * Vector3.forward }, bx = { qb * Vector3.right, qb * Vector3.up, qb * Vector3.forward };
+            if (a.sphere) return b.sphere || (b.Closest(a.c) - a.c).sqrMagnitude <= a.r * a.r;
+            if (b.sphere) return Overlap(b, a);
+            return !Separated(a, b) && !Separated(b, a);
+        }
+        static bool Separated(Shape a, Shape b)
+        {
+            var d = b.c - a.c;
+            Vector3[] ax = { a.q * Vector3.right, a.q * Vector3.up, a.q * Vector3.forward }, bx = { b.q * Vector3.right, b.q * Vector3.up, b.q * Vector3.forward };
             for (int i = 0; i < 3; i++)
             {
                 float rb = 0;
-                for (int j = 0; j < 3; j++) rb += Math.Abs(Vector3.Dot(bx[j], ax[i])) * hb[j];
-                if (Math.Abs(Vector3.Dot(d, ax[i])) > ha[i] + rb) return true;
+                for (int j = 0; j < 3; j++) rb += Math.Abs(Vector3.Dot(bx[j], ax[i])) * b.half[j];
+                if (Math.Abs(Vector3.Dot(d, ax[i])) > a.half[i] + rb) return true;
             }
             return false;
         }
@@ -182,19 +198,20 @@ namespace UnityEngine
         internal static void StepTriggers()
         {
             var cols = Live(AllLayers).ToArray();
-            var centers = cols.Select(c => c.WorldCenter).ToArray();
-            var radii = cols.Select(c => c.BoundRadius).ToArray();
+            var shapes = cols.Select(c => new Shape(c)).ToArray();
+            var gos = cols.Select(c => (object)c.go).ToArray();
             var byId = cols.ToDictionary(c => c.id);
             var now = new HashSet<long>();
             var entered = new List<(Collider, Collider)>();
+            var rec = cols.Select(Receives).ToArray();
             for (int i = 0; i < cols.Length; i++)
             {
-                if (!Receives(cols[i])) continue;
+                if (!rec[i]) continue;
                 for (int j = 0; j < cols.Length; j++)
                 {
-                    if (i == j || cols[i].go == cols[j].go) continue;
-                    float r = radii[i] + radii[j];
-                    if ((centers[i] - centers[j]).sqrMagnitude > r * r || !Overlap(cols[i], cols[j])) continue;
+                    if (rec[j] && j <= i || gos[i] == gos[j]) continue;
+                    float r = shapes[i].r + shapes[j].r;
+                    if ((shapes[i].c - shapes[j].c).sqrMagnitude > r * r || !Overlap(shapes[i], shapes[j])) continue;
                     int lo = Math.Min(cols[i].id, cols[j].id), hi = Math.Max(cols[i].id, cols[j].id);
                     long key = ((long)lo << 32) | (uint)hi;
                     if (now.Add(key) && !touching.Contains(key)) entered.Add((cols[i], cols[j]));

@@ -55,6 +55,83 @@ namespace Game.Tests
             Assert.Contains("... 进入游戏(local-user) ...", Run.Do("show"));
             Run.Do("call landing.button_out_denglu", "frames 20");
             Assert.Contains("denglu_text: 未登陆", Run.Do("show"));
+            Run.Do("set landing.save_xianshi.text 1", "call landing.button_test");
+            Assert.Equal("1:1/False", Run.Get<landing>().test.text);
+        }
+    
+        static string SaveOf(string uid, int gamebi = 0)
+        {
+            IOHelper.SetData("t", new GAMEDATASAVE { user_id = uid, gamebi = gamebi });
+            return PlayerPrefs.GetString("t");
+        }
+
+        [Fact]
+        public void CloudSaveTimeAndRestoreRefuseAnotherAccountsSave()
+        {
+            Run.Start("Android");
+            PlayerPrefs.SetInt("siyin_s_2", 1);
+            Run.Do("frames 2", "call landing.button_denglu", "call landing.get_save_time", "frames 1");
+            landing l = Run.Get<landing>();
+            Assert.Equal("暂无存档", l.save_time.text);
+            Assert.False(l.huifu_save.interactable);
+
+            Run.Server.saves["local-user"] = new[] { SaveOf("someone-else"), "2026-12-01 08:00:00" };
+            Run.Do("call landing.get_save_time", "call landing.button_huifu", "frames 1");
+            Assert.Equal("2026-12-01 08:00:00", l.save_time.text);
+            Assert.True(l.huifu_save.interactable);
+            Assert.Equal("网络存档异常!!", l.loading_text.text);
+            Assert.False(PlayerPrefs.HasKey("local-user"));
+
+            string mine = SaveOf("local-user", 7);
+            Run.Server.saves["local-user"][0] = mine;
+            PlayerPrefs.SetString("local-userzhandou_save", "old battle");
+            Run.Do("call landing.button_huifu", "frames 1");
+            Assert.Equal("网络存档已覆盖!!", l.loading_text.text);
+            Assert.Equal(mine, PlayerPrefs.GetString("local-user"));
+            Assert.False(PlayerPrefs.HasKey("local-userzhandou_save"));
+        }
+
+        [Fact]
+        public void OldSaveMovesToTheAccountAndUploadsUnlessItLooksCheated()
+        {
+            Run.Start("Android");
+            PlayerPrefs.SetInt("siyin_s_2", 1);
+            PlayerPrefs.SetString("GAMEDATASAVE", SaveOf(""));
+            Run.Do("frames 2", "call landing.button_denglu", "frames 20");
+            landing l = Run.Get<landing>();
+            Assert.True(l.win_jcdcl.activeSelf);
+            Run.Do("call landing.button_jcdcl", "frames 2");
+            Assert.Equal("网络保存成功", l.loading_text.text);
+            Assert.False(PlayerPrefs.HasKey("GAMEDATASAVE"));
+            Assert.Equal(SystemInfo.deviceUniqueIdentifier, Run.Server.bindings["local-user"]);
+            var saved = (GAMEDATASAVE)IOHelper.yz_save(Run.Server.saves["local-user"][0], typeof(GAMEDATASAVE));
+            Assert.Equal("local-user", saved.user_id);
+
+            Run.Server.saves.Clear();
+            Run.Get<landing>().wangluo_save(new GAMEDATASAVE { user_id = "local-user", gamebi = 6000 });
+            Run.Do("frames 2");
+            Assert.Equal("数据异常.", l.loading_text.text);
+            Assert.Empty(Run.Server.saves);
+        }
+
+        [Fact]
+        public void EnterTheGameOpensTheMenuWithTheOfflineSave()
+        {
+            Run.Start();
+            PlayerPrefs.SetInt("siyin_s_2", 1);
+            Run.Do("frames 12", "call landing.button_go_game", "frames 3");
+            Assert.Equal("GAMEDATASAVE", TD_static.gameid);
+            Assert.Contains("uid_text: ID:[GAMEDATASAVE]", Run.Do("show GameStart"));
+        }
+
+        [Fact]
+        public void BackKeyOpensTheExitWindowAndTuiQuits()
+        {
+            Run.Start("Android");
+            Run.Do("frames 2", "key Escape");
+            Assert.True(Run.Get<landing>().exit_win.activeSelf);
+            Run.Do("call landing.tui");
+            Assert.True(Engine.QuitRequested);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_PLATFORM", platform);
             Environment.SetEnvironmentVariable("GAME_SERVER", online ? (Server != null ? address : null) : null);
             lock (Server) { Server.saves.Clear(); Server.bindings.Clear(); }
-            TD_static.IS_denglu = false;
+            TD_static.IS_denglu = TD_static.IS_ini = false; // a fresh process
             before?.Invoke(Server);
             Host.Start();
         }
