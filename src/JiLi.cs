@@ -1,37 +1,7 @@
-using UnityEngine;
-
 /// <summary>
 /// 指挥建筑 激励：攻速+10%/级
 /// </summary>
-public class JiLi : MonoBehaviour {
-    public float dle;
-    public float jiacheng;
-    TaData tadata;
-    GameObject texiao;
-    // Use this for initialization
-    void Start () {
-        tadata = GetComponent<TaData>();
-        jiacheng = 1+TD_static.jili * 0.1f;
-        dle = 30 + TD_static.jili * 3;
-        tadata.jili = this;
-        Vector3 pos = tadata.paotai.position;
-        pos.y += 9;
-        texiao = GameData.gamedata.chu_GameObject(GameData.gamedata.Texiao_on[18], pos, tadata.paotai.rotation);
-        texiao.transform.parent = tadata.paotai;
-        texiao.GetComponent<texiao>().NEW(gameObject,true);
-        GameData.gamedata.gamesource.playsource(12, 1f, 3f);
-    }
-
-    // Update is called once per frame
-    void Update () {
-        if (!GameData.gamedata.Game_stop)
-        {
-            dle -= Time.deltaTime * UI_BIANSU.SU;
-        }
-        if(0>dle)
-        {
-            texiao.GetComponent<texiao>().Del();
-            Destroy(this);
-        }
-    }
+public class JiLi : ZhiHui_BUFF {
+    protected override int dengji { get { return TD_static.jili; } }
+    protected override void fang(TaData ta) { ta.jili = this; }
 }

@@ -124,9 +124,9 @@ public partial class JiNeng
         foreach (Collider c in Physics.OverlapSphere(tadata.transform.position, tadata.zong_fanwei, 1 << 8))
             if (c.tag == "Ta")
                 youjun.Add(c.GetComponent<TaData>());
-        GameData.gamedata.StartCoroutine(tuhao_buff(youjun, 20 + 10 * lv + (int)(tadata.zong_jineng / 40), 60 * lv));
+        GameData.gamedata.StartCoroutine(tuhao_buff(youjun, (20 + 10 * lv + tadata.zong_jineng / 40) / 100f, 60 * lv));
     }
-    IEnumerator tuhao_buff(List<TaData> youjun, int jc, float time)
+    IEnumerator tuhao_buff(List<TaData> youjun, float jc, float time)   //jc: 光环加成(0.3 = 30%)
     {
         foreach (TaData ta in youjun) { ta.Guanghuan_gongji += jc; ta.Guanghuan_jineng += jc; ta.NEW(); }
         yield return new WaitForSeconds(time);

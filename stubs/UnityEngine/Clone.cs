@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
 
-        public static T Instantiate<T>(T original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot) where T : Object
+        public static T Instantiate<T>(T original, Transform parent, Vector3? pos, Quaternion? rot) where T : Object
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             if (original is GameObject || original is Component)
@@ -24,7 +24,7 @@ namespace UnityEngine
                 var st = srcGo.transform;
                 if (parent != null) { root.transform.parentT = parent; parent.children.Add(root.transform); }
                 if (pos.HasValue) { root.transform.position = pos.Value; root.transform.rotation = rot.Value; }
-                else if (parent == null || worldStays) { root.transform.position = st.position; root.transform.rotation = st.rotation; }
+                else if (parent == null) { root.transform.position = st.position; root.transform.rotation = st.rotation; }
                 foreach (var kv in map.ToList())
                     if (kv.Key is Component c && !(c is Transform)) CopyFields(c, kv.Value, map, 0);
                 if (root.Live) Engine.Activate(root);
@@ -37,13 +37,13 @@ namespace UnityEngine
 
         static GameObject Make(GameObject s, Dictionary<object, object> map)
         {
-            var d = new GameObject(s.name) { tag = s.tag, layer = s.layer, isStatic = s.isStatic };
+            var d = new GameObject(s.name) { tag = s.tag, layer = s.layer };
             d.activeSelfFlag = s.activeSelfFlag;
             map[s] = d;
             RectTransform st = (RectTransform)s.transform, dt = (RectTransform)d.transform;
             map[st] = dt;
             dt.localPosition = st.localPosition; dt.localRotation = st.localRotation; dt.localScale = st.localScale;
-            dt.sizeDelta = st.sizeDelta; dt.anchorMin = st.anchorMin; dt.anchorMax = st.anchorMax; dt.pivot = st.pivot;
+            dt.sizeDelta = st.sizeDelta; dt.pivot = st.pivot;
             foreach (var c in s.comps)
             {
                 if (c is Transform || c.destroyed) continue;
@@ -73,7 +73,7 @@ namespace UnityEngine
                 bool own = Engine.IsEngineType(t);
                 foreach (var f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType)) continue;
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType)) continue;
                     if (!own && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (!Serializable(f.FieldType)) continue;
                     list.Add(f);
@@ -91,7 +91,7 @@ namespace UnityEngine
                       : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
             if (elem != null) return !elem.IsArray && !(elem.IsGenericType && elem.GetGenericTypeDefinition() == typeof(List<>)) && Serializable(elem);
             if (t.IsAbstract || t.IsInterface || typeof(Delegate).IsAssignableFrom(t) || t.Assembly == typeof(object).Assembly) return false;
-            return t.IsSerializable;
+            return t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         static void CopyFields(object src, object dst, Dictionary<object, object> map, int depth)

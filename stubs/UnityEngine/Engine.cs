@@ -67,11 +67,10 @@ namespace UnityEngine
                 foreach (var a in components.OfType<AI.NavMeshAgent>().ToArray())
                     if (!a.destroyed && a.enabled && a.go.Live) a.Step(Time.deltaTime);
                 RunInvokes();
-                RunRoutines(false);
+                RunRoutines();
                 Phase("LateUpdate");
-                RunRoutines(true);
-                var due = destroyQueue.Where(d => d.Value < 0 || d.Value <= Time.t + 1e-6).ToList();
-                destroyQueue.RemoveAll(d => due.Contains(d));
+                var due = destroyQueue.Where(d => d.Value <= Time.t + 1e-6).ToList();
+                destroyQueue.RemoveAll(d => d.Value <= Time.t + 1e-6);
                 foreach (var d in due) DestroyNow(d.Key);
                 SceneManager.EndOfFrame();
                 Input.EndFrame();
@@ -260,7 +259,7 @@ namespace UnityEngine
         {
             if (!(b is MonoBehaviour m)) return;
             var r = Call(m, msg, arg, false);
-            if (r is IEnumerator e && m.go.Live) StartRoutine(m, e, null);
+            if (r is IEnumerator e && m.go.Live) StartRoutine(m, e);
         }
 
         internal static object Call(MonoBehaviour m, string name, object arg, bool mustExist)
@@ -278,7 +277,8 @@ namespace UnityEngine
         internal static void LogException(Exception e)
         {
             while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-            Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+            var trace = (e.StackTrace ?? "").Split('\n').Where(l => !l.Contains("System.Reflection.") && !l.Contains("InvokeStub_"));
+            Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + string.Join("\n", trace));
         }
 
         // ---- invokes ----
@@ -300,7 +300,7 @@ namespace UnityEngine
         }
 
         // ---- coroutines ----
-        internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator e, string methodName)
+        internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator e)
         {
             if (e == null) return null;
             if (!owner.go.Live)
@@ -308,7 +308,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var r = new Routine { owner = owner, root = e, methodName = methodName };
+            var r = new Routine { owner = owner, root = e };
             r.stack.Push(e);
             r.handle = new Coroutine { routine = r };
             routines.Add(r);
@@ -353,24 +353,20 @@ namespace UnityEngine
             switch (r.wait)
             {
                 case WaitForSeconds w: return Time.t + 1e-6 >= r.waitStart + w.seconds;
-                case WaitForSecondsRealtime w: return Time.t + 1e-6 >= r.waitStart + w.seconds;
                 case Coroutine c: return c.routine.done;
                 case WWW w: return w.isDone;
                 case AsyncOperation a: return a.isDone;
-                case CustomYieldInstruction c: return !c.keepWaiting;
                 default: return true;
             }
         }
 
-        static void RunRoutines(bool endOfFrame)
+        static void RunRoutines()
         {
             foreach (var r in routines.ToArray())
             {
                 if (r.done) continue;
-                if (r.owner.destroyed || !r.owner.go.Live) { r.done = true; continue; }
-                bool eof = r.wait is WaitForEndOfFrame;
-                if (eof != endOfFrame) continue;
-                if (eof ? r.yieldFrame <= Time.frameCount : Ready(r)) Step(r);
+                if (r.owner.destroyed || !r.owner.go.Live) r.done = true;
+                else if (Ready(r)) Step(r);
             }
             routines.RemoveAll(r => r.done);
         }
@@ -380,7 +376,6 @@ namespace UnityEngine
     {
         public MonoBehaviour owner;
         public IEnumerator root;
-        public string methodName;
         public readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         public Coroutine handle;
         public object wait;

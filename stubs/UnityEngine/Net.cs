@@ -12,10 +12,8 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
-        LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
+        OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13
     }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -27,9 +25,6 @@ namespace UnityEngine
                 return !string.IsNullOrEmpty(s) && Enum.TryParse(s, out RuntimePlatform p) ? p : RuntimePlatform.LinuxPlayer;
             }
         }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
         public static string persistentDataPath
         {
             get
@@ -41,16 +36,7 @@ namespace UnityEngine
             }
         }
         public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
-        public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
-        public static string version { get { return "1.0"; } }
-        public static string productName { get { return "Game"; } }
-        public static string identifier { get { return "com.game"; } }
         public static int targetFrameRate = -1;
-        public static bool runInBackground;
-        public static NetworkReachability internetReachability
-        {
-            get { return string.IsNullOrEmpty(WWW.Server) ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; }
-        }
         public static void Quit() { Engine.QuitRequested = true; }
         public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
     }
@@ -65,9 +51,6 @@ namespace UnityEngine
                     return Convert.ToHexString(sha.ComputeHash(Encoding.UTF8.GetBytes(Environment.MachineName))).ToLowerInvariant();
             }
         }
-        public static string deviceModel { get { return "PC"; } }
-        public static string deviceName { get { return Environment.MachineName; } }
-        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
     }
 
     public static class PlayerPrefs
@@ -114,8 +97,7 @@ namespace UnityEngine
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
         public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString(CultureInfo.InvariantCulture)); }
-        public Dictionary<string, string> headers { get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; } }
-        public byte[] data
+        internal byte[] data
         {
             get
             {
@@ -136,21 +118,16 @@ namespace UnityEngine
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         internal static string Server { get { return Environment.GetEnvironmentVariable("GAME_SERVER"); } }
 
-        public string url { get; private set; }
         public string error { get; private set; }
         public byte[] bytes { get; private set; } = new byte[0];
         public string text { get; private set; } = "";
         public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
-        public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
 
         public WWW(string url) { Run(url, null); }
         public WWW(string url, WWWForm form) { Run(url, form); }
-        public WWW(string url, byte[] postData) { Run(url, postData); }
 
-        void Run(string u, object post)
+        void Run(string u, WWWForm post)
         {
-            url = u;
             try
             {
                 int scheme = u.IndexOf("://", StringComparison.Ordinal);
@@ -179,17 +156,17 @@ namespace UnityEngine
             }
         }
 
-        void Http(string address, object post)
+        void Http(string address, WWWForm post)
         {
             var req = new HttpRequestMessage(post == null ? HttpMethod.Get : HttpMethod.Post, address);
-            if (post is WWWForm f) req.Content = new ByteArrayContent(f.data);
-            else if (post is byte[] b) req.Content = new ByteArrayContent(b);
-            if (req.Content != null) req.Content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded") { CharSet = "utf-8" };
+            if (post != null)
+            {
+                req.Content = new ByteArrayContent(post.data);
+                req.Content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded") { CharSet = "utf-8" };
+            }
             using (var resp = client.Send(req))
             {
                 var body = resp.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
-                foreach (var h in resp.Headers) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
-                responseHeaders["STATUS"] = "HTTP/1.1 " + (int)resp.StatusCode + " " + resp.ReasonPhrase;
                 SetBody(body);
                 if (!resp.IsSuccessStatusCode) error = (int)resp.StatusCode + " " + resp.ReasonPhrase;
             }
@@ -203,5 +180,4 @@ namespace UnityEngine
 
         public void Dispose() { }
     }
-
 }

@@ -10,41 +10,25 @@ namespace UnityEngine
         public int value;
         public static implicit operator int(LayerMask m) { return m.value; }
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-        public static int NameToLayer(string name) { return Array.IndexOf(names, name); }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
-        public static int GetMask(params string[] layers) { int m = 0; foreach (var l in layers) { int i = NameToLayer(l); if (i >= 0) m |= 1 << i; } return m; }
     }
 
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point, normal;
+        public Vector3 point;
         public float distance;
         public Transform transform { get { return collider ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider ? collider.attachedRigidbody : null; } }
-    }
-
-    public class Rigidbody : Component
-    {
-        public bool isKinematic, useGravity = true;
-        public Vector3 velocity;
-        public float mass = 1f;
     }
 
     public abstract class Collider : Component
     {
         static int ids;
         internal readonly int id = ids++;
-        public bool enabled = true, isTrigger;
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+        public bool enabled = true;
         public Vector3 center;
         internal bool Active { get { return enabled && !destroyed && go.Live; } }
         internal Vector3 WorldCenter { get { return transform.TransformPoint(center); } }
         internal abstract float BoundRadius { get; }
-        public Bounds bounds { get { float r = BoundRadius; return new Bounds(WorldCenter, new Vector3(r, r, r) * 2f); } }
-        public Vector3 ClosestPoint(Vector3 p) { return Closest(p); }
-        internal abstract Vector3 Closest(Vector3 p);
         internal abstract float RayHit(Ray ray);
     }
 
@@ -56,11 +40,6 @@ namespace UnityEngine
             get { var s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); }
         }
         internal override float BoundRadius { get { return WorldRadius; } }
-        internal override Vector3 Closest(Vector3 p)
-        {
-            var c = WorldCenter; var d = p - c; float r = WorldRadius;
-            return d.magnitude <= r ? p : c + d.normalized * r;
-        }
         internal override float RayHit(Ray ray)
         {
             var c = WorldCenter; float r = WorldRadius;
@@ -72,24 +51,11 @@ namespace UnityEngine
         }
     }
 
-    // used as a sphere of its radius
-    public class CapsuleCollider : SphereCollider
-    {
-        public float height = 2f;
-        public int direction = 1;
-    }
-
     public class BoxCollider : Collider
     {
         public Vector3 size = Vector3.one;
         internal Vector3 Half { get { var s = Vector3.Scale(size, transform.lossyScale) * 0.5f; return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)); } }
         internal override float BoundRadius { get { return Half.magnitude; } }
-        internal override Vector3 Closest(Vector3 p)
-        {
-            var c = WorldCenter; var h = Half; var q = transform.rotation; var l = Quaternion.Inverse(q) * (p - c);
-            l = new Vector3(Mathf.Clamp(l.x, -h.x, h.x), Mathf.Clamp(l.y, -h.y, h.y), Mathf.Clamp(l.z, -h.z, h.z));
-            return c + q * l;
-        }
         internal override float RayHit(Ray ray)
         {
             var q = Quaternion.Inverse(transform.rotation); var h = Half;
@@ -109,7 +75,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int AllLayers = -1, DefaultRaycastLayers = -5;
+        const int AllLayers = -1;
         internal static HashSet<long> touching = new HashSet<long>();
 
         static IEnumerable<Collider> Live(int mask)
@@ -120,11 +86,9 @@ namespace UnityEngine
         public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
         {
-            return Live(layerMask).Where(c => (c.Closest(position) - position).sqrMagnitude <= radius * radius).ToArray();
+            return Live(layerMask).Where(c => (new Shape(c).Closest(position) - position).sqrMagnitude <= radius * radius).ToArray();
         }
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = new RaycastHit();
@@ -137,12 +101,7 @@ namespace UnityEngine
             if (!hitInfo.collider) return false;
             hitInfo.distance = best;
             hitInfo.point = ray.GetPoint(best);
-            hitInfo.normal = (hitInfo.point - hitInfo.collider.WorldCenter).normalized;
             return true;
-        }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
-        {
-            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
         }
 
         // a collider's world shape, taken once per physics step
@@ -185,22 +144,21 @@ namespace UnityEngine
         static bool Receives(Collider c)
         {
             foreach (var m in c.go.comps)
-                if (m is MonoBehaviour && (Engine.FindMethod(m.GetType(), "OnTriggerEnter") != null || Engine.FindMethod(m.GetType(), "OnTriggerExit") != null)) return true;
+                if (m is MonoBehaviour && Engine.FindMethod(m.GetType(), "OnTriggerEnter") != null) return true;
             return false;
         }
 
-        static void Tell(Collider self, Collider other, string msg)
+        static void Tell(Collider self, Collider other)
         {
-            foreach (var m in self.go.comps.ToArray()) if (m is MonoBehaviour mb && !mb.destroyed) Engine.Call(mb, msg, other, false);
+            foreach (var m in self.go.comps.ToArray()) if (m is MonoBehaviour mb && !mb.destroyed) Engine.Call(mb, "OnTriggerEnter", other, false);
         }
 
-        // called once per physics step
+        // called once per physics step: OnTriggerEnter for each pair that begins to overlap
         internal static void StepTriggers()
         {
             var cols = Live(AllLayers).ToArray();
             var shapes = cols.Select(c => new Shape(c)).ToArray();
             var gos = cols.Select(c => (object)c.go).ToArray();
-            var byId = cols.ToDictionary(c => c.id);
             var now = new HashSet<long>();
             var entered = new List<(Collider, Collider)>();
             var rec = cols.Select(Receives).ToArray();
@@ -217,27 +175,17 @@ namespace UnityEngine
                     if (now.Add(key) && !touching.Contains(key)) entered.Add((cols[i], cols[j]));
                 }
             }
-            var left = touching.Where(k => !now.Contains(k)).ToList();
             touching = now;
             foreach (var (a, b) in entered)
             {
-                if (a.Active && b.Active) Tell(a, b, "OnTriggerEnter");
-                if (a.Active && b.Active) Tell(b, a, "OnTriggerEnter");
-            }
-            foreach (var k in left)
-            {
-                if (byId.TryGetValue((int)(k >> 32), out var a) && byId.TryGetValue((int)(uint)k, out var b) && a.Active && b.Active)
-                { Tell(a, b, "OnTriggerExit"); Tell(b, a, "OnTriggerExit"); }
+                if (a.Active && b.Active) Tell(a, b);
+                if (a.Active && b.Active) Tell(b, a);
             }
         }
     }
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f, orthographicSize = 5f, depth, nearClipPlane = 0.3f, farClipPlane = 1000f;
-        public bool orthographic;
-        public Color backgroundColor;
-        public int cullingMask = -1;
         public static Camera main
         {
             get
@@ -249,7 +197,6 @@ namespace UnityEngine
         // the camera looks straight down: a screen point (x, y) is the world point (x, z = y)
         public Ray ScreenPointToRay(Vector3 p) { return new Ray(new Vector3(p.x, 1000f, p.y), Vector3.down); }
         public Vector3 WorldToScreenPoint(Vector3 w) { return new Vector3(w.x, w.z, 1000f - w.y); }
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return new Vector3(p.x, 1000f - p.z, p.y); }
     }
 }
 
@@ -257,14 +204,10 @@ namespace UnityEngine.AI
 {
     public class NavMeshAgent : Behaviour
     {
-        public float speed = 3.5f, angularSpeed = 120f, acceleration = 8f, stoppingDistance, radius = 0.5f, height = 2f, baseOffset;
-        public bool autoBraking = true, updatePosition = true, updateRotation = true;
+        public float speed = 3.5f, stoppingDistance;
         public bool isStopped;
-        public bool hasPath { get; private set; }
-        public bool pathPending { get { return false; } }
-        public bool isOnNavMesh { get { return isActiveAndEnabled; } }
-        public Vector3 velocity { get; set; }
-        Vector3 dest;
+        [NonSerialized] bool hasPath;
+        [NonSerialized] Vector3 dest;
         public Vector3 destination { get { return hasPath ? dest : transform.position; } set { SetDestination(value); } }
         public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, dest) : 0f; } }
         public bool SetDestination(Vector3 target)
@@ -272,32 +215,28 @@ namespace UnityEngine.AI
             if (!isActiveAndEnabled) { Debug.LogError("\"SetDestination\" can only be called on an active agent that has been placed on a NavMesh."); return false; }
             dest = target; hasPath = true; return true;
         }
-        public void ResetPath() { hasPath = false; velocity = Vector3.zero; }
-        public bool Warp(Vector3 position) { transform.position = position; ResetPath(); return true; }
-        public void Move(Vector3 offset) { transform.position += offset; }
+        public void ResetPath() { hasPath = false; }
         internal override void OnEngineDisable() { ResetPath(); }
         internal void Step(float dt)
         {
-            if (!hasPath || isStopped) { velocity = Vector3.zero; return; }
+            if (!hasPath || isStopped) return;
             var d = dest - transform.position; float dist = d.magnitude;
-            if (dist <= Math.Max(stoppingDistance, 1e-4f)) { velocity = Vector3.zero; return; }
+            if (dist <= Math.Max(stoppingDistance, 1e-4f)) return;
             var dir = d / dist;
-            velocity = dir * speed;
-            if (updatePosition) transform.position += dir * Math.Min(speed * dt, dist);
+            transform.position += dir * Math.Min(speed * dt, dist);
             var flat = new Vector3(dir.x, 0, dir.z);
-            if (updateRotation && flat.sqrMagnitude > 1e-6f) transform.rotation = Quaternion.LookRotation(flat);
+            if (flat.sqrMagnitude > 1e-6f) transform.rotation = Quaternion.LookRotation(flat);
         }
     }
 
-    public enum NavMeshBuildSourceShape { Mesh = 0, Terrain = 1, Box = 2, Sphere = 3, Capsule = 4, ModifierBox = 5 }
+    public enum NavMeshBuildSourceShape { Mesh = 0, Terrain = 1 }
 
+    // a plain holder: nothing in the game builds a NavMesh from these
     public struct NavMeshBuildSource
     {
         public NavMeshBuildSourceShape shape;
         public Object sourceObject;
         public Matrix4x4 transform;
         public int area;
-        public Vector3 size;
-        public Component component;
     }
 }

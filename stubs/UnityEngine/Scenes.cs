@@ -11,7 +11,6 @@ namespace UnityEngine
         public float progress { get; internal set; }
         public bool isDone { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 }
 
@@ -23,8 +22,6 @@ namespace UnityEngine.SceneManagement
     {
         public int buildIndex { get; internal set; }
         public string name { get; internal set; }
-        public bool isLoaded { get { return buildIndex >= 0; } }
-        public bool IsValid() { return buildIndex >= 0; }
     }
 
     public static partial class SceneManager
@@ -33,12 +30,9 @@ namespace UnityEngine.SceneManagement
         static readonly List<AsyncOperation> ops = new List<AsyncOperation>();
         static Scene active = new Scene { buildIndex = -1, name = "" };
         static int pending = -1;
-        internal static double loadTime;
 
         public static void Register(int buildIndex, string name, Action build) { table[buildIndex] = new KeyValuePair<string, Action>(name, build); }
 
-        public static int sceneCountInBuildSettings { get { return table.Count; } }
-        public static int sceneCount { get { return active.buildIndex >= 0 ? 1 : 0; } }
         public static Scene GetActiveScene() { return active; }
 
         static bool Known(int index)
@@ -47,20 +41,13 @@ namespace UnityEngine.SceneManagement
             Debug.LogError("Scene with build index: " + index + " couldn't be loaded because it has not been added to the build settings.");
             return false;
         }
-        static int IndexOf(string name)
-        {
-            foreach (var kv in table) if (kv.Value.Key == name) return kv.Key;
-            Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings.");
-            return -1;
-        }
 
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode)
+        // called during a frame, the load takes effect at the end of that frame; called by the host, at once
+        public static void LoadScene(int sceneBuildIndex)
         {
             if (!Known(sceneBuildIndex)) return;
             if (Engine.inFrame) pending = sceneBuildIndex; else Load(sceneBuildIndex);
         }
-        public static void LoadScene(string sceneName) { int i = IndexOf(sceneName); if (i >= 0) LoadScene(i); }
 
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode)
@@ -70,13 +57,11 @@ namespace UnityEngine.SceneManagement
             ops.Add(op);
             return op;
         }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { int i = IndexOf(sceneName); return i >= 0 ? LoadSceneAsync(i) : null; }
 
         static void Load(int index)
         {
             var entry = table[index];
             active = new Scene { buildIndex = index, name = entry.Key };
-            loadTime = Time.t;
             Engine.SwitchScene(entry.Value);
         }
 
@@ -101,7 +86,6 @@ namespace UnityEngine.SceneManagement
             ops.Clear();
             pending = -1;
             active = new Scene { buildIndex = -1, name = "" };
-            loadTime = 0;
         }
     }
 }
