@@ -39,9 +39,9 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine(message); }
-        public static void LogError(object message) { Console.Error.WriteLine(message); }
+        public static void Log(object message) { Console.WriteLine(message ?? "Null"); }
+        public static void LogWarning(object message) { Console.WriteLine(message ?? "Null"); }
+        public static void LogError(object message) { Console.Error.WriteLine(message ?? "Null"); }
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
