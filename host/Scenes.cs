@@ -65,6 +65,10 @@ public static class Scenes
         GameStart g = Root<GameStart>("GameStart");
         g.shezhi = g.gameObject.AddComponent<Start_shezhi>();
         g.tishi = Fill(Child<tishi_win>(g, "tishi"));
+        Gonggaoban gg = Fill(Child<Gonggaoban>(g, "gg"));
+        gg.gameObject.SetActive(false);
+        typeof(GameStart).GetField("gg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(g, gg);
+        g.shengyin_1 = g.shengyin_2 = g.shengyin_3 = g.shengyin_4 = g.shengyin_5 = g.gameObject.AddComponent<AudioSource>();
         Fill(g);
         g.gameObject.SetActive(true);
     }
