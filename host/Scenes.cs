@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class Scenes
+public static partial class Scenes
 {
     static readonly System.Type[] ui = { typeof(Text), typeof(Button), typeof(Image), typeof(Toggle), typeof(InputField), typeof(Slider), typeof(Dropdown) };
 
