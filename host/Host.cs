@@ -22,6 +22,7 @@ public static class Host
         {
             SceneManager.Register(0, "landing", Scenes.Landing);
             SceneManager.Register(1, "GameStart", Scenes.Menu);
+            SceneManager.Register(Scenes.GridMap, "map" + Scenes.GridMap, Scenes.GridBattle);
             registered = true;
         }
         Engine.Reset();

@@ -663,13 +663,13 @@ public class Map_guanli : MonoBehaviour {
         var left = tg + Vector2Int.left;
         var right = tg + Vector2Int.right;
 
-        if (left.y >= 0 && !zawd.Contains(left) && !chaguo.Contains(left)) {
+        if (left.x >= 0 && !zawd.Contains(left) && !chaguo.Contains(left)) {
             pos.Add(left);
         }
-        if (up.x >= 0 && !zawd.Contains(up) && !chaguo.Contains(up)) {
+        if (up.y < Map_size.y && !zawd.Contains(up) && !chaguo.Contains(up)) {
             pos.Add(up);
         }
-        if (down.y < Map_size.y && !zawd.Contains(down) && !chaguo.Contains(down)) {
+        if (down.y >= 0 && !zawd.Contains(down) && !chaguo.Contains(down)) {
             pos.Add(down);
         }
         if (right.x < Map_size.x && !zawd.Contains(right) && !chaguo.Contains(right)) {
