@@ -123,8 +123,8 @@ public static partial class Scenes
         gd.ui_top.Top_Tishi = tishi;
         gd.ui_top.shezhi = Panel<UI_shezhi>(canvas, "UI_shezhi");
         Fill(gd.ui_top);
-        Obj("UI_BIANSU", canvas).AddComponent<UI_BIANSU>();
         gd.gamevictory = Hold(Fill(Obj("Game_Victory", canvas).AddComponent<Game_Victory>()));
+        ((Button)typeof(Game_Victory).GetField("biansu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gd.gamevictory)).gameObject.AddComponent<UI_BIANSU>();
         gd.gamevictory.renwu = new List<Victory> { new Victory(), new Victory(), new Victory() };
         gd.gamevictory.loading_wawa.SetActive(false);
         Inspector(gd, "button_newxt_start", Obj("BUTTON_nextbo", canvas).AddComponent<BUTTON_nextbo>());

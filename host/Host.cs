@@ -1,5 +1,6 @@
 // The start: does what Unity and the scene files would. It registers the scenes, loads scene 0,
-// then runs frames and the typed commands of shared/DESIGN.md (frames, call, set, show, tap, key, scene, quit).
+// then runs frames and the typed commands of shared/DESIGN.md (frames, call, set, show, tap, key, scene, quit),
+// and touch X Z DX DZ [X2 Z2 DX2 DZ2]: one frame with fingers moved from (X, Z) by (DX, DZ) on the screen.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -47,6 +48,15 @@ public static class Host
                 Engine.SetPointer(Num(w[1]), Num(w[2]), true); Engine.Frame();
                 Engine.SetPointer(Num(w[1]), Num(w[2]), false); Engine.Frame();
                 return "";
+            case "touch":
+                var fingers = new Touch[(w.Length - 1) / 4];
+                for (int i = 0; i < fingers.Length; i++)
+                {
+                    var d = new Vector2(Num(w[4 * i + 3]), Num(w[4 * i + 4]));
+                    fingers[i] = new Touch { position = new Vector2(Num(w[4 * i + 1]), Num(w[4 * i + 2])) + d, deltaPosition = d, phase = d == Vector2.zero ? TouchPhase.Stationary : TouchPhase.Moved };
+                }
+                Engine.SetTouches(fingers); Engine.Frame();
+                Engine.SetTouches(); return "";
             case "key": Engine.PressKey(Enum.Parse<KeyCode>(w[1])); Engine.Frame(); return "";
             case "scene": SceneManager.LoadScene(int.Parse(w[1])); return "";
             case "quit": return null;
@@ -73,13 +83,16 @@ public static class Host
 
     static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-    /// <summary>The active, enabled component of that type (by class name).</summary>
+    /// <summary>The active, enabled component of that type (by class name); else a closed panel of it, as its button reaches it.</summary>
     public static Component Find(string type)
     {
         foreach (GameObject go in Engine.Objects())
             if (go.activeInHierarchy)
                 foreach (Component c in go.GetComponents<Component>())
                     if (c.GetType().Name == type && (!(c is Behaviour b) || b.enabled)) return c;
+        foreach (GameObject go in Engine.Objects())
+            foreach (Component c in go.GetComponents<Component>())
+                if (c.GetType().Name == type) return c;
         throw new ArgumentException("no active " + type);
     }
 

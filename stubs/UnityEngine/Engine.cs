@@ -27,6 +27,9 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode key) { Input.pendingKeys.Add(key); }
 
+        /// <summary>The fingers on the screen (none: all lifted).</summary>
+        public static void SetTouches(params Touch[] fingers) { Input.touches = fingers; }
+
         public static void SetPointer(float x, float z, bool held)
         {
             Input.mousePosition = new Vector3(x, z, 0);

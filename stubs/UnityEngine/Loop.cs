@@ -62,8 +62,13 @@ namespace UnityEngine
         internal static bool held, pendingDown, pendingUp, down, up;
         public static Vector3 mousePosition { get; internal set; }
         public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
-        public static int touchCount { get { return 0; } }
-        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+        internal static Touch[] touches = new Touch[0];
+        public static int touchCount { get { return touches.Length; } }
+        public static Touch GetTouch(int index)
+        {
+            if (index < 0 || index >= touches.Length) throw new ArgumentException("Index out of bounds.");
+            return touches[index];
+        }
         public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
@@ -78,6 +83,7 @@ namespace UnityEngine
         internal static void EndFrame() { keys.Clear(); down = up = false; }
         internal static void ResetState()
         {
+            touches = new Touch[0];
             pendingKeys.Clear(); keys.Clear(); held = pendingDown = pendingUp = down = up = false; mousePosition = Vector3.zero;
         }
     }
