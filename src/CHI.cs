@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 池：物体缓存(特效 声音)和场上怪物 塔 路标的登记,每个战斗场景一个
+/// 池：物体缓存(特效 子弹 声音)和场上怪物 塔 路标的登记,每个战斗场景一个
 /// </summary>
 public class CHI : MonoBehaviour {
     static CHI chi;
@@ -30,6 +30,8 @@ public class CHI : MonoBehaviour {
     Dictionary<GameObject, LuBiao> chi_lubiao = new Dictionary<GameObject, LuBiao>();
     //物体 -> 预制体
     Dictionary<GameObject, GameObject> chi_yuan = new Dictionary<GameObject, GameObject>();
+    //子弹(按子弹类型)
+    Dictionary<int, List<ZIDAN>> chi_zidan = new Dictionary<int, List<ZIDAN>>();
     //声音(按声音类型)
     Dictionary<int, List<ShengYin>> chi_shengyin = new Dictionary<int, List<ShengYin>>();
     int guai_id;
@@ -110,10 +112,39 @@ public class CHI : MonoBehaviour {
     }
 
     //子弹_____________________________
+    public ZIDAN Instantiate_ZIDAN(GameObject zidan, Vector3 p1, Quaternion r1)
+    {
+        ZIDAN zd;
+        List<ZIDAN> huancun;
+        int leixing = zidan.GetComponent<ZIDAN>().zidan_leixing;
+        if (chi_zidan.TryGetValue(leixing, out huancun) && huancun.Count > 0)
+        {
+            zd = huancun[huancun.Count - 1];
+            huancun.RemoveAt(huancun.Count - 1);
+            zd.transform.position = p1;
+            zd.transform.rotation = r1;
+        }
+        else
+        {
+            zd = Instantiate(zidan, p1, r1).GetComponent<ZIDAN>();
+        }
+        zd.gameObject.SetActive(true);
+        return zd;
+    }
     public void Destroy_ZIDAN(ZIDAN zd)
     {
+        //同一帧里已回池
+        if (!zd.gameObject.activeSelf)
+        {
+            return;
+        }
         zd.CHI_TIME = Time.time;
         zd.gameObject.SetActive(false);
+        if (!chi_zidan.ContainsKey(zd.zidan_leixing))
+        {
+            chi_zidan[zd.zidan_leixing] = new List<ZIDAN>();
+        }
+        chi_zidan[zd.zidan_leixing].Add(zd);
     }
 
     //声音_____________________________

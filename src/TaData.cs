@@ -115,6 +115,27 @@ public class TaData : MonoBehaviour {
     public Tounao tounao;
     public Fanwei fanwei;
 
+    //技能加成(NEW 里清零,由每个技能的 xiaoguo 累加)
+    public float jn_gongji;
+    public float jn_sudu;
+    public float jn_fanwei;
+    public float jn_jineng;
+    public float jn_dancang;
+    public int duochong;                //多重箭 额外目标
+    public int tuyuansu_cishu;          //地元素 每攻击几次召唤陨石
+
+    //总数值
+    public int zong_gongji;
+    public float zong_sudu;             //每秒攻击次数
+    public float zong_huandan;          //换弹时间(秒)
+    const int jichu_maxdengji = 10;     //基础最大等级
+
+    //攻击
+    float huandan_time;
+    int gongji_cishu;
+    int zhihui_zt;                      //指挥建筑增益(有无)
+    Ta_CDtiao cdtiao;
+
     //缓存
     static int chi_shu;
     string chi_key;
@@ -127,6 +148,9 @@ public class TaData : MonoBehaviour {
         chi_key = "Ta" + chi_shu;
         chi = CHI.Get_CHI;
         chi.CHI_Tadata.Add(chi_key, this);
+        cdtiao = GetComponentInChildren<Ta_CDtiao>();
+        NEW();
+        DANCANG = zong_dancangmax;
     }
 
     void OnDestroy()
@@ -135,6 +159,181 @@ public class TaData : MonoBehaviour {
         {
             chi.CHI_Tadata.Remove(chi_key);
         }
+        if (GameData.gamedata)
+        {
+            GameData.gamedata.max_dian.Remove(this);
+            GameData.gamedata.beiyong_max_dian.Remove(this);
+            GameData.gamedata.max_cdian.Remove(this);
+            GameData.gamedata.Gs_xstc.Remove(this);
+            GameData.gamedata.Gs_dyck.Remove(this);
+            GameData.gamedata.Gs_cyjx.Remove(this);
+            for (int i = 0; i < beidong.Count; i++)
+            {
+                if (GameData.gamedata.hao_kjj.Remove(beidong[i]))
+                {
+                    GameData.gamedata.hao_kuaijie_();
+                }
+            }
+        }
+    }
+
+    void FixedUpdate()
+    {
+        //指挥建筑增益加上或到时,重新计算
+        int zh = (jili ? 1 : 0) + (guwu ? 2 : 0) + (chengzhang ? 4 : 0) + (tounao ? 8 : 0) + (fanwei ? 16 : 0);
+        if (zh != zhihui_zt)
+        {
+            zhihui_zt = zh;
+            z_data();
+        }
+        if (GameData.gamedata.Game_stop)
+        {
+            return;
+        }
+        float dt = Time.deltaTime * UI_BIANSU.SU;
+        if (gongji_cd > 0)
+        {
+            gongji_cd -= dt;
+            if (gongji_cd < 0)
+            {
+                gongji_cd = 0;
+            }
+        }
+        //换弹
+        if (DANCANG <= 0)
+        {
+            huandan_time -= dt;
+            if (huandan_time <= 0)
+            {
+                DANCANG = zong_dancangmax;
+            }
+            return;
+        }
+        //辅助 战术 元素 不开火
+        if (ta_fl == TA_FL.辅助 || ta_fl == TA_FL.战术 || ta_fl == TA_FL.元素)
+        {
+            return;
+        }
+        if (gongji_cd <= 0)
+        {
+            gongji();
+        }
+    }
+
+    /// <summary>
+    /// 找范围内的怪物(最近的先打),多重箭多打几个
+    /// </summary>
+    void gongji()
+    {
+        Collider[] fw = Physics.OverlapSphere(transform.position, zong_fanwei, 512);
+        List<GuaiData> mubiao = new List<GuaiData>();
+        List<float> juli = new List<float>();
+        for (int i = 0; i < fw.Length; i++)
+        {
+            GuaiData gd = CHI.Get_CHI.GetChi_Guaidata(fw[i].gameObject);
+            if (gd == null || gd.die)
+            {
+                continue;
+            }
+            float jl = Vector3.Distance(transform.position, gd.tran.position);
+            int n = 0;
+            while (n < juli.Count && juli[n] <= jl)
+            {
+                n++;
+            }
+            mubiao.Insert(n, gd);
+            juli.Insert(n, jl);
+        }
+        if (mubiao.Count == 0)
+        {
+            return;
+        }
+        gongji_cd = 1f / zong_sudu;
+        if (cdtiao)
+        {
+            cdtiao.cd = gongji_cd;
+        }
+        DANCANG--;
+        if (DANCANG <= 0)
+        {
+            huandan_time = zong_huandan;
+        }
+        paotai.LookAt(mubiao[0].tran);
+        for (int i = 0; i < mubiao.Count && i <= duochong; i++)
+        {
+            fashe(mubiao[i]);
+        }
+        //地元素：每攻击几次召唤陨石
+        gongji_cishu++;
+        if (tuyuansu_cishu > 0 && gongji_cishu % tuyuansu_cishu == 0)
+        {
+            //陨石特效(34)
+            GameObject ys = GameData.gamedata.chu_GameObject(GameData.gamedata.Texiao_on[34], mubiao[0].tran.position, Quaternion.identity);
+            texiao tx = ys.GetComponent<texiao>();
+            tx.NEW(null);
+            tx.yunshi.NEW(this, 1f, YunShi.地元素);
+        }
+    }
+
+    /// <summary>
+    /// 发射子弹(GameData.YJzidan 按塔类别)
+    /// </summary>
+    void fashe(GuaiData gd)
+    {
+        zidan_xiaoguo xg = new zidan_xiaoguo();
+        xg.shanghai = zong_gongji;
+        xg.shuxing = shuxing;
+        ZIDAN zd = CHI.Get_CHI.Instantiate_ZIDAN(GameData.gamedata.YJzidan[(int)ta_fl], paotai.position, paotai.rotation);
+        zd.zd(gd, this, xg);
+        //枪口特效
+        if (GameData.gamedata.IS_Texiao)
+        {
+            GameObject tx = GameData.gamedata.chu_GameObject(GameData.gamedata.Texiao_on[ta_fl == TA_FL.弓 ? (int)TeXiao.射箭特效 : (int)TeXiao.枪口特效], paotai.position, paotai.rotation);
+            tx.GetComponent<texiao>().NEW(paotai.gameObject);
+            //喷射的特效按范围放大
+            texiao_daxiao dx = tx.GetComponent<texiao_daxiao>();
+            if (dx)
+            {
+                dx.tx_new(zong_fanwei * 0.1f, zong_fanwei * 0.1f);
+            }
+        }
+    }
+
+    /// <summary>
+    /// 升级所需经验
+    /// </summary>
+    public long shengji_exp
+    {
+        get { return 100L * (dengji + 1); }
+    }
+
+    /// <summary>
+    /// 获得经验(伤害*经验倍数*成长),满了升级并得到升级点
+    /// </summary>
+    public void jingyan(long sh)
+    {
+        if (dengji >= zong_maxdengji)
+        {
+            return;
+        }
+        exp += (long)(sh * jingyan_beishu * (chengzhang ? chengzhang.jiacheng : 1));
+        while (dengji < zong_maxdengji && exp >= shengji_exp)
+        {
+            exp -= shengji_exp;
+            dengji++;
+            zong_dengji++;
+            SJD_Now++;
+        }
+        if (dengji >= zong_maxdengji)
+        {
+            exp = 0;
+            ZJJN();
+            if (cdtiao)
+            {
+                cdtiao.Get_Xing.gameObject.SetActive(true);
+                cdtiao.Get_Xing_2.gameObject.SetActive(Upgrade_weapons.Count == 0);
+            }
+        }
     }
 
     /// <summary>
@@ -142,7 +341,37 @@ public class TaData : MonoBehaviour {
     /// </summary>
     public void z_data()
     {
-        throw new System.NotImplementedException();
+        GameData gd = GameData.gamedata;
+        //攻击 (鼓舞)
+        zong_gongji = (int)((JICHU_gongJi + ZUEIHOU_gongji + x_gj + shouji_gongji) * (1 + jn_gongji + Guanghuan_gongji) * (guwu ? guwu.jiacheng : 1));
+        //攻速 (激励) 升级点每点+5%
+        zong_sudu = (JICHU_sudu + x_gs) * (1 + ZUEIHOU_sudu * 0.05f + jn_sudu + Guanghuan_sudu) * (jili ? jili.jiacheng : 1);
+        //范围 (范围探测)
+        zong_fanwei = (int)((JICHU_fanwei + ZUEIHOU_fanwei + x_fw) * (1 + jn_fanwei + Guanghuan_fanwei) * (fanwei ? fanwei.jiacheng : 1));
+        //智慧 (头脑风暴)
+        zong_jineng = (int)((JICHU_jineng + ZUEIHOU_jineng + x_zh) * (1 + jn_jineng + Guanghuan_jineng) * (tounao ? tounao.jiacheng : 1));
+        //弹仓 (最少+1)
+        zong_dancangmax = DNACANG_MAX + x_dc;
+        if (jn_dancang > 0)
+        {
+            zong_dancangmax += System.Math.Max(1, (int)(zong_dancangmax * jn_dancang));
+        }
+        if (gd.Gs_dyck.Count > 0)
+        {
+            zong_dancangmax += System.Math.Max(1, (int)(zong_dancangmax * gd.dyck_jc));
+        }
+        //换弹 (迅速填充)
+        zong_huandan = 2f / ((DNACANG_HUANDAN_sudu + x_hd) * (1 + Guanghuan_chongneng + (gd.Gs_xstc.Count > 0 ? gd.xstc_jc : 0)));
+        //最大等级 (超越极限 最少+1)
+        zong_maxdengji = jichu_maxdengji;
+        if (gd.Gs_cyjx.Count > 0)
+        {
+            zong_maxdengji += System.Math.Max(1, (int)gd.cyjx_jc);
+        }
+        if (DANCANG > zong_dancangmax)
+        {
+            DANCANG = zong_dancangmax;
+        }
     }
 
     /// <summary>
@@ -150,7 +379,51 @@ public class TaData : MonoBehaviour {
     /// </summary>
     public void NEW()
     {
-        throw new System.NotImplementedException();
+        jn_gongji = 0;
+        jn_sudu = 0;
+        jn_fanwei = 0;
+        jn_jineng = 0;
+        jn_dancang = 0;
+        duochong = 0;
+        tuyuansu_cishu = 0;
+        dianchi_l = 0;
+        beiyong_dianchi_l = 0;
+        fadian_l = 0;
+        //系科技
+        jichu_sudui2 = JICHU_sudu;
+        GameData.gamedata.xkeji_ta(this);
+        //被动 随机(组合 阵法)技能
+        for (int i = 0; i < beidong.Count; i++)
+        {
+            beidong[i].set_jineng(beidong[i].get_jineng, this);
+            beidong[i].xiaoguo(this, JN_SY.更换技能启动);
+            //土豪放到快捷方式栏
+            if (beidong[i].get_jineng >= jineng.土豪1 && beidong[i].get_jineng <= jineng.土豪3 && !GameData.gamedata.hao_kjj.Contains(beidong[i]))
+            {
+                GameData.gamedata.hao_kjj.Add(beidong[i]);
+                GameData.gamedata.hao_kuaijie_();
+            }
+        }
+        for (int i = 0; i < sueiji.Count; i++)
+        {
+            sueiji[i].xiaoguo(this, JN_SY.更换技能启动);
+        }
+        //电量：蓄电 备用 发电
+        dian(GameData.gamedata.max_dian, dianchi_l > 0);
+        dian(GameData.gamedata.beiyong_max_dian, beiyong_dianchi_l > 0);
+        dian(GameData.gamedata.max_cdian, fadian_l > 0);
+        z_data();
+    }
+    void dian(List<TaData> lb, bool you)
+    {
+        if (!you)
+        {
+            lb.Remove(this);
+        }
+        else if (!lb.Contains(this))
+        {
+            lb.Add(this);
+        }
     }
 
     /// <summary>
@@ -158,6 +431,27 @@ public class TaData : MonoBehaviour {
     /// </summary>
     public void ZJJN()
     {
-        throw new System.NotImplementedException();
+        IS_zongJi = dengji >= zong_maxdengji && TD_static.ZhongJi(ta_fl) > 0;
+        if (!IS_zongJi)
+        {
+            return;
+        }
+        List<TaData> lb = null;
+        switch (ta_fl)
+        {
+            case TA_FL.弓:
+                lb = GameData.gamedata.Gs_xstc;
+                break;
+            case TA_FL.炸弹:
+                lb = GameData.gamedata.Gs_dyck;
+                break;
+            case TA_FL.能量:
+                lb = GameData.gamedata.Gs_cyjx;
+                break;
+        }
+        if (lb != null && !lb.Contains(this))
+        {
+            lb.Add(this);
+        }
     }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 指挥建筑给塔的增益 (激励, 鼓舞, 成长, 头脑风暴, 范围探测): 炮台上放特效, 时间到了自己移除
+/// 指挥建筑给塔的增益 (激励, 鼓舞, 成长, 范围探测): 跟头脑(Tounao)一样, 炮台上放特效, 时间到了自己移除
 /// </summary>
 public abstract class ZhiHui_BUFF : MonoBehaviour {
     public float dle;

@@ -4,4 +4,10 @@
 [System.Serializable]
 public class zidan_xiaoguo
 {
+    //伤害(发射时的总攻击)
+    public long shanghai;
+    //伤害类别(GuaiData.SH)
+    public int lei;
+    //属性
+    public ShuXing shuxing;
 }
