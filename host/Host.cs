@@ -119,6 +119,7 @@ public static class Host
     {
         if (t == typeof(string)) return s;
         if (t.IsEnum) return Enum.Parse(t, s);
+        if (t == typeof(GK)) return TD_static.static_gk.Find(g => g.map == int.Parse(s)); // a map button of the level table
         return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
     }
 

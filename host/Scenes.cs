@@ -69,6 +69,7 @@ public static partial class Scenes
         gg.gameObject.SetActive(false);
         typeof(GameStart).GetField("gg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(g, gg);
         g.shengyin_1 = g.shengyin_2 = g.shengyin_3 = g.shengyin_4 = g.shengyin_5 = g.gameObject.AddComponent<AudioSource>();
+        MenuLevels(g);
         Fill(g);
         g.gameObject.SetActive(true);
     }

@@ -109,6 +109,9 @@ public class GK_map : MonoBehaviour
     public void newmap(GK g)
     {
         gk = g;      
+        //新地图从简单开始（困难可能没有开启）
+        nd_ys(0);
+        nandu = 0;
         mapUpdate();
     }
 
@@ -120,6 +123,8 @@ public class GK_map : MonoBehaviour
         }
         //先关闭难度选定
         Dropdown_nandu.interactable = false;
+        pt.interactable = false;
+        kn.interactable = false;
         //如果当前地图是大于三次三星评价的话 
         if (TD_static.CX_gk(gk.map)!= null)
         {

@@ -1,24 +1,39 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// 当前日期（签到用）
+/// 当前日期（服务器时间，签到用）
 /// </summary>
 public class Nowtime : MonoBehaviour
 {
-    //当前日期 yyyy-MM-dd
+    //当前日期 yyyy-MM-dd，没取得时为null
     public static string nowtime;
-    //日期已经取得
-    public static bool is_timeok;
-
-    void Start()
+    //等到取得服务器日期
+    public static IEnumerator is_timeok
     {
-        nowtime = System.DateTime.Now.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
-        is_timeok = true;
-        //取得日期后显示签到
-        if (GameStart.gamestart != null)
+        get
         {
-            GameStart.gamestart.youbian.start_qiandao(nowtime);
-            GameStart.gamestart.youbian.start_hy(nowtime);
+            while (nowtime == null)
+            {
+                yield return null;
+            }
+        }
+    }
+
+    IEnumerator Start()
+    {
+        nowtime = null;
+        WWW www = new WWW("http://www.game-server.example/KHD/time.php");
+        yield return www;
+        if (www.error == null)
+        {
+            nowtime = www.text.Trim();
+            //取得日期后显示签到
+            if (GameStart.gamestart != null)
+            {
+                GameStart.gamestart.youbian.start_qiandao(nowtime);
+                GameStart.gamestart.youbian.start_hy(nowtime);
+            }
         }
     }
 }

@@ -26,6 +26,11 @@ public class youbian : MonoBehaviour
     [SerializeField]
     private huiyuan hy;
 
+    void Start()
+    {
+        StartCoroutine(GuangGao_w_s());
+    }
+
     public void start_hy(string dt)
     {
         if (TD_static.hy.id > 0 && !TD_static.static_GAMEDATASAVE.IS_hy_qiandao(dt))

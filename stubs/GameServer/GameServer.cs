@@ -14,6 +14,11 @@ public class GameServer
     // uid -> (save, time it was stored); uid -> device bound to it
     public readonly Dictionary<string, string[]> saves = new Dictionary<string, string[]>();
     public readonly Dictionary<string, string> bindings = new Dictionary<string, string>();
+    // leaderboard records uploaded through PHBSC.php (the query fields sbm, uid, mz, map, nd, bo, sg, DG, BB)
+    public readonly List<Dictionary<string, string>> phb = new List<Dictionary<string, string>>();
+    // the server's date (yyyy-MM-dd; null: today) and the ads settings (GuangGao/BI.html, GuangGao/)
+    public string date;
+    public int gg_bi = 1, gg_shu = 3;
 
     public GameServer(int port)
     {
@@ -63,6 +68,18 @@ public class GameServer
             case "/KHD/onebiaojicz.php":
                 bindings[uid] = f.GetValueOrDefault("sbm", "");
                 return "OK";
+            case "/KHD/PHBSC.php":
+                phb.Add(f);
+                return "ok";
+            case "/KHD/PHB.php":
+            case "/KHD/PHB_DG.php":
+                return Leaderboard(f, path.EndsWith("_DG.php") ? f.GetValueOrDefault("DuoGuai", "0") : "0");
+            case "/KHD/time.php":
+                return date ?? DateTime.Now.ToString("yyyy-MM-dd");
+            case "/KHD/GuangGao/BI.html":
+                return gg_bi.ToString();
+            case "/KHD/GuangGao/":
+                return gg_shu.ToString();
         }
         // files: KHD/<name>, and the announcements KHD/gg/<version>/qui/<name> (one set for every version)
         string[] parts = path.Trim('/').Split('/');
@@ -70,6 +87,35 @@ public class GameServer
             : parts.Length == 5 && parts[0] == "KHD" && parts[1] == "gg" && parts[3] == "qui" ? Path.Combine("gg", parts[4]) : null;
         if (file == null || file.Contains("..") || !File.Exists(Path.Combine(www, file))) return null;
         return File.ReadAllText(Path.Combine(www, file));
+    }
+
+    // the best record of each player on that map, difficulty and multi-monster level (BB=0: every version),
+    // by waves then kills; lines joined by the two characters \n, as the game's panel expects
+    string Leaderboard(Dictionary<string, string> f, string dg)
+    {
+        string bb = f.GetValueOrDefault("BB", "0");
+        var best = new Dictionary<string, Dictionary<string, string>>();
+        foreach (var r in phb)
+        {
+            if (r.GetValueOrDefault("map") != f.GetValueOrDefault("map") || r.GetValueOrDefault("nd") != f.GetValueOrDefault("nd")
+                || r.GetValueOrDefault("DG", "0") != dg || (bb != "0" && r.GetValueOrDefault("BB") != bb)) continue;
+            string who = r.GetValueOrDefault("uid", "");
+            if (!best.TryGetValue(who, out var b) || Score(r) > Score(b)) best[who] = r;
+        }
+        var list = new List<Dictionary<string, string>>(best.Values);
+        list.Sort((a, b) => Score(b).CompareTo(Score(a)));
+        var sb = new StringBuilder();
+        for (int i = 0; i < list.Count && i < 10; i++)
+            sb.Append(i + 1).Append(". ").Append(list[i].GetValueOrDefault("mz", "")).Append("  第").Append(list[i].GetValueOrDefault("bo"))
+              .Append("波  杀怪").Append(list[i].GetValueOrDefault("sg")).Append("\\n");
+        return list.Count == 0 ? "暂无记录" : sb.ToString();
+    }
+
+    static long Score(Dictionary<string, string> r)
+    {
+        long.TryParse(r.GetValueOrDefault("bo"), out long bo);
+        long.TryParse(r.GetValueOrDefault("sg"), out long sg);
+        return bo * 1000000 + sg;
     }
 
     public static void Main(string[] args)

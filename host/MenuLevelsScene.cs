@@ -1,0 +1,100 @@
+// Scene 1's level panel (GK_map), leaderboard (map_paixingbang), achievements (ZhanJi) and right-hand
+// sign-in panel (youbian), with the data the scene holds: the level table and the achievement tasks.
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static void Serialized(object o, string field, object value)
+    {
+        o.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
+    }
+
+    /// <summary>A button whose label Text sits on the button's own object, as GK_map and ZhanJi read it.</summary>
+    static Button LabelButton(Component parent, string name)
+    {
+        Button b = Child<Button>(parent, name);
+        b.gameObject.AddComponent<Text>();
+        return b;
+    }
+
+    static ZhanJi_renwu Task(string name, string suo, string neirong, int leixing, int shu, int jl_leixing, int jiangli, Color yanse)
+    {
+        return new ZhanJi_renwu
+        {
+            name = name, suo_name = suo, neirong = neirong, leixing = leixing, renwushu = shu,
+            jiangli_leixing = jl_leixing, jiangli = jiangli, yanse = yanse, tu = Blank()
+        };
+    }
+
+    static Sprite Blank() { return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero); }
+
+    /// <summary>The achievement tasks of the scene (ZhanJi.zj_rw).</summary>
+    public static List<ZhanJi_renwu> Tasks()
+    {
+        return new List<ZhanJi_renwu>
+        {
+            Task("初出茅庐", "", "击败100个怪物", 1, 100, 1, 200, Color.white),
+            Task("百战老兵", "初出茅庐", "击败1000个怪物", 1, 1000, 2, 20, Color.yellow),
+            Task("首充", "", "充值880金币", 4, 880, 2, 100, Color.red),
+            Task("摘星", "", "获得3颗星星", 6, 3, 1, 300, Color.green),
+            Task("科学家", "", "升级10次科技", 7, 10, 1, 500, Color.cyan),
+        };
+    }
+
+    /// <summary>Scene 1's level panel, leaderboard, achievements window and sign-in panel.</summary>
+    static void MenuLevels(GameStart g)
+    {
+        TD_static.static_gk = Levels();
+
+        GK_map m = Child<GK_map>(g, "GK_map");
+        var xing = new List<Image>();
+        var renwu = new List<Text>();
+        for (int i = 0; i < 3; i++)
+        {
+            xing.Add(Child<Image>(m, "xing_" + i));
+            renwu.Add(Child<Text>(m, "renwu_" + i));
+        }
+        Serialized(m, "xing", xing);
+        Serialized(m, "renwu", renwu);
+        Serialized(m, "dg", LabelButton(m, "dg"));
+        Serialized(m, "dg_ND", LabelButton(m, "dg_ND"));
+        Fill(m);
+        var dd = (Dropdown)typeof(GK_map).GetField("Dropdown_nandu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m);
+        dd.AddOptions(new List<string> { "简单", "普通", "困难" });
+        dd.onValueChanged.AddListener(v => m.xz_nandu());
+        foreach (string nd in new[] { "pt", "kn" })
+            ((Button)typeof(GK_map).GetField(nd, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m)).interactable = false;
+        Child<Button>(m, "kaishi").onClick.AddListener(() => Object.FindObjectOfType<GameLoad>().New_Game(m.Get_gk.map, m.Get_nandu));
+
+        g.pxb = Fill(Child<map_paixingbang>(g, "pxb"));
+        g.pxb.lj.SetActive(false);
+        g.pxb.gameObject.SetActive(false);
+
+        ZhanJi z = Child<ZhanJi>(g, "zhanji");
+        GameObject cell = Engine.Prefab("zhanji_renwu_ui");
+        Fill(cell.AddComponent<zhanjirenwu>());
+        GameObject win = new GameObject("zhanji_windows");
+        win.transform.SetParent(z.transform, false);
+        Serialized(z, "zhanji_windows", win);
+        Serialized(z, "zhanji_renwu_ui", cell);
+        Serialized(z, "lujing", Child<RectTransform>(win.transform, "lujing"));
+        Serialized(z, "button_you", LabelButton(win.transform, "button_you"));
+        Serialized(z, "yinbi", Blank());
+        Serialized(z, "jinbi", Blank());
+        z.zj_rw = Tasks();
+        Fill(z);
+        win.SetActive(false);
+        g.zhanji = z;
+
+        youbian y = Child<youbian>(g, "youbian");
+        Serialized(y, "hy", y.gameObject.AddComponent<huiyuan>());
+        Fill(y);
+        foreach (string f in new[] { "qiandao", "hy_qiandao", "jinbi_daozhang", "jinbi_daozhang_da", "kan_gg_jb", "sb_k" })
+            ((GameObject)typeof(youbian).GetField(f, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(y)).SetActive(false);
+        g.youbian = y;
+        g.nowtime = Child<Nowtime>(g, "nowtime");
+    }
+}
