@@ -119,6 +119,7 @@ public static class Host
     {
         if (t == typeof(string)) return s;
         if (t.IsEnum) return Enum.Parse(t, s);
+        if (t == typeof(GameObject)) return Engine.Objects().First(g => g.name == s); // an object of the scene, by name
         return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
     }
 

@@ -59,17 +59,48 @@ public static partial class Scenes
         l.gameObject.SetActive(true);
     }
 
-    /// <summary>Scene 1: the main menu (what GameStart needs to open).</summary>
+    /// <summary>Scene 1: the main menu: GameStart with its tip window, announcement, right panel, name entry and tips;
+    /// the lower menu (StartUi_Dow with GameLoad) with its windows (shop, gift codes, achievements) and loading overlay.</summary>
     public static void Menu()
     {
+        void Inspector(object o, string field, object v) { o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, v); }
+        T Window<T>(Component parent, string name) where T : Component { T c = Fill(Child<T>(parent, name)); c.gameObject.SetActive(false); return c; }
+
         GameStart g = Root<GameStart>("GameStart");
         g.shezhi = g.gameObject.AddComponent<Start_shezhi>();
-        g.tishi = Fill(Child<tishi_win>(g, "tishi"));
-        Gonggaoban gg = Fill(Child<Gonggaoban>(g, "gg"));
-        gg.gameObject.SetActive(false);
-        typeof(GameStart).GetField("gg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(g, gg);
+        g.tishi = Window<tishi_win>(g, "tishi");
+        Inspector(g, "gg", Window<Gonggaoban>(g, "gg"));
         g.shengyin_1 = g.shengyin_2 = g.shengyin_3 = g.shengyin_4 = g.shengyin_5 = g.gameObject.AddComponent<AudioSource>();
+        // texts that the code finds by name
+        Child<Text>(g, "test_jiqima_text");
+        g.banben_text = Child<Text>(g, "游戏版本_Text");
+        g.youbian = Fill(Child<youbian>(g, "youbian"));
+        Inspector(g, "luru_name", Window<user_luru>(g, "luru_name").gameObject);
+        Fill(Child<user_name_text>(g, "user_name"));
+        Fill(Child<XiaoTiShi>(g, "xiaotishi")).XH_TIME = 5;
+
+        // lower menu: its buttons open the windows; GameLoad shares its object
+        StartUi_Dow dow = Fill(Child<StartUi_Dow>(g, "dow"));
+        dow.gameObject.AddComponent<GameLoad>();
+        dow.loading_wawa.SetActive(false);
+        g.shangdian = Window<Shangdian>(dow, "shangdian");
+        g.shangdian.is_ty_pay = true;
+        Inspector(g.shangdian, "dow", dow);
+        LiBao libao = Window<LiBao>(dow, "libao");
+        dow.zj_win = new GameObject("zj_win");
+        dow.zj_win.transform.SetParent(dow.transform, false);
+        dow.zj_win.SetActive(false);
+        foreach (GameObject win in new[] { g.shangdian.gameObject, libao.gameObject, dow.zj_win })
+        {
+            Button b = Child<Button>(dow, "button_" + win.name);
+            b.onClick.AddListener(() => dow.click_windows_open(win));
+            dow.windows.Add(win);
+            dow.buttons.Add(b);
+        }
+
         Fill(g);
+        g.exit_win.SetActive(false);
+        g.jiqinglianjie_ui.SetActive(false);
         g.gameObject.SetActive(true);
     }
 }
