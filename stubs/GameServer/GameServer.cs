@@ -3,7 +3,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 
@@ -14,6 +16,12 @@ public class GameServer
     // uid -> (save, time it was stored); uid -> device bound to it
     public readonly Dictionary<string, string[]> saves = new Dictionary<string, string[]>();
     public readonly Dictionary<string, string> bindings = new Dictionary<string, string>();
+    // devices reported by HMD/hm.php; uid -> recharges (id, money); gift code -> its reply "ok|gold|silver|sb|ssb|text[|category]";
+    // channel id (QDID) -> the RE/ answer ("1": pay through the SDK). All empty until a caller stores a record.
+    public readonly HashSet<string> blacklist = new HashSet<string>();
+    public readonly Dictionary<string, List<int[]>> recharges = new Dictionary<string, List<int[]>>();
+    public readonly Dictionary<string, string> giftcodes = new Dictionary<string, string>();
+    public readonly Dictionary<string, string> re = new Dictionary<string, string>();
 
     public GameServer(int port)
     {
@@ -63,6 +71,30 @@ public class GameServer
             case "/KHD/onebiaojicz.php":
                 bindings[uid] = f.GetValueOrDefault("sbm", "");
                 return "OK";
+            case "/KHD/HMD/hm.php":
+                blacklist.Add(f.GetValueOrDefault("sbm", ""));
+                return "ok";
+            case "/KHD/HMD/":
+                return blacklist.Contains(f.GetValueOrDefault("sbm", "")) ? "1" : "0";
+            case "/KHD/GET_JB.php":
+            case "/KHD/GET_JBP.php":
+                return recharges.TryGetValue(uid, out var r) && r.Count > 0 ? string.Join("|", r.Select(x => x[0] + "|" + x[1])) : "null";
+            case "/KHD/check_cz1.php":
+                return (recharges.TryGetValue(uid, out var c) ? c.Sum(x => x[1]) : 0).ToString();
+            case "/KHD/RE/":
+                return re.GetValueOrDefault(f.GetValueOrDefault("QDID", ""), "0");
+            case "/KHD/LIBAO/":
+                // lei=1 checks a code (the reply is AES-encrypted with the game's key), lei=2 marks it used
+                string jhm = f.GetValueOrDefault("jhm", "");
+                if (f.GetValueOrDefault("lei") == "2") return giftcodes.Remove(jhm) ? "ok" : "null";
+                if (!giftcodes.TryGetValue(jhm, out var lb)) return "null";
+                using (Aes aes = Aes.Create())
+                {
+                    aes.Key = Encoding.UTF8.GetBytes("REPLACE_WITH_32_CHAR_SECRET_KEY_");
+                    return Convert.ToBase64String(aes.EncryptEcb(Encoding.UTF8.GetBytes(lb), PaddingMode.PKCS7));
+                }
+            case "/KHD/tishi/data.html":
+                return File.ReadAllText(Path.Combine(www, "tishi", "data.html"));
         }
         // files: KHD/<name>, and the announcements KHD/gg/<version>/qui/<name> (one set for every version)
         string[] parts = path.Trim('/').Split('/');
