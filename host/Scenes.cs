@@ -83,14 +83,17 @@ public static partial class Scenes
         StartUi_Dow dow = Fill(Child<StartUi_Dow>(g, "dow"));
         dow.gameObject.AddComponent<GameLoad>();
         dow.loading_wawa.SetActive(false);
-        g.shangdian = Window<Shangdian>(dow, "shangdian");
+        // the shop runs on the menu (its badges show there, its recharge poll keeps going); its window holds the device id
+        g.shangdian = Child<Shangdian>(dow, "Shangdian");
         g.shangdian.is_ty_pay = true;
         Inspector(g.shangdian, "dow", dow);
+        GameObject shop = Window<Transform>(dow, "shangdian_win").gameObject, zj = Window<Transform>(dow, "zj_win").gameObject;
+        Inspector(g.shangdian, "jiqima_zs", Child<InputField>(shop.transform, "jiqima_zs"));
+        Inspector(g.shangdian, "huifu_win", Window<Transform>(dow, "huifu_win").gameObject);
+        Fill(g.shangdian);
         LiBao libao = Window<LiBao>(dow, "libao");
-        dow.zj_win = new GameObject("zj_win");
-        dow.zj_win.transform.SetParent(dow.transform, false);
-        dow.zj_win.SetActive(false);
-        foreach (GameObject win in new[] { g.shangdian.gameObject, libao.gameObject, dow.zj_win })
+        dow.zj_win = zj;
+        foreach (GameObject win in new[] { shop, libao.gameObject, zj })
         {
             Button b = Child<Button>(dow, "button_" + win.name);
             b.onClick.AddListener(() => dow.click_windows_open(win));

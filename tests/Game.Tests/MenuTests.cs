@@ -77,7 +77,7 @@ namespace Game.Tests
         public void MenuButtonsOpenOneWindowAtATimeAndLoadingClosesThemAll()
         {
             Menu();
-            Run.Do("call StartUi_Dow.click_windows_open shangdian", "call StartUi_Dow.click_windows_open libao");
+            Run.Do("call StartUi_Dow.click_windows_open shangdian_win", "call StartUi_Dow.click_windows_open libao");
             StartUi_Dow dow = Run.Get<StartUi_Dow>();
             Assert.False(dow.windows[0].activeSelf);
             Assert.True(dow.windows[1].activeSelf);
@@ -95,7 +95,7 @@ namespace Game.Tests
         public void GoldBuysSilverAtTheRateOfTheAmountAndIsRefusedWhenShort()
         {
             Menu(new GAMEDATASAVE { gamebi = 1500, zj_jinbi = 1500 });
-            Run.Do("call StartUi_Dow.click_windows_open shangdian", "call Shangdian.jin_yin 1000", "call Shangdian.jin_yin 1000");
+            Run.Do("call Shangdian.jin_yin 1000", "call Shangdian.jin_yin 1000");
             GAMEDATASAVE s = (GAMEDATASAVE)IOHelper.GetData("GAMEDATASAVE", typeof(GAMEDATASAVE));
             Assert.Equal(500, s.gamebi);
             Assert.Equal(15000, s.keyanbi);
@@ -106,7 +106,7 @@ namespace Game.Tests
         public void RechargesAreClaimedOnlyWhenTheServerHoldsThemAndOnlyOnce()
         {
             GameStart g = Menu();
-            Run.Do("call StartUi_Dow.click_windows_open shangdian", "call Shangdian.click_huifu", "frames 1");
+            Run.Do("call Shangdian.click_huifu", "frames 1");
             Assert.Equal("暂无金币,充值后永久获得金币。", g.tishi.neirong.text);
             Assert.Equal(0, TD_static.static_GAMEDATASAVE.gamebi);
 
@@ -117,7 +117,7 @@ namespace Game.Tests
             Assert.Equal(880, TD_static.static_GAMEDATASAVE.zj_jinbi);
             Assert.True(Run.Get<StartUi_Dow>().zj_win.activeSelf);
 
-            Run.Do("call StartUi_Dow.click_windows_open shangdian", "call Shangdian.click_huifu", "frames 1");
+            Run.Do("call Shangdian.click_huifu", "frames 1");
             Assert.Equal("暂无金币,充值后永久获得金币。", g.tishi.neirong.text);
             Assert.Equal(880, TD_static.static_GAMEDATASAVE.gamebi);
         }
@@ -126,7 +126,7 @@ namespace Game.Tests
         public void AnSdkOrderIsNeverPaidAndThePollFindsNoRecharge()
         {
             Menu(new GAMEDATASAVE(), android: true, before: s => s.re["111"] = "1");
-            Run.Do("call StartUi_Dow.click_windows_open shangdian", "frames 3", "call Shangdian.game_pay 960");
+            Run.Do("frames 3", "call Shangdian.game_pay 960");
             Assert.EndsWith("pay failed cporderidzzw", TD_static.Qui_sdk.text_test.text);
             Assert.True(Run.Get<youbian>().transform.Find("jinbi_daozhang").gameObject.activeSelf);
             Run.Do("frames 260");
@@ -139,7 +139,7 @@ namespace Game.Tests
         public void WithoutTheSdkSwitchTheShopOpensTheWebPayPage()
         {
             Menu(new GAMEDATASAVE(), android: true);
-            string opened = Console(() => Run.Do("call StartUi_Dow.click_windows_open shangdian", "frames 1", "call Shangdian.game_pay 960"));
+            string opened = Console(() => Run.Do("frames 1", "call Shangdian.game_pay 960"));
             Assert.Contains("OpenURL http://www.td-server.example/php/shanpay.php?WIDout_trade_no=AZ&WIDsubject=960套餐【我的塔防MyTD】&WIDtotal_fee=9.6&WIDbody=960套餐【我的塔防MyTD】&sbm="
                 + SystemInfo.deviceUniqueIdentifier + "&uid=local-user", opened);
         }
@@ -148,7 +148,7 @@ namespace Game.Tests
         public void ACheatedSaveIsReportedByThePollAndTheDeviceIsShutOutFromThenOn()
         {
             Menu(new GAMEDATASAVE { gamebi = 5000 });
-            Run.Do("call StartUi_Dow.click_windows_open shangdian", "call Shangdian.game_pay 960", "frames 260");
+            Run.Do("call Shangdian.game_pay 960", "frames 260");
             Assert.True(Engine.QuitRequested);
             Assert.Contains(SystemInfo.deviceUniqueIdentifier, Run.Server.blacklist);
 
