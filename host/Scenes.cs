@@ -65,6 +65,7 @@ public static partial class Scenes
     {
         void Inspector(object o, string field, object v) { o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, v); }
         T Window<T>(Component parent, string name) where T : Component { T c = Fill(Child<T>(parent, name)); c.gameObject.SetActive(false); return c; }
+        GameObject Panel(Component parent, string name) { var go = new GameObject(name); go.transform.SetParent(parent.transform, false); go.SetActive(false); return go; }
 
         GameStart g = Root<GameStart>("GameStart");
         g.shezhi = g.gameObject.AddComponent<Start_shezhi>();
@@ -87,9 +88,9 @@ public static partial class Scenes
         g.shangdian = Child<Shangdian>(dow, "Shangdian");
         g.shangdian.is_ty_pay = true;
         Inspector(g.shangdian, "dow", dow);
-        GameObject shop = Window<Transform>(dow, "shangdian_win").gameObject, zj = Window<Transform>(dow, "zj_win").gameObject;
+        GameObject shop = Panel(dow, "shangdian_win"), zj = Panel(dow, "zj_win");
         Inspector(g.shangdian, "jiqima_zs", Child<InputField>(shop.transform, "jiqima_zs"));
-        Inspector(g.shangdian, "huifu_win", Window<Transform>(dow, "huifu_win").gameObject);
+        Inspector(g.shangdian, "huifu_win", Panel(dow, "huifu_win"));
         Fill(g.shangdian);
         LiBao libao = Window<LiBao>(dow, "libao");
         dow.zj_win = zj;
