@@ -38,7 +38,8 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_DATA", Directory.CreateTempSubdirectory("game").FullName);
             Environment.SetEnvironmentVariable("GAME_PLATFORM", platform);
             Environment.SetEnvironmentVariable("GAME_SERVER", online ? (Server != null ? address : null) : null);
-            lock (Server) { Server.saves.Clear(); Server.bindings.Clear(); Server.blacklist.Clear(); Server.recharges.Clear(); Server.giftcodes.Clear(); Server.re.Clear(); }
+            lock (Server) { Server.saves.Clear(); Server.bindings.Clear(); }
+            lock (Server) { Server.blacklist.Clear(); Server.recharges.Clear(); Server.giftcodes.Clear(); Server.re.Clear(); }
             TD_static.IS_denglu = TD_static.IS_ini = false; // a fresh process
             before?.Invoke(Server);
             Host.Start();
