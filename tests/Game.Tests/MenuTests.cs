@@ -161,9 +161,8 @@ namespace Game.Tests
         public void GiftCodesAreCheckedLocallyThenByTheServerAndPaidOnce()
         {
             Menu();
-            LiBao lb = null;
             Run.Do("call StartUi_Dow.click_windows_open libao", "call LiBao.button_lb");
-            lb = Run.Get<LiBao>();
+            LiBao lb = Run.Get<LiBao>();
             Assert.Equal("请输入礼包激活码!!", lb.text_zt.text);
             Run.Do("set LiBao.jihuoma.text ABC123", "call LiBao.button_lb", "frames 1");
             Assert.Equal("无效激活码！", lb.text_zt.text);
