@@ -44,7 +44,7 @@ public static partial class Scenes
         };
     }
 
-    /// <summary>Scene 1's level panel, leaderboard, achievements window and sign-in panel.</summary>
+    /// <summary>Scene 1's level panel and leaderboard; the achievements in the lower menu's window; the right panel's membership and date.</summary>
     static void MenuLevels(GameStart g)
     {
         TD_static.static_gk = Levels();
@@ -76,8 +76,7 @@ public static partial class Scenes
         ZhanJi z = Child<ZhanJi>(g, "zhanji");
         GameObject cell = Engine.Prefab("zhanji_renwu_ui");
         Fill(cell.AddComponent<zhanjirenwu>());
-        GameObject win = new GameObject("zhanji_windows");
-        win.transform.SetParent(z.transform, false);
+        GameObject win = g.GetComponentInChildren<StartUi_Dow>(true).zj_win;
         Serialized(z, "zhanji_windows", win);
         Serialized(z, "zhanji_renwu_ui", cell);
         Serialized(z, "lujing", Child<RectTransform>(win.transform, "lujing"));
@@ -86,15 +85,12 @@ public static partial class Scenes
         Serialized(z, "jinbi", Blank());
         z.zj_rw = Tasks();
         Fill(z);
-        win.SetActive(false);
         g.zhanji = z;
 
-        youbian y = Child<youbian>(g, "youbian");
+        youbian y = g.youbian;
         Serialized(y, "hy", y.gameObject.AddComponent<huiyuan>());
-        Fill(y);
-        foreach (string f in new[] { "qiandao", "hy_qiandao", "jinbi_daozhang", "jinbi_daozhang_da", "kan_gg_jb", "sb_k" })
+        foreach (string f in new[] { "qiandao", "hy_qiandao", "kan_gg_jb", "sb_k" })
             ((GameObject)typeof(youbian).GetField(f, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(y)).SetActive(false);
-        g.youbian = y;
         g.nowtime = Child<Nowtime>(g, "nowtime");
     }
 }

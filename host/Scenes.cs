@@ -59,18 +59,53 @@ public static partial class Scenes
         l.gameObject.SetActive(true);
     }
 
-    /// <summary>Scene 1: the main menu (what GameStart needs to open).</summary>
+    /// <summary>Scene 1: the main menu: GameStart with its tip window, announcement, right panel, name entry and tips;
+    /// the lower menu (StartUi_Dow with GameLoad) with its windows (shop, gift codes, achievements) and loading overlay.</summary>
     public static void Menu()
     {
+        void Inspector(object o, string field, object v) { o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, v); }
+        T Window<T>(Component parent, string name) where T : Component { T c = Fill(Child<T>(parent, name)); c.gameObject.SetActive(false); return c; }
+        GameObject Panel(Component parent, string name) { var go = new GameObject(name); go.transform.SetParent(parent.transform, false); go.SetActive(false); return go; }
+
         GameStart g = Root<GameStart>("GameStart");
         g.shezhi = g.gameObject.AddComponent<Start_shezhi>();
-        g.tishi = Fill(Child<tishi_win>(g, "tishi"));
-        Gonggaoban gg = Fill(Child<Gonggaoban>(g, "gg"));
-        gg.gameObject.SetActive(false);
-        typeof(GameStart).GetField("gg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(g, gg);
+        g.tishi = Window<tishi_win>(g, "tishi");
+        Inspector(g, "gg", Window<Gonggaoban>(g, "gg"));
         g.shengyin_1 = g.shengyin_2 = g.shengyin_3 = g.shengyin_4 = g.shengyin_5 = g.gameObject.AddComponent<AudioSource>();
+        // texts that the code finds by name
+        Child<Text>(g, "test_jiqima_text");
+        g.banben_text = Child<Text>(g, "游戏版本_Text");
+        g.youbian = Fill(Child<youbian>(g, "youbian"));
+        Inspector(g, "luru_name", Window<user_luru>(g, "luru_name").gameObject);
+        Fill(Child<user_name_text>(g, "user_name"));
+        Fill(Child<XiaoTiShi>(g, "xiaotishi")).XH_TIME = 5;
+
+        // lower menu: its buttons open the windows; GameLoad shares its object
+        StartUi_Dow dow = Fill(Child<StartUi_Dow>(g, "dow"));
+        dow.gameObject.AddComponent<GameLoad>();
+        dow.loading_wawa.SetActive(false);
+        // the shop runs on the menu (its badges show there, its recharge poll keeps going); its window holds the device id
+        g.shangdian = Child<Shangdian>(dow, "Shangdian");
+        g.shangdian.is_ty_pay = true;
+        Inspector(g.shangdian, "dow", dow);
+        GameObject shop = Panel(dow, "shangdian_win"), zj = Panel(dow, "zj_win");
+        Inspector(g.shangdian, "jiqima_zs", Child<InputField>(shop.transform, "jiqima_zs"));
+        Inspector(g.shangdian, "huifu_win", Panel(dow, "huifu_win"));
+        Fill(g.shangdian);
+        LiBao libao = Window<LiBao>(dow, "libao");
+        dow.zj_win = zj;
+        foreach (GameObject win in new[] { shop, libao.gameObject, zj })
+        {
+            Button b = Child<Button>(dow, "button_" + win.name);
+            b.onClick.AddListener(() => dow.click_windows_open(win));
+            dow.windows.Add(win);
+            dow.buttons.Add(b);
+        }
+
         MenuLevels(g);
         Fill(g);
+        g.exit_win.SetActive(false);
+        g.jiqinglianjie_ui.SetActive(false);
         g.gameObject.SetActive(true);
     }
 }

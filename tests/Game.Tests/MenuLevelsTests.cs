@@ -110,7 +110,7 @@ namespace Game.Tests
             GAMEDATASAVE save = Menu(new GAMEDATASAVE { zj_dieguai = 150 });
             string shown = Run.Do("call ZhanJi.click_openwindows", "show ZhanJi");
             Assert.Contains("text_dieguai: 击败怪物：150", shown);
-            zhanjirenwu[] cells = Run.Get<ZhanJi>().GetComponentsInChildren<zhanjirenwu>();
+            zhanjirenwu[] cells = Run.Get<StartUi_Dow>().zj_win.GetComponentsInChildren<zhanjirenwu>();
             Assert.Equal(Scenes.Tasks().Count, cells.Length);
             Assert.True(Field<GameObject>(cells[0], "biaoji").activeSelf);
             Assert.False(Field<Button>(cells[1], "button").interactable);
