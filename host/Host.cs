@@ -83,8 +83,8 @@ public static class Host
 
     static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-    /// <summary>The active, enabled component of that type (by class name); else a closed panel of it, as its button reaches it.</summary>
-    public static Component Find(string type)
+    /// <summary>The active, enabled component of that type (by class name); for a call, else a closed panel of it, as its button reaches it.</summary>
+    public static Component Find(string type, bool closed = false)
     {
         foreach (GameObject go in Engine.Objects())
             if (go.activeInHierarchy)
@@ -92,14 +92,14 @@ public static class Host
                     if (c.GetType().Name == type && (!(c is Behaviour b) || b.enabled)) return c;
         foreach (GameObject go in Engine.Objects())
             foreach (Component c in go.GetComponents<Component>())
-                if (c.GetType().Name == type) return c;
+                if (closed && c.GetType().Name == type) return c;
         throw new ArgumentException("no active " + type);
     }
 
     static string Call(string target, string[] args)
     {
         int dot = target.LastIndexOf('.');
-        Component c = Find(target.Substring(0, dot));
+        Component c = Find(target.Substring(0, dot), true);
         MethodInfo m = c.GetType().GetMethods().First(x => x.Name == target.Substring(dot + 1) && x.GetParameters().Length == args.Length);
         object[] values = m.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
         object r = m.Invoke(c, values);
