@@ -106,10 +106,27 @@ public static partial class Scenes
             g.guaigo = p.AddComponent<Guai_GO>();
             g.guaigo.guaidata = g;
             Inspector(g.guaigo, "nav", p.AddComponent<UnityEngine.AI.NavMeshAgent>());
-            g.renderers = new Renderer[0];
+            MeshRenderer r = p.AddComponent<MeshRenderer>();
+            r.sharedMaterials = new[] { new Material() };
+            g.renderers = new Renderer[] { r };
+            g.xuetiao = Fill(Obj("xuetiao", p.transform).AddComponent<Guai_xuetiao>());
+            g.xuetiao.guaidata = g;
         });
-        gd.Texiao_on = Table("Texiao", 80, (p, i) => p.AddComponent<texiao>());
-        gd.YJzidan = Table("YJzidan", 13);
+        gd.Texiao_on = Table("Texiao", 80, (p, i) =>
+        {
+            texiao t = p.AddComponent<texiao>();
+            if (i == 34) t.yunshi = p.AddComponent<yunshi>(); // 陨石
+            if (t.yunshi) t.yunshi.tx = t;
+        });
+        // 一级子弹: 按塔类别
+        gd.YJzidan = Table("YJzidan", 13, (p, i) =>
+        {
+            p.AddComponent<SphereCollider>().radius = 1;
+            ZIDAN z = Fill(p.AddComponent<ZIDAN>());
+            z.zidan_leixing = i;
+            z.seep = 200;
+            z.maxTime = 2;
+        });
         gd.tupian = new Sprite[120];
         for (int i = 0; i < gd.tupian.Length; i++) gd.tupian[i] = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
 
