@@ -57,9 +57,9 @@ public class UI_JIANZAO : MonoBehaviour {
         ta.transform.parent = diji.transform.parent;
         TaData xin = ta.GetComponent<TaData>();
         xin.diji = diji;
-        //科技
+        xin.maichu_money = tadata.mairu_money / 2;  //出售得一半(升级时同样累加)
+        //科技(系科技在塔的 NEW 里)
         gamedata.keji_ta(xin);
-        gamedata.xkeji_ta(xin);
         DIJI diji_g = diji.GetComponent<DIJI>();
         diji_g.tadata = xin;
         diji.SetActive(false);

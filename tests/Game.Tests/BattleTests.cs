@@ -190,6 +190,7 @@ namespace Game.Tests
             Assert.False(diji[0].gameObject.activeSelf);
             Assert.Equal(diji[0].transform.position, ta.transform.position);
             Assert.Equal(350 - 60, gd.money);
+            Assert.Equal(30, ta.maichu_money);
             Assert.Equal(1, gd.ta_renkou_now);
             Assert.Equal(13, ta.JICHU_gongJi);      // 12 × 1.1
             Assert.Equal(30, ta.DNACANG_MAX);       // 20 × 1.5
