@@ -217,7 +217,7 @@ public class GuaiData : MonoBehaviour {
 
     /// <summary>
     /// 伤害 lei:伤害类别 0物理 1魔法 2真实  sx:攻击的属性(属性相克)
-    /// 闪避 和 击中型技能在这里生效
+    /// 闪避在这里生效
     /// </summary>
     public void SH(int lei, long sh, TaData tadata, ShuXing sx)
     {
@@ -231,15 +231,11 @@ public class GuaiData : MonoBehaviour {
         {
             return;
         }
-        if (tadata && guai_jineng.leixing() == Guai_JiNeng_leixing.击中)
-        {
-            guai_jineng.jizhong_xiaoguo(this, tadata);
-        }
         sh = sh * xiangke(sx) / 100;
         switch (lei)
         {
             case 0:
-                kouxue((long)(sh * jianmian(hujia_ - zs_hujia) * (1 - wumian * 0.1f)), tadata);
+                kouxue((long)(sh * jianmian(hujia_ - zs_hujia) * (1 - wumian * 0.1f)));
                 break;
             case 1:
                 mofashanghai(sh, tadata);
@@ -255,7 +251,7 @@ public class GuaiData : MonoBehaviour {
     /// </summary>
     public void zhenshi_shanghai(long sh, TaData tadata)
     {
-        kouxue(sh, tadata);
+        kouxue(sh);
     }
 
     /// <summary>
@@ -263,7 +259,7 @@ public class GuaiData : MonoBehaviour {
     /// </summary>
     public void mofashanghai(long sh, TaData tadata)
     {
-        kouxue((long)(sh * jianmian(mokang_ - zs_mokang) * (1 - momian * 0.1f)), tadata);
+        kouxue((long)(sh * jianmian(mokang_ - zs_mokang) * (1 - momian * 0.1f)));
     }
 
     /// <summary>
@@ -310,9 +306,9 @@ public class GuaiData : MonoBehaviour {
     }
 
     /// <summary>
-    /// 扣血,血量为0时死亡
+    /// 扣血,血量为0时死亡(塔的击杀数由攻击方记)
     /// </summary>
-    void kouxue(long sh, TaData tadata)
+    void kouxue(long sh)
     {
         if (die || sh <= 0)
         {
@@ -322,7 +318,7 @@ public class GuaiData : MonoBehaviour {
         if (Hp_now <= 0)
         {
             Hp_now = 0;
-            siwang(tadata);
+            siwang();
         }
         else
         {
@@ -333,7 +329,7 @@ public class GuaiData : MonoBehaviour {
     /// <summary>
     /// 死亡: 死亡型技能, 铜币, 击杀统计, 老板任务, 移出缓存
     /// </summary>
-    void siwang(TaData tadata)
+    void siwang()
     {
         die = true;
         GameData gamedata = GameData.gamedata;
@@ -353,18 +349,10 @@ public class GuaiData : MonoBehaviour {
         {
             gamedata.nowGuai--;
         }
-        if (tadata)
-        {
-            tadata.Shadi++;
-        }
         //击败老板
         if (chenghao == "老板")
         {
             gamedata.tj_boss++;
-            if (tadata)
-            {
-                tadata.shaboss++;
-            }
             gamedata.gamevictory.tijiaorenwu(2, gamedata.gamechuguai.now_bo);
         }
         gamedata.ui_top.ui_new_money();

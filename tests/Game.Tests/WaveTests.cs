@@ -67,7 +67,8 @@ namespace Game.Tests
             GameData gd = Battle(0);
             gd.gamechuguai.now_bo = 9;
             Run.Do("call BUTTON_nextbo.button_start", "frames 3", "frames 600");
-            GuaiData boss = Guai().Single(g => g.chenghao == "老板");
+            GuaiData boss = Guai().SingleOrDefault(g => g.chenghao == "老板");
+            Assert.True(boss, string.Join(",", Guai().Select(g => g.chenghao)) + " bo " + gd.gamechuguai.now_bo + " " + gd.gamechuguai.chuguai_ing + gd.gamechuguai.Get_now_xiaobo()?.laoban + errors);
             Assert.Equal(gd.gamechuguai.gjn, boss.guai_jineng.get_guai_jineng);
             Assert.Equal(2f, boss.transform.localScale.x);
             long money = gd.money;
@@ -103,8 +104,7 @@ namespace Game.Tests
             Assert.Equal(mg.zhongdian[0].lubiao.transform.position, g.guaigo.now_go);
             int shibai = gd.gamevictory.shibai;
             Run.Do("frames 1000");
-            Assert.True(gd.gamevictory.shibai < shibai, errors.ToString());
-            System.IO.File.WriteAllText("/tmp/waves_err.txt", errors.ToString());
+            Assert.True(gd.gamevictory.shibai < shibai);
             Assert.Equal("", errors.ToString());
         }
 
@@ -150,18 +150,26 @@ namespace Game.Tests
             ziyu.zhenshi_shanghai(500, null);
             Run.Do("frames 650");
             Assert.Equal(510, ziyu.Hp_now);
+            // on hit: a bullet of a gun tower hits 大黑洞, the tower loses 3+1 rounds
             TaData ta = new GameObject("ta").AddComponent<TaData>();
+            ta.ta_fl = TA_FL.枪;
             ta.DANCANG = 10;
+            GameObject zd = new GameObject("zidan");
+            zd.SetActive(false);
+            ZIDAN zidan = zd.AddComponent<ZIDAN>();
+            zidan.zidan_mx = new GameObject("zidan_mx");
+            zd.SetActive(true);
             GuaiData heidong = Make(gd, 1000, ShuXing.地, 10, Guai_JiNeng_enum.大黑洞);
-            heidong.SH(0, 10, ta, ShuXing.地);
-            Assert.Equal(7, ta.DANCANG);
+            gd.JINENG.xiaoguo(new zidan_xiaoguo { shanghai = 10, lei = 2 }, ta, heidong, zidan);
+            Assert.Equal(6, ta.DANCANG);
+            Assert.Equal(990, heidong.Hp_now);
             int now = gd.nowGuai;
             GuaiData fenlie = Make(gd, 1000, ShuXing.地, 10, Guai_JiNeng_enum.分裂);
             fenlie.zhenshi_shanghai(1000, ta);
             Run.Do("frames 1");
             Assert.Equal(5, Guai().Count(g => g.chenghao == "分裂小怪"));
+            Assert.All(Guai().Where(g => g.chenghao == "分裂小怪"), g => Assert.Equal(500, g.Hp_max));
             Assert.Equal(now, gd.nowGuai);
-            Assert.Equal(1, ta.Shadi);
             Assert.Equal("", errors.ToString());
         }
 
