@@ -106,11 +106,6 @@ public static partial class Scenes
             g.guaigo = p.AddComponent<Guai_GO>();
             g.guaigo.guaidata = g;
             Inspector(g.guaigo, "nav", p.AddComponent<UnityEngine.AI.NavMeshAgent>());
-            MeshRenderer r = p.AddComponent<MeshRenderer>();
-            r.sharedMaterials = new[] { new Material() };
-            g.renderers = new Renderer[] { r };
-            g.xuetiao = Fill(Obj("xuetiao", p.transform).AddComponent<Guai_xuetiao>());
-            g.xuetiao.guaidata = g;
         });
         gd.Texiao_on = Table("Texiao", 80, (p, i) =>
         {
