@@ -12,7 +12,7 @@ namespace Game.Tests
         /// <summary>The launcher's way into scene 1 with this offline save; the server's date is a Monday.</summary>
         static GAMEDATASAVE Menu(GAMEDATASAVE save, string date = "2026-12-14")
         {
-            Run.Start(before: s => { lock (s) { s.phb.Clear(); s.date = date; } });
+            Run.Start(before: s => { lock (s) s.date = date; });
             PlayerPrefs.SetInt("siyin_s_2", 1);
             IOHelper.SetData("GAMEDATASAVE", save);
             Run.Do("frames 12", "call landing.button_go_game", "frames 8");
@@ -173,7 +173,6 @@ namespace Game.Tests
             Assert.Equal(10, TD_static.static_GAMEDATASAVE.gamebi);
             Assert.Equal("获得金币+10(周六日*2)", Run.Get<GameStart>().tishi.neirong.text);
 
-            Run.Server.date = null;
             Run.Start(online: false);
             PlayerPrefs.SetInt("siyin_s_2", 1);
             Run.Do("frames 12", "call landing.button_go_game", "frames 8", "call youbian.click_qiandao", "frames 5");

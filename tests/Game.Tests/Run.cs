@@ -40,7 +40,9 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SERVER", online ? (Server != null ? address : null) : null);
             lock (Server) { Server.saves.Clear(); Server.bindings.Clear(); }
             lock (Server) { Server.blacklist.Clear(); Server.recharges.Clear(); Server.giftcodes.Clear(); Server.re.Clear(); }
+            lock (Server) { Server.phb.Clear(); Server.date = null; }
             TD_static.IS_denglu = TD_static.IS_ini = false; // a fresh process
+            TD_static.GongJi = false;
             before?.Invoke(Server);
             Host.Start();
         }
