@@ -43,6 +43,7 @@ namespace Game.Tests
             lock (Server) { Server.phb.Clear(); Server.date = null; }
             TD_static.IS_denglu = TD_static.IS_ini = false; // a fresh process
             TD_static.GongJi = false;
+            TD_static.static_GAMEDATASAVE = new GAMEDATASAVE(); // the profile a test changed stays in its own PlayerPrefs
             before?.Invoke(Server);
             Host.Start();
         }
