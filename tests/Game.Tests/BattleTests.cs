@@ -40,7 +40,13 @@ namespace Game.Tests
         [Fact]
         public void NewGameFromTheMenuStartsTheBattleWithCopperCapMissionsPopulationAndGrid()
         {
-            Menu();
+            Menu(save =>
+            {
+                save.kejishu.Add(new KEJI_save { keji_name = "初始资金", nowji = 2 });
+                save.kejishu.Add(new KEJI_save { keji_name = "初始人口", nowji = 1 });
+                save.kejishu.Add(new KEJI_save { keji_name = "怪物上限", nowji = 5 });
+                save.kejishu.Add(new KEJI_save { keji_name = "激励", nowji = 1 });
+            });
             Run.Do("call GK_map.newmap " + Scenes.GridMap, "call GameLoad.New_Game 2 2", "frames 50");
             Assert.Matches("loading_text: 正在加载....[1-9][0-9]%", Run.Do("show"));
             Assert.Equal(1, SceneManagerIndex());
@@ -48,17 +54,21 @@ namespace Game.Tests
             Assert.Equal(Scenes.GridMap, SceneManagerIndex());
             GameData gd = GameData.gamedata;
             Assert.Equal(TD_static.static_GAMEDATASAVE.ZD_S + 1, TD_static.ZD_CS);
-            Assert.Equal(150 + 100, gd.money);
-            Assert.Equal(20, gd.gamevictory.shibai);
+            Assert.Equal(150 + 100 + 100, gd.money);
+            Assert.Equal(20 + 5, gd.gamevictory.shibai);
             Assert.Equal(1.5f, gd.gamechuguai.nandu_xishu);
-            Assert.Equal(5, gd.ta_renkou_max);
+            Assert.Equal(1 + 5, gd.ta_renkou_max);
+            Assert.Equal(1, gd.ta_renkou_goumai);
+            Assert.True(gd.gamectrl.UI_SHENGJI.jili_button.gameObject.activeSelf);
+            Assert.False(gd.gamectrl.UI_SHENGJI.guwu_button.gameObject.activeSelf);
             Map_guanli mg = gd.MapGuanli;
             Assert.Equal(MapMod.边缘, mg.Map_chi[0, 3].mod);
             Assert.Equal(MapMod.路面, mg.Map_chi[3, 3].mod);
             Assert.Equal(mg.chuguaikou[0].lubiao.transform, gd.gamechuguai.chuguaikou.chuguaidian[0]);
             Assert.Equal(new[] { mg.jianchadian[0].lubiao.transform }, mg.chuguaikou[0].lubiao.next_lubiao);
             string shown = Run.Do("show");
-            Assert.Contains("money: 250", shown);
+            Assert.Contains("money: 350", shown);
+            Assert.Contains(": 初始金额 +100", shown);
             Assert.Contains("nandu: 困难", shown);
             Assert.Contains("renwu1: 完成第15波怪物", shown);
             Assert.Contains("biaoti: 技巧", shown);
@@ -315,6 +325,20 @@ namespace Game.Tests
             Assert.Equal(hp, back.Select(g => g.Hp_now).ToArray());
             for (int i = 0; i < back.Length; i++) Assert.InRange(Vector3.Distance(where[i], back[i].transform.position), 0, 5);
             Assert.Equal("", errors.ToString());
+        }
+
+        [Fact]
+        public void ProfileWithMoreSilverThanCreditedStartsEveryBattleAtTenfoldMonsters()
+        {
+            GameData gd = Battle(0, save => save.keyanbi = 1001);
+            Assert.Equal(10, gd.gamechuguai.nandu_xishu);
+            Assert.Equal(1, PlayerPrefs.GetInt("gongji_dqzb"));
+
+            Run.Do("call UI_shezhi.button_shezhi", "call UI_shezhi.button_return", "frames 12");
+            TD_static.static_GAMEDATASAVE.keyanbi = 0;
+            TD_static.Save_GAMEDATASAVE();
+            Run.Do("call GameLoad.New_Game 2 0", "frames 140");
+            Assert.Equal(10, GameData.gamedata.gamechuguai.nandu_xishu);
         }
     }
 }
