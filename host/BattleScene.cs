@@ -110,8 +110,11 @@ public static partial class Scenes
         gd.Texiao_on = Table("Texiao", 80, (p, i) =>
         {
             texiao t = p.AddComponent<texiao>();
-            if (i == 34) t.yunshi = p.AddComponent<yunshi>(); // 陨石
-            if (t.yunshi) t.yunshi.tx = t;
+            if (i == 34)
+            {
+                t.yunshi = p.AddComponent<yunshi>(); // 陨石
+                t.yunshi.tx = t;
+            }
         });
         // 一级子弹: 按塔类别
         gd.YJzidan = Table("YJzidan", 13, (p, i) =>

@@ -142,6 +142,8 @@ public class Map : MonoBehaviour {
             mg.UI.Button[i + 1].money.text = mg.money_jisuan(jz[i]).ToString();
             mg.UI.Button[i + 1].shuliang.text = cun[i].ToString();
         }
+        //拆除按钮只在玩家建的路障和塔基上出现(边缘 固定路障 不能拆)
+        mg.UI.Button[0].gameObject.SetActive(System.Array.IndexOf(jz, mod) >= 0);
         mg.WinOpenAndClose(true);
     }
 }

@@ -168,8 +168,14 @@ namespace Game.Tests
             Assert.Equal(6, mg.Map_chi[3, 7].jianzhu.get_diji.Length);
             Assert.Equal(MapMod.路面, mg.Map_chi[3, 9].mod);
 
-            // 拆除: 存量放回, 风路重算
-            Run.Do("tap " + At(9, 1), "call Map_guanli.Map_button 0");
+            // 拆除: 只有玩家的建筑能拆; 存量放回, 风路重算
+            Run.Do("tap " + At(0, 3));
+            Assert.False(mg.UI.Button[0].gameObject.activeSelf);
+            Run.Do("tap " + At(4, 4));
+            Assert.False(mg.UI.Button[0].gameObject.activeSelf);
+            Run.Do("tap " + At(9, 1));
+            Assert.True(mg.UI.Button[0].gameObject.activeSelf);
+            Run.Do("call Map_guanli.Map_button 0");
             Assert.Equal(MapMod.路面, mg.Map_chi[9, 1].mod);
             Assert.Equal(1, mg.Luzhang_now);
             Assert.DoesNotContain(new Vector2Int(8, 2), mg.fengdian);
