@@ -107,24 +107,8 @@ public static partial class Scenes
             g.guaigo.guaidata = g;
             Inspector(g.guaigo, "nav", p.AddComponent<UnityEngine.AI.NavMeshAgent>());
         });
-        gd.Texiao_on = Table("Texiao", 80, (p, i) =>
-        {
-            texiao t = p.AddComponent<texiao>();
-            if (i == 34)
-            {
-                t.yunshi = p.AddComponent<yunshi>(); // 陨石
-                t.yunshi.tx = t;
-            }
-        });
-        // 一级子弹: 按塔类别
-        gd.YJzidan = Table("YJzidan", 13, (p, i) =>
-        {
-            p.AddComponent<SphereCollider>().radius = 1;
-            ZIDAN z = Fill(p.AddComponent<ZIDAN>());
-            z.zidan_leixing = i;
-            z.seep = 200;
-            z.maxTime = 2;
-        });
+        gd.Texiao_on = Table("Texiao", 80, (p, i) => p.AddComponent<texiao>());
+        gd.YJzidan = Table("YJzidan", 13);
         gd.tupian = new Sprite[120];
         for (int i = 0; i < gd.tupian.Length; i++) gd.tupian[i] = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
 
