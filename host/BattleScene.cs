@@ -107,7 +107,16 @@ public static partial class Scenes
             g.guaigo.guaidata = g;
             Inspector(g.guaigo, "nav", p.AddComponent<UnityEngine.AI.NavMeshAgent>());
         });
-        gd.Texiao_on = Table("Texiao", 80, (p, i) => p.AddComponent<texiao>());
+        gd.Texiao_on = Table("Texiao", 80, (p, i) =>
+        {
+            p.AddComponent<texiao>();
+            if (i == 26)
+            {
+                GameObject hz = Obj("防护罩", p.transform, 11); // 怪物的防护罩: 子弹打在第11层
+                hz.AddComponent<SphereCollider>().radius = 5;
+                hz.AddComponent<Fangyuzhao>();
+            }
+        });
         gd.YJzidan = Table("YJzidan", 13);
         gd.tupian = new Sprite[120];
         for (int i = 0; i < gd.tupian.Length; i++) gd.tupian[i] = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
