@@ -67,8 +67,7 @@ namespace Game.Tests
             GameData gd = Battle(0);
             gd.gamechuguai.now_bo = 9;
             Run.Do("call BUTTON_nextbo.button_start", "frames 3", "frames 600");
-            GuaiData boss = Guai().SingleOrDefault(g => g.chenghao == "老板");
-            Assert.True(boss, string.Join(",", Guai().Select(g => g.chenghao)) + " bo " + gd.gamechuguai.now_bo + " " + gd.gamechuguai.chuguai_ing + gd.gamechuguai.Get_now_xiaobo()?.laoban + errors);
+            GuaiData boss = Guai().Single(g => g.chenghao == "老板");
             Assert.Equal(gd.gamechuguai.gjn, boss.guai_jineng.get_guai_jineng);
             Assert.Equal(2f, boss.transform.localScale.x);
             long money = gd.money;
