@@ -49,7 +49,6 @@ namespace Game.Tests
             Assert.Contains("time: 00:1", Run.Do("show UI_Top"));
             Assert.All(Guai(), g => Assert.Equal((int)((50 + 50 + 5) * 0.75f), g.Hp_max));
             // 提前出怪: the button calls the next wave now; wave 5 (task 1 of the easy table) ends with an elite
-            gd.Game_stop = false;
             gd.gamechuguai.now_bo = 4;
             Run.Do("call BUTTON_nextbo.button_start", "frames 3");
             Assert.Equal(5, gd.gamechuguai.now_bo);
@@ -58,6 +57,25 @@ namespace Game.Tests
             GuaiData elite = Guai().Single(g => g.chenghao == "多强精英");
             Assert.Equal(gd.gamechuguai.gjn, elite.guai_jineng.get_guai_jineng);
             Assert.True(gd.gamevictory.renwu[0].IS_wancheng);
+            Assert.Equal("", errors.ToString());
+        }
+
+        [Fact]
+        public void MultiMonsterModeSpawnsSeveralATickAndReachingTheCapEndsTheGame()
+        {
+            GameData gd = Battle(2);
+            TD_static.Static_duoguai = true;
+            TD_static.static_duoguai_nd = 2;
+            Run.Do("call BUTTON_nextbo.button_start", "frames 3");
+            Assert.Equal(3, gd.nowGuai);
+            Run.Do("frames 400");
+            Assert.Equal(21, gd.nowGuai);
+            Assert.True(gd.Game_stop);
+            Assert.Contains("失败原因：地场上怪物超过20只", Run.Do("show Game_Victory"));
+            Run.Do("frames 200");
+            Assert.Equal(21, gd.nowGuai);
+            TD_static.Static_duoguai = false;
+            TD_static.static_duoguai_nd = 0;
             Assert.Equal("", errors.ToString());
         }
 
