@@ -1,12 +1,11 @@
 // The parts of the battle scenes that the waves and monsters need: on each monster prefab (GameData.Guai) its
-// model renderer and health bar, the shield of the shield skills (Texiao_on[26]), and on the enemy panel its
-// buff icons with their tooltip.
+// model renderer and health bar, and on the enemy panel its buff icons with their tooltip.
 using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    /// <summary>Adds the monster prefabs' renderer and health bar, the monster shield and the enemy panel's buff icons.</summary>
+    /// <summary>Adds the monster prefabs' renderer and health bar and the enemy panel's buff icons.</summary>
     static void Waves(GameData gd)
     {
         foreach (GameObject p in gd.Guai)
@@ -17,9 +16,6 @@ public static partial class Scenes
             g.xuetiao.guaidata = g;
             Fill(g.xuetiao);
         }
-        GameObject huzhao = Obj("防护罩", gd.Texiao_on[26].transform, 11);
-        huzhao.AddComponent<SphereCollider>().radius = 4;
-        huzhao.AddComponent<Fangyuzhao>();
         UI_Diren diren = gd.gamectrl.UI_DIREN;
         zhuxi zx = Panel<zhuxi>(diren.transform, "zhuxi");
         diren.buff = new Image[5];
