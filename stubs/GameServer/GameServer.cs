@@ -14,6 +14,8 @@ public class GameServer
     // uid -> (save, time it was stored); uid -> device bound to it
     public readonly Dictionary<string, string[]> saves = new Dictionary<string, string[]>();
     public readonly Dictionary<string, string> bindings = new Dictionary<string, string>();
+    // the double-reward window [start, end): none unless set
+    public DateTime shuangbei_start, shuangbei_end;
 
     public GameServer(int port)
     {
@@ -60,6 +62,8 @@ public class GameServer
                         return "save_ok";
                 }
                 return "lei?";
+            case "/KHD/data/ShuangBei_time/ShuangBei.php":
+                return DateTime.Now >= shuangbei_start && DateTime.Now < shuangbei_end ? "1" : "0";
             case "/KHD/onebiaojicz.php":
                 bindings[uid] = f.GetValueOrDefault("sbm", "");
                 return "OK";
