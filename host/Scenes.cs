@@ -65,6 +65,7 @@ public static partial class Scenes
     {
         void Inspector(object o, string field, object v) { o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, v); }
         T Window<T>(Component parent, string name) where T : Component { T c = Fill(Child<T>(parent, name)); c.gameObject.SetActive(false); return c; }
+        GameObject Panel(Component parent, string name) { var go = new GameObject(name); go.transform.SetParent(parent.transform, false); go.SetActive(false); return go; }
 
         GameStart g = Root<GameStart>("GameStart");
         g.shezhi = g.gameObject.AddComponent<Start_shezhi>();
@@ -83,14 +84,17 @@ public static partial class Scenes
         StartUi_Dow dow = Fill(Child<StartUi_Dow>(g, "dow"));
         dow.gameObject.AddComponent<GameLoad>();
         dow.loading_wawa.SetActive(false);
-        g.shangdian = Window<Shangdian>(dow, "shangdian");
+        // the shop runs on the menu (its badges show there, its recharge poll keeps going); its window holds the device id
+        g.shangdian = Child<Shangdian>(dow, "Shangdian");
         g.shangdian.is_ty_pay = true;
         Inspector(g.shangdian, "dow", dow);
+        GameObject shop = Panel(dow, "shangdian_win"), zj = Panel(dow, "zj_win");
+        Inspector(g.shangdian, "jiqima_zs", Child<InputField>(shop.transform, "jiqima_zs"));
+        Inspector(g.shangdian, "huifu_win", Panel(dow, "huifu_win"));
+        Fill(g.shangdian);
         LiBao libao = Window<LiBao>(dow, "libao");
-        dow.zj_win = new GameObject("zj_win");
-        dow.zj_win.transform.SetParent(dow.transform, false);
-        dow.zj_win.SetActive(false);
-        foreach (GameObject win in new[] { g.shangdian.gameObject, libao.gameObject, dow.zj_win })
+        dow.zj_win = zj;
+        foreach (GameObject win in new[] { shop, libao.gameObject, zj })
         {
             Button b = Child<Button>(dow, "button_" + win.name);
             b.onClick.AddListener(() => dow.click_windows_open(win));
@@ -98,6 +102,7 @@ public static partial class Scenes
             dow.buttons.Add(b);
         }
 
+        MenuLevels(g);
         Fill(g);
         g.exit_win.SetActive(false);
         g.jiqinglianjie_ui.SetActive(false);
