@@ -1,0 +1,26 @@
+// The end of a battle as the battle scene holds it: Game_Victory's end and settlement panels stay hidden
+// until the code shows them, and its speed and early-wave buttons are those of UI_BIANSU and BUTTON_nextbo.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static void EndPanels(GameData gd)
+    {
+        Game_Victory v = gd.gamevictory;
+        foreach (string f in new[] { "biansu", "tiqianchuguai" }) Object.Destroy(((Button)v.GetType().GetField(f, BindingFlags).GetValue(v)).gameObject);
+        Inspector(v, "biansu", GameObject.Find("UI_BIANSU").AddComponent<Button>());
+        Inspector(v, "tiqianchuguai", GameObject.Find("BUTTON_nextbo").AddComponent<Button>());
+        foreach (string f in new[] { "renwu1_x", "renwu2_x", "renwu3_x", "wanjieK", "wanjieK_text_wancheng", "wanjieK_text_shibai",
+            "wanjieK_text_youxijiesu", "wanjieK_text_shibai_yuanyin", "wanjieK_text_wancheng_renwu", "wanjieK_text_wancheng_1",
+            "wanjieK_text_wancheng_2", "wanjieK_text_wancheng_3", "wanjieK_text_wancheng_4", "wanjieK_Button_jixu",
+            "jiesuanK", "jiesuank_lianjie", "jl_tishi", "hy_sb", "hy_ssb" })
+        {
+            object o = v.GetType().GetField(f, BindingFlags).GetValue(v);
+            (o as GameObject ?? ((Component)o).gameObject).SetActive(false);
+        }
+        gd.ui_top.button_wujin.gameObject.SetActive(false);
+    }
+
+    const System.Reflection.BindingFlags BindingFlags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance;
+}
