@@ -1,5 +1,5 @@
 // The end of a battle as the battle scene holds it: Game_Victory's end and settlement panels stay hidden
-// until the code shows them, and its speed and early-wave buttons are those of UI_BIANSU and BUTTON_nextbo.
+// until the code shows them, and its early-wave button is BUTTON_nextbo's.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -8,8 +8,7 @@ public static partial class Scenes
     static void EndPanels(GameData gd)
     {
         Game_Victory v = gd.gamevictory;
-        foreach (string f in new[] { "biansu", "tiqianchuguai" }) Object.Destroy(((Button)v.GetType().GetField(f, BindingFlags).GetValue(v)).gameObject);
-        Inspector(v, "biansu", GameObject.Find("UI_BIANSU").AddComponent<Button>());
+        Object.Destroy(((Button)v.GetType().GetField("tiqianchuguai", BindingFlags).GetValue(v)).gameObject);
         Inspector(v, "tiqianchuguai", GameObject.Find("BUTTON_nextbo").AddComponent<Button>());
         foreach (string f in new[] { "renwu1_x", "renwu2_x", "renwu3_x", "wanjieK", "wanjieK_text_wancheng", "wanjieK_text_shibai",
             "wanjieK_text_youxijiesu", "wanjieK_text_shibai_yuanyin", "wanjieK_text_wancheng_renwu", "wanjieK_text_wancheng_1",
