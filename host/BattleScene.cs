@@ -153,6 +153,7 @@ public static partial class Scenes
         for (int i = 0; i < gd.Ta.Length; i++) ctrl.UI_JIANZAO.ta_anniu[i] = Obj("ta_anniu" + i, ctrl.UI_JIANZAO.transform).AddComponent<Image>();
         ctrl.UI_DIREN = Panel<UI_Diren>(canvas, "UI_Diren");
         ctrl.TISHIKUANG = Panel<TISHIKUANG>(canvas, "TISHIKUANG");
+        Towers(gd);
         return gd;
     }
 

@@ -408,6 +408,8 @@ public class TaData : MonoBehaviour {
         {
             sueiji[i].xiaoguo(this, JN_SY.更换技能启动);
         }
+        //卖出价格：花费的一半
+        maichu_money = mairu_money / 2;
         //电量：蓄电 备用 发电
         dian(GameData.gamedata.max_dian, dianchi_l > 0);
         dian(GameData.gamedata.beiyong_max_dian, beiyong_dianchi_l > 0);

@@ -64,6 +64,11 @@ public class UI_SHENGJI : MonoBehaviour {
     /// 主动技能按钮的图标(按 zd_jineng 的序号)
     /// </summary>
     public Image[] zd_button = new Image[0];
+    /// <summary>
+    /// 被动技能 随机技能(组合 阵法)的图标
+    /// </summary>
+    public Image[] bd_tubiao = new Image[0];
+    public Image[] sj_tubiao = new Image[0];
 
     /// <summary>
     /// 按 tadata 刷新界面
@@ -101,13 +106,21 @@ public class UI_SHENGJI : MonoBehaviour {
                 zd_jineng.Add(ta.beidong[i]);
             }
         }
-        for (int i = 0; i < zd_button.Length; i++)
+        tubiao(zd_button, zd_jineng);
+        tubiao(bd_tubiao, ta.beidong);
+        tubiao(sj_tubiao, ta.sueiji);
+    }
+
+    //技能图标和颜色,多的隐藏
+    void tubiao(Image[] tu, List<JiNeng> jn)
+    {
+        for (int i = 0; i < tu.Length; i++)
         {
-            zd_button[i].gameObject.SetActive(i < zd_jineng.Count);
-            if (i < zd_jineng.Count)
+            tu[i].gameObject.SetActive(i < jn.Count);
+            if (i < jn.Count)
             {
-                zd_button[i].sprite = zd_jineng[i].get_jineng_tubiao();
-                zd_button[i].color = zd_jineng[i].get_jineng_color();
+                tu[i].sprite = jn[i].get_jineng_tubiao();
+                tu[i].color = jn[i].get_jineng_color();
             }
         }
     }
