@@ -155,6 +155,7 @@ public static partial class Scenes
         ctrl.TISHIKUANG = Panel<TISHIKUANG>(canvas, "TISHIKUANG");
         EndPanels(gd);
         Waves(gd);
+        Towers(gd);
         return gd;
     }
 
