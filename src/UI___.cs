@@ -590,7 +590,7 @@ public class user_luru : MonoBehaviour
                 }
                 else
                 {//开始录入排行版
-                    StartCoroutine(GameStart.gamestart.jl_pxb());
+                    GameStart.gamestart.StartCoroutine(GameStart.gamestart.jl_pxb());
                     this.gameObject.SetActive(false);
                 }
             }

@@ -41,6 +41,7 @@ namespace Game.Tests
             lock (Server) { Server.saves.Clear(); Server.bindings.Clear(); }
             lock (Server) { Server.blacklist.Clear(); Server.recharges.Clear(); Server.giftcodes.Clear(); Server.re.Clear(); }
             lock (Server) { Server.phb.Clear(); Server.date = null; }
+            lock (Server) { Server.shuangbei_start = Server.shuangbei_end = default; }
             TD_static.IS_denglu = TD_static.IS_ini = false; // a fresh process
             TD_static.GongJi = false;
             before?.Invoke(Server);
