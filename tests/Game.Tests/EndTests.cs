@@ -36,6 +36,7 @@ namespace Game.Tests
         /// the defence holds up to wave <paramref name="defend"/>.</summary>
         static void Play(GameData gd, int defend)
         {
+            Random.InitState(7); // the same waves and monster skills every run
             Run.Do("call BUTTON_nextbo.button_start", "call UI_BIANSU.biansu", "call UI_BIANSU.biansu");
             for (int i = 0; i < 2000 && !gd.Game_stop; i++)
             {
@@ -161,10 +162,12 @@ namespace Game.Tests
             Assert.Contains("wanjieK_text_wancheng_1: 完成第5波怪物", shown);
             Assert.False(gd.gamectrl.UI_JIANZAO.gameObject.activeSelf);
 
-            // the double window is closed: only the plain claim is on
+            // twenty short runs before this one: the reward drops 1.6% for each; the double window is closed: only the plain claim is on
+            PlayerPrefs.SetInt("lianshua", 20);
             Run.Do("call Game_Victory.button_zhanli", "frames 3");
             Assert.Equal("完成任务(1)", Field<Text>(v, "jiesuanK_text_renwu").text);
-            int jiangli = (int)(500 + 0.2f * gd.dieGuai * (Scenes.GridMap * 0.18f) * 1.2f);
+            int jiangli = (int)((500 + 0.2f * gd.dieGuai * (Scenes.GridMap * 0.18f) * 1.2f) * (1 - 20 * 0.016f));
+            Assert.Equal("" + jiangli, Field<Text>(v, "jiesuanK_text_jiangli").text);
             Assert.True(Field<Button>(v, "jiesuank_button_1").interactable);
             Assert.False(Field<Button>(v, "jiesuank_button_2").interactable);
             Assert.False(Field<Button>(v, "hy_sb").gameObject.activeSelf);
