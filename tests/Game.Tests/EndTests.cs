@@ -144,7 +144,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LostBattleSettlesOnceAndAsksForANameBeforeUploading()
+        public void LostBattleSettlesOnceAndAsksForANameBeforeTheUploadThatFailsOffline()
         {
             GameData gd = Battle("LinuxPlayer");
             Game_Victory v = gd.gamevictory;
@@ -187,6 +187,13 @@ namespace Game.Tests
             Assert.True(Field<GameObject>(g, "luru_name").activeSelf);
             Assert.Equal("ERROR..L.", GameObject.Find("test_jiqima_text").GetComponent<Text>().text);
             Assert.Empty(Run.Server.saves);
+
+            // the name goes in while the network is gone: the upload fails and the record is dropped
+            System.Environment.SetEnvironmentVariable("GAME_SERVER", null);
+            Run.Do("set user_luru.name_text.text 乙", "call user_luru.click_luru_user", "frames 3");
+            Assert.Equal("上传失败", g.tishi.neirong.text);
+            Assert.Null(TD_static.pxb);
+            Assert.True(TD_static.static_GAMEDATASAVE.is_name);
             Assert.Empty(Run.Server.phb);
             NoErrorOnTheEndPath();
         }
