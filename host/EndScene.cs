@@ -8,18 +8,18 @@ public static partial class Scenes
     static void EndPanels(GameData gd)
     {
         Game_Victory v = gd.gamevictory;
-        Object.Destroy(((Button)v.GetType().GetField("tiqianchuguai", BindingFlags).GetValue(v)).gameObject);
+        Object.Destroy(((Button)v.GetType().GetField("tiqianchuguai", EndFields).GetValue(v)).gameObject);
         Inspector(v, "tiqianchuguai", GameObject.Find("BUTTON_nextbo").AddComponent<Button>());
         foreach (string f in new[] { "renwu1_x", "renwu2_x", "renwu3_x", "wanjieK", "wanjieK_text_wancheng", "wanjieK_text_shibai",
             "wanjieK_text_youxijiesu", "wanjieK_text_shibai_yuanyin", "wanjieK_text_wancheng_renwu", "wanjieK_text_wancheng_1",
             "wanjieK_text_wancheng_2", "wanjieK_text_wancheng_3", "wanjieK_text_wancheng_4", "wanjieK_Button_jixu",
             "jiesuanK", "jiesuank_lianjie", "jl_tishi", "hy_sb", "hy_ssb" })
         {
-            object o = v.GetType().GetField(f, BindingFlags).GetValue(v);
+            object o = v.GetType().GetField(f, EndFields).GetValue(v);
             (o as GameObject ?? ((Component)o).gameObject).SetActive(false);
         }
         gd.ui_top.button_wujin.gameObject.SetActive(false);
     }
 
-    const System.Reflection.BindingFlags BindingFlags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance;
+    const System.Reflection.BindingFlags EndFields = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance;
 }
