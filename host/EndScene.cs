@@ -1,5 +1,5 @@
-// The end of a battle as the battle scene holds it: Game_Victory's end and settlement panels stay hidden
-// until the code shows them, and its early-wave button is BUTTON_nextbo's.
+// The end of a battle as the battle scene holds it: Game_Victory's end screen and settlement panel hold their
+// texts and buttons and stay hidden until the code shows them; its early-wave button is BUTTON_nextbo's.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -18,6 +18,14 @@ public static partial class Scenes
             object o = v.GetType().GetField(f, EndFields).GetValue(v);
             (o as GameObject ?? ((Component)o).gameObject).SetActive(false);
         }
+        // the end screen's and the settlement's parts lie on their panels
+        foreach (var f in v.GetType().GetFields(EndFields))
+            foreach (string panel in new[] { "wanjieK", "jiesuanK" })
+                if (f.Name != panel && f.Name.StartsWith(panel.Substring(0, 7), System.StringComparison.OrdinalIgnoreCase) || panel == "jiesuanK" && (f.Name.StartsWith("hy_") || f.Name == "jl_tishi"))
+                    if (f.GetValue(v) is Object o && o)
+                        (o as GameObject ?? ((Component)o).gameObject).transform.SetParent(((GameObject)v.GetType().GetField(panel, EndFields).GetValue(v)).transform, false);
+        foreach (string b in new[] { "hy_sb", "hy_ssb" })
+            ((Text)v.GetType().GetField(b + "_text", EndFields).GetValue(v)).transform.SetParent(((Button)v.GetType().GetField(b, EndFields).GetValue(v)).transform, false);
         gd.ui_top.button_wujin.gameObject.SetActive(false);
     }
 
