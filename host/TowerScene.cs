@@ -2,6 +2,7 @@
 // tower advances to, the bullets (ZIDAN, GameData.YJzidan by tower class), the effects the towers spawn
 // (muzzle/arrow 0/1, command buff 18, meteor 34 with yunshi), and the icons of the skill and shortcut buttons.
 // Blank placeholders, as the rest of the scene.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -81,6 +82,20 @@ public static partial class Scenes
         sj.tounao_button.onClick.AddListener(gd.tounao_click);
         sj.fanwei_button.onClick.AddListener(gd.fanwei_click);
         gd.hao_kj.anniu = Icons(gd.hao_kj, "anniu", 3);
+
+        // 组合配方界面(顶栏按钮打开): 每个组合一行(条件塔图标 技能图标)
+        zuhe_peifang pf = Fill(Obj("zuhe_peifang", gd.ui_top.ZuhePf_ui.transform).AddComponent<zuhe_peifang>());
+        Inspector(pf, "lujing", Obj("lujing", pf.transform).transform);
+        pf.tubiao = new Sprite[12];
+        for (int i = 0; i < pf.tubiao.Length; i++) pf.tubiao[i] = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+        GameObject hang = Engine.Prefab("dange_zh");
+        ZUHE_ZHANSHI zs = hang.AddComponent<ZUHE_ZHANSHI>();
+        Image[] tj = Icons(zs, "tiaojian", 6), jn = Icons(zs, "jineng", 5);
+        foreach (Image t in tj.Concat(jn)) t.gameObject.SetActive(false);
+        Inspector(zs, "tiaojian", tj);
+        Inspector(zs, "jineng", jn);
+        Inspector(pf, "dange_zh", hang);
+        gd.ui_top.ZuhePf_ui.SetActive(false);
     }
 
     static Image[] Icons(Component parent, string name, int n)

@@ -209,8 +209,8 @@ public class TaData : MonoBehaviour {
             }
             return;
         }
-        //辅助 战术 元素 不开火
-        if (ta_fl == TA_FL.辅助 || ta_fl == TA_FL.战术 || ta_fl == TA_FL.元素)
+        //辅助 战术 不开火
+        if (ta_fl == TA_FL.辅助 || ta_fl == TA_FL.战术)
         {
             return;
         }
