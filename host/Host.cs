@@ -133,6 +133,8 @@ public static class Host
     {
         if (t == typeof(string)) return s;
         if (t.IsEnum) return Enum.Parse(t, s);
+        if (t == typeof(GK)) return TD_static.static_gk.Find(g => g.map == int.Parse(s)); // a map button of the level table
+        if (t == typeof(GameObject)) return Engine.Objects().First(g => g.name == s); // an object of the scene, by name
         return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
     }
 
