@@ -90,10 +90,10 @@ public static partial class Scenes
         for (int i = 0; i < pf.tubiao.Length; i++) pf.tubiao[i] = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
         GameObject hang = Engine.Prefab("dange_zh");
         ZUHE_ZHANSHI zs = hang.AddComponent<ZUHE_ZHANSHI>();
-        Image[] tj = Icons(zs, "tiaojian", 6), jn = Icons(zs, "jineng", 5);
-        foreach (Image t in tj.Concat(jn)) t.gameObject.SetActive(false);
+        Image[] tj = Icons(zs, "tiaojian", 6), jt = Icons(zs, "jineng", 5);
+        foreach (Image t in tj.Concat(jt)) t.gameObject.SetActive(false);
         Inspector(zs, "tiaojian", tj);
-        Inspector(zs, "jineng", jn);
+        Inspector(zs, "jineng", jt);
         Inspector(pf, "dange_zh", hang);
         gd.ui_top.ZuhePf_ui.SetActive(false);
     }

@@ -196,10 +196,16 @@ public class UI_SHENGJI : MonoBehaviour {
         TaData yuan = wuqi.GetComponent<TaData>();
         if (gd.money < yuan.mairu_money)
         {
-            gd.ui_top.top_tishi("铜币不足.", Color.red);
+            gd.ui_top.top_tishi("铜币不够.", Color.red);
+            return;
+        }
+        if (gd.ta_renkou_xianzhi < yuan.renkou - tadata.renkou)
+        {
+            gd.ui_top.top_tishi("单位不够.", Color.red);
             return;
         }
         gd.money -= yuan.mairu_money;
+        gd.ta_renkou_now += yuan.renkou - tadata.renkou;
         TaData jiu = tadata;
         TaData xin = Instantiate(wuqi, jiu.transform.position, jiu.transform.rotation).GetComponent<TaData>();
         xin.transform.parent = jiu.transform.parent;
