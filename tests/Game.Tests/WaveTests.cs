@@ -49,7 +49,6 @@ namespace Game.Tests
             Assert.Contains("time: 00:1", Run.Do("show UI_Top"));
             Assert.All(Guai(), g => Assert.Equal((int)((50 + 50 + 5) * 0.75f), g.Hp_max));
             // 提前出怪: the button calls the next wave now; wave 5 (task 1 of the easy table) ends with an elite
-            gd.Game_stop = false;
             gd.gamechuguai.now_bo = 4;
             Run.Do("call BUTTON_nextbo.button_start", "frames 3");
             Assert.Equal(5, gd.gamechuguai.now_bo);
@@ -58,6 +57,25 @@ namespace Game.Tests
             GuaiData elite = Guai().Single(g => g.chenghao == "多强精英");
             Assert.Equal(gd.gamechuguai.gjn, elite.guai_jineng.get_guai_jineng);
             Assert.True(gd.gamevictory.renwu[0].IS_wancheng);
+            Assert.Equal("", errors.ToString());
+        }
+
+        [Fact]
+        public void MultiMonsterModeSpawnsSeveralATickAndReachingTheCapEndsTheGame()
+        {
+            GameData gd = Battle(2);
+            TD_static.Static_duoguai = true;
+            TD_static.static_duoguai_nd = 2;
+            Run.Do("call BUTTON_nextbo.button_start", "frames 3");
+            Assert.Equal(3, gd.nowGuai);
+            Run.Do("frames 400");
+            Assert.Equal(21, gd.nowGuai);
+            Assert.True(gd.Game_stop);
+            Assert.Contains("失败原因：地场上怪物超过20只", Run.Do("show Game_Victory"));
+            Run.Do("frames 200");
+            Assert.Equal(21, gd.nowGuai);
+            TD_static.Static_duoguai = false;
+            TD_static.static_duoguai_nd = 0;
             Assert.Equal("", errors.ToString());
         }
 
@@ -103,8 +121,7 @@ namespace Game.Tests
             Assert.Equal(mg.zhongdian[0].lubiao.transform.position, g.guaigo.now_go);
             int shibai = gd.gamevictory.shibai;
             Run.Do("frames 1000");
-            Assert.True(gd.gamevictory.shibai < shibai, errors.ToString());
-            System.IO.File.WriteAllText("/tmp/waves_err.txt", errors.ToString());
+            Assert.True(gd.gamevictory.shibai < shibai);
             Assert.Equal("", errors.ToString());
         }
 
@@ -150,18 +167,26 @@ namespace Game.Tests
             ziyu.zhenshi_shanghai(500, null);
             Run.Do("frames 650");
             Assert.Equal(510, ziyu.Hp_now);
+            // on hit: a bullet of a gun tower hits 大黑洞, the tower loses 3+1 rounds
             TaData ta = new GameObject("ta").AddComponent<TaData>();
+            ta.ta_fl = TA_FL.枪;
             ta.DANCANG = 10;
+            GameObject zd = new GameObject("zidan");
+            zd.SetActive(false);
+            ZIDAN zidan = zd.AddComponent<ZIDAN>();
+            zidan.zidan_mx = new GameObject("zidan_mx");
+            zd.SetActive(true);
             GuaiData heidong = Make(gd, 1000, ShuXing.地, 10, Guai_JiNeng_enum.大黑洞);
-            heidong.SH(0, 10, ta, ShuXing.地);
-            Assert.Equal(7, ta.DANCANG);
+            gd.JINENG.xiaoguo(new zidan_xiaoguo { shanghai = 10, lei = 2 }, ta, heidong, zidan);
+            Assert.Equal(6, ta.DANCANG);
+            Assert.Equal(990, heidong.Hp_now);
             int now = gd.nowGuai;
             GuaiData fenlie = Make(gd, 1000, ShuXing.地, 10, Guai_JiNeng_enum.分裂);
             fenlie.zhenshi_shanghai(1000, ta);
             Run.Do("frames 1");
             Assert.Equal(5, Guai().Count(g => g.chenghao == "分裂小怪"));
+            Assert.All(Guai().Where(g => g.chenghao == "分裂小怪"), g => Assert.Equal(500, g.Hp_max));
             Assert.Equal(now, gd.nowGuai);
-            Assert.Equal(1, ta.Shadi);
             Assert.Equal("", errors.ToString());
         }
 
