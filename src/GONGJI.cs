@@ -14,14 +14,23 @@ public class GONGJI : MonoBehaviour {
         //一颗子弹只打一次
         zidan.gongjicishu++;
         zidan.shan();
-        //伤害(击中型怪物技能 击杀统计在 GuaiData.SH 里)
         guaidata.SH(xiaoguo.lei, xiaoguo.shanghai, tadata, xiaoguo.shuxing);
+        //怪物被击中的技能(黑洞)
+        guaidata.guai_jineng.jizhong_xiaoguo(guaidata, tadata);
         //乾坤(开) 每击中用1铜币
         if (tadata.texiao_huihuo_IS && !GameData.gamedata.game_xkj.qiankun && GameData.gamedata.money > 0)
         {
             GameData.gamedata.money -= 1;
         }
-        //经验
+        //经验 击杀
         tadata.jingyan(xiaoguo.shanghai);
+        if (guaidata.die)
+        {
+            tadata.Shadi++;
+            if (guaidata.chenghao == "老板")
+            {
+                tadata.shaboss++;
+            }
+        }
     }
 }

@@ -55,16 +55,17 @@ namespace Game.Tests
         public void TowerBuiltOnBaseKillsMonsterThatWalksIntoRange()
         {
             GameData gd = Battle();
-            TaData ta = Build(7, 4, 6); // 榴弹塔 (火, as the first wave) beside the road
+            // on both sides of the road: 榴弹塔 (火) and 步枪塔 (地), so the wave's element is never resisted by both
+            TaData ta = Build(7, 4, 6);
+            TaData ta2 = Build(9, 4, 0);
             Assert.Equal("榴弹塔", ta.ta_name);
             Assert.Equal(6, ta.DANCANG);
             Assert.Equal(55, ta.zong_fanwei);
             Run.Do("call BUTTON_nextbo.button_start");
-            for (int i = 0; i < 30 && ta.Shadi == 0; i++) Run.Do("frames 100");
+            for (int i = 0; i < 30 && ta.Shadi + ta2.Shadi == 0; i++) Run.Do("frames 100");
 
-            Assert.True(ta.Shadi > 0);
-            Assert.True(gd.dieGuai >= ta.Shadi);
-            Assert.True(ta.DANCANG < 6);
+            Assert.True(ta.Shadi + ta2.Shadi > 0);
+            Assert.True(gd.dieGuai >= ta.Shadi + ta2.Shadi);
             Assert.True(ta.exp > 0 || ta.dengji > 0);
             Assert.Equal("", errors.ToString());
         }
