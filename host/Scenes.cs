@@ -103,6 +103,7 @@ public static partial class Scenes
         }
 
         MenuLevels(g);
+        ZuheJieshao(dow);
         Fill(g);
         g.exit_win.SetActive(false);
         g.jiqinglianjie_ui.SetActive(false);

@@ -2,6 +2,7 @@
 // tower advances to, the bullets (ZIDAN, GameData.YJzidan by tower class), the effects the towers spawn
 // (muzzle/arrow 0/1, command buff 18, meteor 34 with yunshi), and the icons of the skill and shortcut buttons.
 // Blank placeholders, as the rest of the scene.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -103,5 +104,36 @@ public static partial class Scenes
         var t = new Image[n];
         for (int i = 0; i < n; i++) t[i] = Obj(name + i, parent.transform).AddComponent<Image>();
         return t;
+    }
+
+    /// <summary>
+    /// The menu's combination encyclopedia window (组合介绍), opened from the lower menu: one row per combination
+    /// of the XML (UI_Z_zuheZS). Without a battle running it takes GameData from its child "Game", as its scene holds one.
+    /// </summary>
+    static void ZuheJieshao(StartUi_Dow dow)
+    {
+        GameObject win = Obj("zuhejieshao_win", dow.transform);
+        UI_zuhejieshao js = win.AddComponent<UI_zuhejieshao>();
+        js.gdata = Obj("gdata", win.transform);
+        GameObject game = Obj("Game", js.gdata.transform);
+        game.SetActive(false);
+        game.AddComponent<GameData>();
+        js.zuhe = new Game_zuhe();
+        js.tu = new Sprite[13];
+        for (int i = 0; i < js.tu.Length; i++) js.tu[i] = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+        js.uitudi = (RectTransform)Obj("uitudi", win.transform).transform;
+        js.list_jieshao = new List<UI_Z_zuheZS>();
+        GameObject hang = Engine.Prefab("ui_jieshao");
+        UI_Z_zuheZS zs = Fill(hang.AddComponent<UI_Z_zuheZS>());
+        zs.rect = (RectTransform)hang.transform;
+        zs.ta = Icons(zs, "ta", 6).ToList();
+        zs.jineng = Icons(zs, "jineng", 5).ToList();
+        foreach (Image t in zs.ta.Concat(zs.jineng)) t.gameObject.SetActive(false);
+        js.ui_jieshao = hang;
+        win.SetActive(false);
+        Button b = Obj("button_zuhejieshao_win", dow.transform).AddComponent<Button>();
+        b.onClick.AddListener(() => dow.click_windows_open(win));
+        dow.windows.Add(win);
+        dow.buttons.Add(b);
     }
 }

@@ -240,5 +240,21 @@ namespace Game.Tests
             Assert.Equal(gd.gamezuhe.zuhe_2.Count, Run.Get<zuhe_peifang>().GetComponentsInChildren<ZUHE_ZHANSHI>().Length);
             Assert.Equal("", errors.ToString());
         }
+   
+        [Fact]
+        public void MenuCombinationListShowsEveryCombinationOfTheXml()
+        {
+            Run.Start();
+            PlayerPrefs.SetInt("siyin_s_2", 1);
+            Run.Do("frames 12", "call landing.button_go_game", "frames 3");
+            GameObject.Find("button_zuhejieshao_win").GetComponent<Button>().onClick.Invoke();
+            Run.Do("frames 2");
+            UI_zuhejieshao js = Run.Get<UI_zuhejieshao>();
+            Assert.Equal(TD_static.Zuhexml.Count, js.list_jieshao.Count);
+            Assert.Equal("枪械精修", js.list_jieshao[0].name_text.text);
+            Assert.Equal("2组合", js.list_jieshao[3].zuhe_text.text);
+            Assert.Equal(new[] { true, true, false }, js.list_jieshao[3].ta.Take(3).Select(t => t.gameObject.activeSelf));
+            Assert.Equal(70 + TD_static.Zuhexml.Count * 105, js.uitudi.sizeDelta.y);
+        }
     }
 }
