@@ -433,6 +433,8 @@ public class TaData : MonoBehaviour {
     /// </summary>
     public void ZJJN()
     {
+        //载入时最大等级还没算
+        z_data();
         IS_zongJi = dengji >= zong_maxdengji && TD_static.ZhongJi(ta_fl) > 0;
         if (!IS_zongJi)
         {

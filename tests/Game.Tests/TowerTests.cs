@@ -232,6 +232,8 @@ namespace Game.Tests
             Assert.Equal(new[] { jineng.强化攻速I, jineng.强化暴击I }, qiang.sueiji.Select(j => j.get_jineng));
             Assert.Equal(new[] { jineng.强化攻速I, jineng.强化暴击I }, gong2.sueiji.Select(j => j.get_jineng));
             Assert.Equal(1.2f * 1.05f, qiang.zong_sudu, 3);
+            Run.Do("frames 30");
+            Assert.True(qiang.transform.Find("Ta_CDtiao/ZuHe").gameObject.activeSelf);
 
             // the recipe panel lists the recipes by cells
             gd.ui_top.ZuhePf_ui.SetActive(true);
@@ -241,6 +243,27 @@ namespace Game.Tests
             Assert.Equal("", errors.ToString());
         }
    
+        [Fact]
+        public void BatteryAndGeneratorTowersStoreAndChargePowerUntilSold()
+        {
+            GameData gd = Battle();
+            gd.money = 1000;
+            TaData xianquan = Build(7, 4, 20); // 线圈塔: 电池1 (8)
+            Build(9, 4, 21);                   // 电网塔: 发电1 (0.5 a second)
+            Assert.Equal(8, gd.Max_DianLiang);
+            Assert.Equal(0.5f, gd.Max_CDianLiang);
+            Run.Do("frames 300");
+            Assert.InRange(gd.Now_DianLiang, 2.5f, 3.5f);
+            Run.Do("frames 1000");
+            Assert.Equal(8f, gd.Now_DianLiang);
+
+            // without storage nothing more is stored
+            Run.Do(Tap(7, 4), "call UI_SHENGJI.button_maichu", "frames 2");
+            Assert.False(xianquan);
+            Assert.Equal(0, gd.Max_DianLiang);
+            Assert.Equal("", errors.ToString());
+        }
+
         [Fact]
         public void MenuCombinationListShowsEveryCombinationOfTheXml()
         {
