@@ -16,6 +16,8 @@ public class GameServer
     // uid -> (save, time it was stored); uid -> device bound to it
     public readonly Dictionary<string, string[]> saves = new Dictionary<string, string[]>();
     public readonly Dictionary<string, string> bindings = new Dictionary<string, string>();
+    // the double-reward window [start, end): none unless set
+    public DateTime shuangbei_start, shuangbei_end;
     // leaderboard records uploaded through PHBSC.php (the query fields sbm, uid, mz, map, nd, bo, sg, DG, BB)
     public readonly List<Dictionary<string, string>> phb = new List<Dictionary<string, string>>();
     // the server's date (yyyy-MM-dd; null: today) and the ads settings (GuangGao/BI.html, GuangGao/)
@@ -73,6 +75,8 @@ public class GameServer
                         return "save_ok";
                 }
                 return "lei?";
+            case "/KHD/data/ShuangBei_time/ShuangBei.php":
+                return DateTime.Now >= shuangbei_start && DateTime.Now < shuangbei_end ? "1" : "0";
             case "/KHD/onebiaojicz.php":
                 bindings[uid] = f.GetValueOrDefault("sbm", "");
                 return "OK";
