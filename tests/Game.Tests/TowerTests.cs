@@ -82,6 +82,13 @@ namespace Game.Tests
             Assert.Contains("ta_name: 短弓塔", Run.Do("show UI_SHENGJI"));
             Hover(sj.GetComponentsInChildren<onText>().First(t => t.shuxing_no == 1));
             Assert.StartsWith("攻击力：10", sj.zhuxi.text.text);
+            Hover(sj.GetComponentsInChildren<on_zhuxi_BUFF>().First(b => b.BUFF == 10));
+            Assert.Equal("【风】属性相克：\n【风 > 地(200%)】\n【风 > 水(100%)】\n【风 > 火(40%)】\n【风 > 风(100%)】", sj.zhuxi.text.text);
+            open_xuetiao xt = sj.GetComponentInChildren<open_xuetiao>();
+            xt.OnPointerDown(null);
+            Assert.True(gd.IS_Xuetiao);
+            xt.OnPointerUp(null);
+            Assert.False(gd.IS_Xuetiao);
 
             // one upgrade point on attack
             ta.SJD_Now = 1;
@@ -98,7 +105,14 @@ namespace Game.Tests
             Run.Do("call UI_SHENGJI.button_fencha_shengji_quxiao");
             Assert.False(sj.fencha_shengji.activeSelf);
 
+            // short of copper: refused, the tower stays
             long money = gd.money;
+            gd.money = 50;
+            Run.Do("call UI_SHENGJI.button_shengji", "call UI_SHENGJI.button_fencha_shengji 0", "frames 2");
+            Assert.True(ta);
+            Assert.Same(ta, sj.tadata);
+            Assert.Equal(50, gd.money);
+            gd.money = money;
             Run.Do("call UI_SHENGJI.button_shengji", "call UI_SHENGJI.button_fencha_shengji 0", "frames 2");
             TaData xin = sj.tadata;
             Assert.False(ta);
@@ -234,6 +248,11 @@ namespace Game.Tests
             Assert.Equal(1.2f * 1.05f, qiang.zong_sudu, 3);
             Run.Do("frames 30");
             Assert.True(qiang.transform.Find("Ta_CDtiao/ZuHe").gameObject.activeSelf);
+
+            // selling one of the two breaks the combination
+            Run.Do("tap -67.5 -30", "call UI_SHENGJI.button_maichu", "frames 2");
+            Assert.Empty(gong2.sueiji);
+            Assert.Equal(1f, gong2.zong_sudu, 3);
 
             // the recipe panel lists the recipes by cells
             gd.ui_top.ZuhePf_ui.SetActive(true);
