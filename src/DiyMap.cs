@@ -187,7 +187,7 @@ public class DiyMap : MonoBehaviour
     /// Selected cell. Vector2Int.left (-1, 0) lies outside the grid and means no selection; every
     /// path that closes the build panel resets JD to it.
     /// </summary>
-    Vector2Int JD { get; set; }
+    Vector2Int JD { get; set; } = Vector2Int.left;
     public SpriteRenderer Jd_tu { get; set; }
     public SpriteRenderer Jd_tu1 { get; set; }
     public Animation JzUi_dh;

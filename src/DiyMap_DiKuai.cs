@@ -17,9 +17,11 @@ public class DiyMap_DiKuai : MonoBehaviour
         }
     }
 
-    public DIJI ta_diji;                                    //塔基(塔建在上面)
+    public DIJI ta_diji;                                    //塔基(塔建在上面), 预制体里的子物体, 表层为塔基时启用
     public List<ZhenFa_Pp> zf_pp = new List<ZhenFa_Pp>();   //包含这块的阵法匹配
     public ZhenFa_Pp now_zfpp;                              //正在使用的阵法匹配
+    public GameObject zhangai_obj;                          //障碍外观, 预制体里的子物体
+    public LuBiao lubiao;                                   //本地块的路标(出怪口 路标 终点用), 预制体里的子物体
 
     //可建造: 空路或塔基
     public bool IS_hd()
@@ -36,14 +38,62 @@ public class DiyMap_DiKuai : MonoBehaviour
     //按当前层适配外观/碰撞/塔基, 并登记到 DiyMap 的 DiyMap_Taji/zhangai/chuguaikou/zhongdian/lubiao
     public void shipei()
     {
-        // DIY地图编辑器的行为, 后续任务
-        throw new System.NotImplementedException();
+        DiyMap dm = DiyMap.diymap;
+        DiyMap_enum_ModDiKuai ceng = now_ceng;
+        //塔基: 塔建好后塔基隐藏(塔站在上面), 没塔时显示
+        bool taji = ceng == DiyMap_enum_ModDiKuai.基_塔基;
+        if (taji)
+        {
+            dm.DiyMap_Taji[ZuoBiao] = this;
+            if (ta_diji.tadata == null)
+            {
+                ta_diji.gameObject.SetActive(true);
+            }
+        }
+        else
+        {
+            dm.DiyMap_Taji.Remove(ZuoBiao);
+            ta_diji.gameObject.SetActive(false);
+        }
+        //障碍: 固定障碍 可移动障碍 塔基(塔基也挡路)
+        bool zaw = taji || ceng == DiyMap_enum_ModDiKuai.基_障碍 || ceng == DiyMap_enum_ModDiKuai.基_障碍_互;
+        if (zaw)
+        {
+            dm.zhangai[ZuoBiao] = ZuoBiao;
+        }
+        else
+        {
+            dm.zhangai.Remove(ZuoBiao);
+        }
+        zhangai_obj.SetActive(zaw && !taji);
+        //路标登记: 出怪口 路标 终点 都是怪物路线上的点, 按生成顺序
+        dengji(dm.chuguaikou, ceng == DiyMap_enum_ModDiKuai.出怪口);
+        dengji(dm.zhongdian, ceng == DiyMap_enum_ModDiKuai.终点);
+        bool shi = ceng == DiyMap_enum_ModDiKuai.出怪口 || ceng == DiyMap_enum_ModDiKuai.路标 || ceng == DiyMap_enum_ModDiKuai.终点;
+        dengji(dm.lubiao, shi);
+        lubiao.gameObject.SetActive(shi);
+    }
+
+    void dengji(List<DiyMap_DiKuai> list, bool shi)
+    {
+        if (shi)
+        {
+            if (!list.Contains(this))
+            {
+                list.Add(this);
+            }
+        }
+        else
+        {
+            list.Remove(this);
+        }
     }
 
     //设置本地块路标: 下一个路标, 路标坐标, 序号
     public void lubiao_shezhizb(Transform next, Vector2Int zb, string xuhao)
     {
-        // DIY地图编辑器的行为(路标在 shipei 里生成), 后续任务
-        throw new System.NotImplementedException();
+        lubiao.next_lubiao = new Transform[] { next };
+        lubiao.DiyMap_Lubiao = zb;
+        lubiao.biaoti = xuhao;
     }
 }
