@@ -23,6 +23,7 @@ public static class Host
             SceneManager.Register(0, "landing", Scenes.Landing);
             SceneManager.Register(1, "GameStart", Scenes.Menu);
             SceneManager.Register(Scenes.GridMap, "map" + Scenes.GridMap, Scenes.GridBattle);
+            SceneManager.Register(Scenes.DiyMapId, "map" + Scenes.DiyMapId, Scenes.DiyBattle);
             registered = true;
         }
         Engine.Reset();
