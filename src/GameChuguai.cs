@@ -109,6 +109,11 @@ public class GameChuguai : MonoBehaviour {
         }
         chuguai_ing = true;
         chuguai_time = 0;
+        //自定义地图: 每波三选一奖励
+        if (gamedata.isDiyMap)
+        {
+            DiyMap.diymap.JK_Jiangli_3x1(now_bo);
+        }
     }
 
     /// <summary>

@@ -366,6 +366,11 @@ public class GuaiData : MonoBehaviour {
                 tadata.shaboss++;
             }
             gamedata.gamevictory.tijiaorenwu(2, gamedata.gamechuguai.now_bo);
+            //自定义地图: 击败老板奖励塔基和障碍
+            if (gamedata.isDiyMap)
+            {
+                DiyMap.diymap.JK_Jiangli_Sboss();
+            }
         }
         gamedata.ui_top.ui_new_money();
         gamedata.ui_top.ui_new_nowguai();

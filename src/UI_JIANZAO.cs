@@ -69,6 +69,7 @@ public class UI_JIANZAO : MonoBehaviour {
         //建筑上的塔组合匹配(自定义地图放大炮台,同载入)
         if (gamedata.isDiyMap) {
             xin.paotai.localScale *= 2;
+            DiyMap.diymap.Zf_Pp();
         } else {
             diji_g.g_jianzhu.pp();
         }

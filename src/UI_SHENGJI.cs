@@ -228,6 +228,11 @@ public class UI_SHENGJI : MonoBehaviour {
         TaData ta = tadata;
         gd.money += ta.maichu_money;
         gd.ta_renkou_now -= ta.renkou;
+        //自定义地图: 先解除塔所在的阵法
+        if (gd.isDiyMap)
+        {
+            DiyMap.diymap.Clear_zhenfa(ta);
+        }
         DIJI diji = ta.diji.GetComponent<DIJI>();
         diji.tadata = null;
         ta.diji.SetActive(true);
@@ -238,6 +243,10 @@ public class UI_SHENGJI : MonoBehaviour {
         if (!gd.isDiyMap && diji.g_jianzhu)
         {
             diji.g_jianzhu.pp();
+        }
+        if (gd.isDiyMap)
+        {
+            DiyMap.diymap.Zf_Pp();
         }
         gd.now_save = true;
     }

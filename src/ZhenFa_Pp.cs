@@ -107,6 +107,7 @@ public class ZhenFa_Pp
         for (int i = 0; i < tapf.Count; i++)
         {
             tapf[i].ta_diji.tadata.sueiji.Clear();
+            tapf[i].ta_diji.tadata.NEW();
             tapf[i].now_zfpp = null;
         }
         // Removing inside foreach ends that enumeration, so each call removes one match and
