@@ -89,19 +89,107 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FormationIsPlacedMatchedByItsTowersAndConfiguredPerCell()
+        {
+            DiyMap dm = Diy();
+            GameData gd = GameData.gamedata;
+            // the offered formation with the fewest cells; the boss reward makes 6 tower bases
+            int k = Enumerable.Range(0, 3).OrderBy(i => new ZhenFa(dm.jl3x1_int[i]).ZF_b.Count).First();
+            Run.Do("call DiyMap_xuanzejl.button_ljl " + k, "call DiyMap.JK_Jiangli_Sboss");
+            ZhenFa zf = dm.list_Zhenfa.Single();
+            dm.UI_button_zfb.onClick.Invoke();
+            Assert.Contains("ZFB_bt: 阵 法 图(1)", Run.Do("show"));
+            Assert.Contains("zf_name: " + zf.zf_name, Run.Do("show Ui_ZhenFaZs"));
+            Assert.Contains("text_buzhen: 布阵", Run.Do("show Ui_ZhenFaZs"));
+
+            // preview at the selected cell, moved one cell right by a tap 3 cells right of its anchor, placed by a double tap
+            Run.Do(Tap(4, 3), "call Ui_ZhenFaZs.button_buzhen", "frames 15");
+            Assert.False(dm.ZFB.activeSelf);
+            Assert.Equal(new Vector2Int(4, 3), dm.ui_zhenfa.JD);
+            Run.Do(Tap(7, 3));
+            Vector2Int zx = new Vector2Int(5, 3);
+            Assert.Equal(zx, dm.ui_zhenfa.JD);
+            Run.Do(Tap(5, 3), Tap(5, 3));
+            foreach (var c in zf.ZF_b) Assert.Equal(DiyMap_enum_ModDiKuai.基_塔基, dm.DiyMap_Start[zx + c.Key].now_ceng);
+            Assert.Equal(6 - zf.ZF_b.Count, dm.Taji);
+
+            // towers of the listed classes on every cell: the formation matches and grants its skills
+            gd.money = 10000;
+            gd.ta_renkou_max = 50;
+            foreach (GameObject t in gd.Ta) t.GetComponent<TaData>().ta_lv = 1; // TEMP
+            foreach (var c in zf.ZF_b)
+            {
+                Vector2Int zb = zx + c.Key;
+                Run.Do("tap " + zb.x * 10 + " " + zb.y * 10, "call UI_JIANZAO.xuanze " + 2 * ((int)c.Value - 1), "call UI_JIANZAO.jianzao");
+            }
+            ZhenFa_Pp pp = dm.list_Zhenfa_sy.Single();
+            Assert.Same(zf, pp.zhenfa);
+            Assert.Equal(zx, pp.Zx.ZuoBiao);
+            foreach (DiyMap_DiKuai cell in pp.tapf)
+            {
+                Assert.Same(pp, cell.now_zfpp);
+                Assert.Equal(zf.Jn.Select(j => j.get_jn(1)), cell.ta_diji.tadata.sueiji.Select(j => j.get_jineng));
+            }
+            dm.UI_button_zfb.onClick.Invoke();
+            Assert.Contains("text_buzhen: 已布阵", Run.Do("show Ui_ZhenFaZs"));
+
+            // the anchor's tower: its formation panel stops, upgrades and rerolls the formation
+            Run.Do(Tap(5, 3));
+            Assert.True(dm.UI_Zhen.interactable);
+            Run.Do("call DiyMap.Button_Ui_Zhenfa");
+            Assert.Contains("ButtonText_Sy: 停用", Run.Do("show Ui_Zhenfapz"));
+            Run.Do("call Ui_Zhenfapz.Button_Sy");
+            Assert.Empty(dm.list_Zhenfa_sy);
+            Assert.All(pp.tapf, c => Assert.Empty(c.ta_diji.tadata.sueiji));
+            Assert.Contains("ButtonText_Sy: 使用", Run.Do("show Ui_Zhenfapz"));
+            Run.Do("call Ui_Zhenfapz.Button_Sjxx");
+            Assert.Equal(1, zf.Dengji);
+            Assert.Equal(3, dm.Zhenfa_dian);
+            Run.Do("call Ui_Zhenfapz.Button_czjn");
+            Assert.Single(zf.Zzjn_jszz);
+            Assert.Equal(2, dm.Zhenfa_dian);
+            Assert.Contains("UI_Zhen_text: 2", Run.Do("show DiyMap"));
+        }
+
+        [Fact]
         public void RewardsAsTheWavesGoOnAndTheBossReward()
         {
             DiyMap dm = Diy();
+            GameData gd = GameData.gamedata;
             Run.Do("call DiyMap_xuanzejl.button_ljl 1");
             Assert.Single(dm.list_Zhenfa);
             Assert.False(dm.ui_jl3x1.gameObject.activeSelf);
             Assert.Contains("Ui_ZhenfaShu: 1", Run.Do("show DiyMap"));
-            Run.Do("call DiyMap.JK_Jiangli_3x1 4", "frames 1");
+            // the next wave offers again: a formation and two other kinds
+            Run.Do("call BUTTON_nextbo.button_start", "frames 3");
+            Assert.Equal(1, dm.jl3x1_bo);
+            Assert.True(dm.ui_jl3x1.gameObject.activeSelf);
             Assert.Equal(JL_3x1.阵法, dm.jl3x1[0]);
             Assert.Equal(3, dm.jl3x1.Distinct().Count());
-            System.Console.WriteLine(string.Join(",", dm.jl3x1) + " " + string.Join(",", dm.jl3x1_int));
-            Run.Do("call DiyMap.JK_Jiangli_Sboss");
-            Assert.Equal(new[] { 6, 6 }, new[] { dm.Taji, dm.zhangaiwu });
+            System.Func<JL_3x1, long> stock = jl => jl switch
+            {
+                JL_3x1.障碍 => dm.zhangaiwu,
+                JL_3x1.塔基 => dm.Taji,
+                JL_3x1.阵法点 => dm.Zhenfa_dian,
+                JL_3x1.铜币 => gd.money,
+                JL_3x1.单位 => gd.ta_renkou_max,
+                _ => 0,
+            };
+            int k = dm.jl3x1[1] == JL_3x1.强化塔基 ? 2 : 1;
+            JL_3x1 kind = dm.jl3x1[k];
+            long before = stock(kind), n = dm.jl3x1_int[k];
+            Run.Do("call DiyMap_xuanzejl.button_ljl " + k);
+            Assert.True(stock(kind) >= before + n, kind + " " + before + "+" + n + " -> " + stock(kind));
+            Assert.Empty(dm.jl3x1);
+            // killing a boss: one more tower base and one more obstacle
+            int taji = dm.Taji, zaw = dm.zhangaiwu;
+            Transform dian = gd.gamechuguai.chuguaikou.chuguaidian[0];
+            GuaiData boss = CHI.Get_CHI.Instantiate_GuaiData(0, gd.Guai[0], dian.position, dian.rotation);
+            boss.new_guai_shezhi(100, ShuXing.地, 0, 0, 15, 40, 20, "老板", Vector3.one * 2, 20, Guai_JiNeng_enum.无);
+            boss.zhenshi_shanghai(boss.Hp_now, null);
+            Run.Do("frames 1");
+            Assert.Equal(new[] { taji + 1, zaw + 1 }, new[] { dm.Taji, dm.zhangaiwu });
+            Assert.Equal("", errors.ToString());
         }
 
         [Fact]
