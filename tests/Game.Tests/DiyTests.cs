@@ -10,20 +10,13 @@ namespace Game.Tests
         static readonly System.IO.StringWriter errors = new System.IO.StringWriter();
 
         /// <summary>Into the menu as the player would, then the DIY battle as the menu starts it.</summary>
-        static DiyMap Diy(bool load = false)
+        static DiyMap Diy()
         {
             errors.GetStringBuilder().Clear();
             System.Console.SetError(errors);
-            if (!load)
-            {
-                Run.Start();
-                PlayerPrefs.SetInt("siyin_s_2", 1);
-                Run.Do("frames 12", "call landing.button_go_game", "frames 3");
-            }
-            TD_static.static_gk = Scenes.Levels();
-            TD_static.IS_load = load;
-            TD_static.nandu = 1;
-            Run.Do("scene " + Scenes.DiyMapId, "frames 60");
+            Run.Start();
+            PlayerPrefs.SetInt("siyin_s_2", 1);
+            Run.Do("frames 12", "call landing.button_go_game", "frames 3", "call GameLoad.New_Game " + Scenes.DiyMapId + " 1", "frames 160");
             return DiyMap.diymap;
         }
 
@@ -193,18 +186,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DiyStateIsSavedAndResumed()
+        public void DiyStateIsSavedAndResumedFromTheMenu()
         {
             DiyMap dm = Diy();
-            Run.Do("call DiyMap_xuanzejl.button_ljl 0", Tap(5, 5), "call DiyMap.button_jz 1001", Tap(6, 5), "call DiyMap.button_jz 1021");
-            int seed = dm.list_Zhenfa[0].Sc_sjzz;
-            GameData.gamedata.now_save = true;
-            Run.Do("frames 1");
-            dm = Diy(load: true);
-            Assert.Equal(new[] { 4, 4, 5 }, new[] { dm.Taji, dm.zhangaiwu, dm.Zhenfa_dian });
+            Run.Do("call DiyMap_xuanzejl.button_ljl 0", "call DiyMap.Zhenfa_zs_sc", "call Ui_ZhenFaZs.button_czjn",
+                Tap(5, 5), "call DiyMap.button_jz 1001", Tap(6, 5), "call DiyMap.button_jz 1021");
+            ZhenFa zf = dm.list_Zhenfa.Single();
+            Run.Do("call UI_shezhi.button_save", "frames 2", "scene 1", "frames 10", "call GameLoad.load", "frames 160");
+            dm = DiyMap.diymap;
+            Assert.Equal(new[] { 4, 4, 4 }, new[] { dm.Taji, dm.zhangaiwu, dm.Zhenfa_dian });
+            Assert.Contains("UI_Zhen_text: 4", Run.Do("show DiyMap"));
             Assert.Equal(DiyMap_enum_ModDiKuai.基_塔基, dm.DiyMap_Start[new Vector2Int(5, 5)].now_ceng);
+            Assert.True(dm.DiyMap_Start[new Vector2Int(5, 5)].ta_diji.gameObject.activeInHierarchy);
             Assert.Equal(DiyMap_enum_ModDiKuai.基_障碍_互, dm.DiyMap_Start[new Vector2Int(6, 5)].now_ceng);
-            Assert.Equal(seed, dm.list_Zhenfa.Single().Sc_sjzz);
+            ZhenFa zf2 = dm.list_Zhenfa.Single();
+            Assert.Equal(zf.Sc_sjzz, zf2.Sc_sjzz);
+            Assert.Equal(zf.zf_name, zf2.zf_name);
+            Assert.Equal(zf.Jn.Select(j => j.name), zf2.Jn.Select(j => j.name));
+            Assert.Equal(zf.ZF_b, zf2.ZF_b);
             Assert.Equal("", errors.ToString());
         }
     }
