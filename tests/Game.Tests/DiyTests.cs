@@ -16,7 +16,10 @@ namespace Game.Tests
             System.Console.SetError(errors);
             Run.Start();
             PlayerPrefs.SetInt("siyin_s_2", 1);
-            Run.Do("frames 12", "call landing.button_go_game", "frames 3", "call GameLoad.New_Game " + Scenes.DiyMapId + " 1", "frames 160");
+            Run.Do("frames 12", "call landing.button_go_game", "frames 3");
+            TD_static.zz1 = 6; // the battle's seeds (GameStart draws them): the same offers every run
+            TD_static.zz2 = 5;
+            Run.Do("call GameLoad.New_Game " + Scenes.DiyMapId + " 1", "frames 160");
             return DiyMap.diymap;
         }
 
@@ -86,8 +89,10 @@ namespace Game.Tests
         {
             DiyMap dm = Diy();
             GameData gd = GameData.gamedata;
-            // the offered formation with the fewest cells; the boss reward makes 6 tower bases
-            int k = Enumerable.Range(0, 3).OrderBy(i => new ZhenFa(dm.jl3x1_int[i]).ZF_b.Count).First();
+            // an offered formation with a skill that raises a stat, the fewest cells first; the boss reward makes 6 tower bases
+            string[] stat = { "锋锐", "疾风", "鹰眼", "慧心", "满仓" };
+            int k = Enumerable.Range(0, 3).Select(i => new ZhenFa(dm.jl3x1_int[i]))
+                .Select((z, i) => (i, z.Jn.Any(j => stat.Contains(j.name)) ? 0 : 1, z.ZF_b.Count)).OrderBy(o => o.Item2).ThenBy(o => o.Count).First().i;
             Run.Do("call DiyMap_xuanzejl.button_ljl " + k, "call DiyMap.JK_Jiangli_Sboss");
             ZhenFa zf = dm.list_Zhenfa.Single();
             dm.UI_button_zfb.onClick.Invoke();
@@ -134,6 +139,11 @@ namespace Game.Tests
             Run.Do("call Ui_Zhenfapz.Button_Sy");
             Assert.Empty(dm.list_Zhenfa_sy);
             Assert.All(pp.tapf, c => Assert.Empty(c.ta_diji.tadata.sueiji));
+            // the towers' skill bonuses are already those without the formation's skills
+            TaData ta = pp.Zx.ta_diji.tadata;
+            string stopped = ta.jn_gongji + " " + ta.jn_sudu + " " + ta.jn_fanwei + " " + ta.jn_jineng + " " + ta.jn_dancang;
+            ta.NEW();
+            Assert.Equal(stopped, ta.jn_gongji + " " + ta.jn_sudu + " " + ta.jn_fanwei + " " + ta.jn_jineng + " " + ta.jn_dancang);
             Assert.Contains("ButtonText_Sy: 使用", Run.Do("show Ui_Zhenfapz"));
             Run.Do("call Ui_Zhenfapz.Button_Sjxx");
             Assert.Equal(1, zf.Dengji);
@@ -142,6 +152,13 @@ namespace Game.Tests
             Assert.Single(zf.Zzjn_jszz);
             Assert.Equal(2, dm.Zhenfa_dian);
             Assert.Contains("UI_Zhen_text: 2", Run.Do("show DiyMap"));
+            // the upgrade applied it again; selling one of its towers ends it on the others
+            Assert.Same(pp, dm.list_Zhenfa_sy.Single());
+            Vector2Int other = pp.tapf.First(c => c != pp.Zx).ZuoBiao;
+            Run.Do(Tap(other.x, other.y), "call UI_SHENGJI.button_maichu");
+            Assert.Empty(dm.list_Zhenfa_sy);
+            Assert.Null(dm.DiyMap_Start[other].ta_diji.tadata);
+            Assert.All(pp.tapf.Where(c => c.ta_diji.tadata != null), c => Assert.Empty(c.ta_diji.tadata.sueiji));
         }
 
         [Fact]
