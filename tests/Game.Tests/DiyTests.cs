@@ -43,6 +43,12 @@ namespace Game.Tests
             Assert.Equal(new[] { dm.lubiao[0].transform }, dm.lubiao[2].lubiao.next_lubiao);
             Assert.Equal(new Vector2Int(15, 5), dm.lubiao[2].lubiao.DiyMap_Lubiao);
             Assert.Equal(9, dm.zhangai.Count);
+            // the first wave's monsters leave the spawn for the waypoint, then the goal
+            Run.Do("call BUTTON_nextbo.button_start", "frames 10");
+            Guai_GO g = CHI.Get_CHI.CHI_MapGuaidata.Values.First().guaigo;
+            Assert.Equal(dm.lubiao[1].transform.position, g.now_go);
+            Run.Do("frames 400");
+            Assert.Equal(dm.lubiao[2].transform.position, g.now_go);
             Assert.Equal("", errors.ToString());
         }
 
