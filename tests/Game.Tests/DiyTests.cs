@@ -124,7 +124,7 @@ namespace Game.Tests
             foreach (var c in zf.ZF_b)
             {
                 Vector2Int zb = zx + c.Key;
-                Run.Do("tap " + zb.x * 10 + " " + zb.y * 10, "call UI_JIANZAO.xuanze " + 2 * ((int)c.Value - 1), "call UI_JIANZAO.jianzao");
+                Run.Do(Tap(zb.x, zb.y), "call UI_JIANZAO.xuanze " + 2 * ((int)c.Value - 1), "call UI_JIANZAO.jianzao");
             }
             ZhenFa_Pp pp = dm.list_Zhenfa_sy.Single();
             Assert.Same(zf, pp.zhenfa);
