@@ -162,6 +162,7 @@ public static partial class Scenes
         ctrl.UI_DIREN = Panel<UI_Diren>(canvas, "UI_Diren");
         ctrl.TISHIKUANG = Panel<TISHIKUANG>(canvas, "TISHIKUANG");
         Waves(gd);
+        Towers(gd);
         return gd;
     }
 
