@@ -55,16 +55,17 @@ namespace Game.Tests
         public void TowerBuiltOnBaseKillsMonsterThatWalksIntoRange()
         {
             GameData gd = Battle();
-            TaData ta = Build(7, 4, 6); // 榴弹塔 (火, as the first wave) beside the road
+            // on both sides of the road: 榴弹塔 (火) and 步枪塔 (地), so the wave's element is never resisted by both
+            TaData ta = Build(7, 4, 6);
+            TaData ta2 = Build(9, 4, 0);
             Assert.Equal("榴弹塔", ta.ta_name);
             Assert.Equal(6, ta.DANCANG);
             Assert.Equal(55, ta.zong_fanwei);
             Run.Do("call BUTTON_nextbo.button_start");
-            for (int i = 0; i < 30 && ta.Shadi == 0; i++) Run.Do("frames 100");
+            for (int i = 0; i < 30 && ta.Shadi + ta2.Shadi == 0; i++) Run.Do("frames 100");
 
-            Assert.True(ta.Shadi > 0);
-            Assert.True(gd.dieGuai >= ta.Shadi);
-            Assert.True(ta.DANCANG < 6);
+            Assert.True(ta.Shadi + ta2.Shadi > 0);
+            Assert.True(gd.dieGuai >= ta.Shadi + ta2.Shadi);
             Assert.True(ta.exp > 0 || ta.dengji > 0);
             Assert.Equal("", errors.ToString());
         }
@@ -81,6 +82,13 @@ namespace Game.Tests
             Assert.Contains("ta_name: 短弓塔", Run.Do("show UI_SHENGJI"));
             Hover(sj.GetComponentsInChildren<onText>().First(t => t.shuxing_no == 1));
             Assert.StartsWith("攻击力：10", sj.zhuxi.text.text);
+            Hover(sj.GetComponentsInChildren<on_zhuxi_BUFF>().First(b => b.BUFF == 10));
+            Assert.Equal("【风】属性相克：\n【风 > 地(200%)】\n【风 > 水(100%)】\n【风 > 火(40%)】\n【风 > 风(100%)】", sj.zhuxi.text.text);
+            open_xuetiao xt = sj.GetComponentInChildren<open_xuetiao>();
+            xt.OnPointerDown(null);
+            Assert.True(gd.IS_Xuetiao);
+            xt.OnPointerUp(null);
+            Assert.False(gd.IS_Xuetiao);
 
             // one upgrade point on attack
             ta.SJD_Now = 1;
@@ -97,7 +105,14 @@ namespace Game.Tests
             Run.Do("call UI_SHENGJI.button_fencha_shengji_quxiao");
             Assert.False(sj.fencha_shengji.activeSelf);
 
+            // short of copper: refused, the tower stays
             long money = gd.money;
+            gd.money = 50;
+            Run.Do("call UI_SHENGJI.button_shengji", "call UI_SHENGJI.button_fencha_shengji 0", "frames 2");
+            Assert.True(ta);
+            Assert.Same(ta, sj.tadata);
+            Assert.Equal(50, gd.money);
+            gd.money = money;
             Run.Do("call UI_SHENGJI.button_shengji", "call UI_SHENGJI.button_fencha_shengji 0", "frames 2");
             TaData xin = sj.tadata;
             Assert.False(ta);
@@ -231,6 +246,13 @@ namespace Game.Tests
             Assert.Equal(new[] { jineng.强化攻速I, jineng.强化暴击I }, qiang.sueiji.Select(j => j.get_jineng));
             Assert.Equal(new[] { jineng.强化攻速I, jineng.强化暴击I }, gong2.sueiji.Select(j => j.get_jineng));
             Assert.Equal(1.2f * 1.05f, qiang.zong_sudu, 3);
+            Run.Do("frames 30");
+            Assert.True(qiang.transform.Find("Ta_CDtiao/ZuHe").gameObject.activeSelf);
+
+            // selling one of the two breaks the combination
+            Run.Do("tap -67.5 -30", "call UI_SHENGJI.button_maichu", "frames 2");
+            Assert.Empty(gong2.sueiji);
+            Assert.Equal(1f, gong2.zong_sudu, 3);
 
             // the recipe panel lists the recipes by cells
             gd.ui_top.ZuhePf_ui.SetActive(true);
@@ -238,6 +260,43 @@ namespace Game.Tests
             Assert.Contains("shiyong: 适用2格(车)", Run.Do("show zuhe_peifang"));
             Assert.Equal(gd.gamezuhe.zuhe_2.Count, Run.Get<zuhe_peifang>().GetComponentsInChildren<ZUHE_ZHANSHI>().Length);
             Assert.Equal("", errors.ToString());
+        }
+   
+        [Fact]
+        public void BatteryAndGeneratorTowersStoreAndChargePowerUntilSold()
+        {
+            GameData gd = Battle();
+            gd.money = 1000;
+            TaData xianquan = Build(7, 4, 20); // 线圈塔: 电池1 (8)
+            Build(9, 4, 21);                   // 电网塔: 发电1 (0.5 a second)
+            Assert.Equal(8, gd.Max_DianLiang);
+            Assert.Equal(0.5f, gd.Max_CDianLiang);
+            Run.Do("frames 300");
+            Assert.InRange(gd.Now_DianLiang, 2.5f, 3.5f);
+            Run.Do("frames 1000");
+            Assert.Equal(8f, gd.Now_DianLiang);
+
+            // without storage nothing more is stored
+            Run.Do(Tap(7, 4), "call UI_SHENGJI.button_maichu", "frames 2");
+            Assert.False(xianquan);
+            Assert.Equal(0, gd.Max_DianLiang);
+            Assert.Equal("", errors.ToString());
+        }
+
+        [Fact]
+        public void MenuCombinationListShowsEveryCombinationOfTheXml()
+        {
+            Run.Start();
+            PlayerPrefs.SetInt("siyin_s_2", 1);
+            Run.Do("frames 12", "call landing.button_go_game", "frames 3");
+            GameObject.Find("button_zuhejieshao_win").GetComponent<Button>().onClick.Invoke();
+            Run.Do("frames 2");
+            UI_zuhejieshao js = Run.Get<UI_zuhejieshao>();
+            Assert.Equal(TD_static.Zuhexml.Count, js.list_jieshao.Count);
+            Assert.Equal("枪械精修", js.list_jieshao[0].name_text.text);
+            Assert.Equal("2组合", js.list_jieshao[3].zuhe_text.text);
+            Assert.Equal(new[] { true, true, false }, js.list_jieshao[3].ta.Take(3).Select(t => t.gameObject.activeSelf));
+            Assert.Equal(70 + TD_static.Zuhexml.Count * 105, js.uitudi.sizeDelta.y);
         }
     }
 }
