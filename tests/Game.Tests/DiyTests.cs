@@ -120,7 +120,6 @@ namespace Game.Tests
             // towers of the listed classes on every cell: the formation matches and grants its skills
             gd.money = 10000;
             gd.ta_renkou_max = 50;
-            foreach (GameObject t in gd.Ta) t.GetComponent<TaData>().ta_lv = 1; // TEMP
             foreach (var c in zf.ZF_b)
             {
                 Vector2Int zb = zx + c.Key;
@@ -227,6 +226,37 @@ namespace Game.Tests
             Assert.Equal(zf.zf_name, zf2.zf_name);
             Assert.Equal(zf.Jn.Select(j => j.name), zf2.Jn.Select(j => j.name));
             Assert.Equal(zf.ZF_b, zf2.ZF_b);
+            Assert.Equal("", errors.ToString());
+        }
+
+        [Fact]
+        public void AnActiveFormationIsResumedOnItsTowers()
+        {
+            DiyMap dm = Diy();
+            GameData gd = GameData.gamedata;
+            int k = Enumerable.Range(0, 3).OrderBy(i => new ZhenFa(dm.jl3x1_int[i]).ZF_b.Count).First();
+            Run.Do("call DiyMap_xuanzejl.button_ljl " + k);
+            ZhenFa zf = dm.list_Zhenfa.Single();
+            gd.money = 10000;
+            gd.ta_renkou_max = 50;
+            Vector2Int zx = new Vector2Int(5, 3);
+            foreach (var c in zf.ZF_b)
+            {
+                Vector2Int zb = zx + c.Key;
+                Run.Do(Tap(zb.x, zb.y), "call DiyMap.button_jz 1001", Tap(zb.x, zb.y), "call UI_JIANZAO.xuanze " + 2 * ((int)c.Value - 1), "call UI_JIANZAO.jianzao");
+            }
+            Assert.Single(dm.list_Zhenfa_sy);
+            Run.Do("call UI_shezhi.button_save", "frames 2", "scene 1", "frames 10", "call GameLoad.load", "frames 160");
+            dm = DiyMap.diymap;
+            ZhenFa_Pp pp = dm.list_Zhenfa_sy.Single();
+            Assert.Equal(zf.Sc_sjzz, pp.zhenfa.Sc_sjzz);
+            Assert.Equal(zx, pp.Zx.ZuoBiao);
+            Assert.Equal(zf.ZF_b.Count, pp.tapf.Count);
+            foreach (DiyMap_DiKuai cell in pp.tapf)
+            {
+                Assert.Same(pp, cell.now_zfpp);
+                Assert.Equal(zf.Jn.Select(j => j.get_jn(1)), cell.ta_diji.tadata.sueiji.Select(j => j.get_jineng));
+            }
             Assert.Equal("", errors.ToString());
         }
     }
