@@ -38,10 +38,12 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_DATA", Directory.CreateTempSubdirectory("game").FullName);
             Environment.SetEnvironmentVariable("GAME_PLATFORM", platform);
             Environment.SetEnvironmentVariable("GAME_SERVER", online ? (Server != null ? address : null) : null);
-            lock (Server) { Server.saves.Clear(); Server.bindings.Clear(); }
-            lock (Server) { Server.blacklist.Clear(); Server.recharges.Clear(); Server.giftcodes.Clear(); Server.re.Clear(); }
-            lock (Server) { Server.phb.Clear(); Server.date = null; }
-            lock (Server) { Server.shuangbei_start = Server.shuangbei_end = default; }
+            lock (Server)
+            {
+                Server.saves.Clear(); Server.bindings.Clear(); Server.blacklist.Clear(); Server.recharges.Clear();
+                Server.giftcodes.Clear(); Server.re.Clear(); Server.phb.Clear(); Server.date = null;
+                Server.shuangbei_start = Server.shuangbei_end = default;
+            }
             TD_static.IS_denglu = TD_static.IS_ini = false; // a fresh process
             TD_static.GongJi = false;
             TD_static.static_GAMEDATASAVE = new GAMEDATASAVE(); // the profile a test changed stays in its own PlayerPrefs
