@@ -192,7 +192,7 @@ public static partial class Scenes
         m.lubiao = Obj("lubiao", tile.transform, 16).AddComponent<LuBiao>();
         SphereCollider lb = m.lubiao.gameObject.AddComponent<SphereCollider>();
         lb.center = new Vector3(0, 6, 0);
-        lb.radius = 5;
+        lb.radius = 7; // 路标高6: 分裂小怪(0.3倍)也要碰得到
         m.lubiao.gameObject.SetActive(false);
         mg.map_diji = tile;
         mg.map_mesh = new[] { new Mesh(), new Mesh() };

@@ -149,12 +149,12 @@ public class GameChuguai : MonoBehaviour {
         else if (nowjingying > 0)
         {
             nowjingying--;
-            chu(xb, "多强精英", 5, gjn, 1.5f);
+            chu(xb, "多强精英", 3, gjn, 1.5f);
         }
         else if (xb.laoban)
         {
             xb.laoban = false;
-            chu(xb, "老板", 20, gjn, 2);
+            chu(xb, "老板", 6, gjn, 2);
         }
         else
         {
@@ -178,7 +178,7 @@ public class GameChuguai : MonoBehaviour {
         GameData gamedata = GameData.gamedata;
         Transform dian = chuguaikou.chuguaidian[Random.Range(0, chuguaikou.chuguaidian.Length)];
         GuaiData gd = CHI.Get_CHI.Instantiate_GuaiData(xb.moxing, gamedata.Guai[xb.moxing], dian.position, dian.rotation);
-        int hp = (int)((50 + now_bo * 50 + now_bo * now_bo * 5) * nandu_xishu * beishu);
+        int hp = (int)((10 + now_bo * 2 + now_bo * now_bo / 5) * nandu_xishu * beishu);
         int jia = now_bo / 3;
         gd.new_guai_shezhi(hp, xb.shuxing, jia, jia, 15, (2 + now_bo / 10) * beishu, beishu, chenghao, Vector3.one * daxiao, beishu, jineng);
         gd.guaigo.go_nextlubiao(dian.position);

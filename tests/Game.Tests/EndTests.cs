@@ -32,20 +32,55 @@ namespace Game.Tests
             return GameData.gamedata;
         }
 
-        /// <summary>Runs the waves, calling the next one as soon as a wave is out, until the end screen stops the game;
-        /// the defence holds up to wave <paramref name="defend"/>.</summary>
-        static void Play(GameData gd, int defend)
+        /// <summary>World "x z" of grid tile (row, column) and of a transform, for the tap command.</summary>
+        static string At(int row, int col) { return (col * 30 - 240) + " " + (row * 30 - 240); }
+        static string At(Transform t) { return System.FormattableString.Invariant($"{t.position.x} {t.position.z}"); }
+
+        /// <summary>The free 6-place and 4-place bases (Map_guanli's buttons 5 and 4) on both sides of the road (row 8)
+        /// near the spawn; their five places nearest the road.</summary>
+        static DIJI[] Bases(GameData gd)
         {
+            Map_guanli mg = gd.MapGuanli;
+            Run.Do("tap " + At(7, 3), "call Map_guanli.Map_button 5", "tap " + At(9, 6), "call Map_guanli.Map_button 4");
+            DIJI[] a = mg.Map_chi[7, 3].jianzhu.get_diji, b = mg.Map_chi[9, 6].jianzhu.get_diji;
+            return new[] { a[3], b[0], a[4], b[1], a[5] };
+        }
+
+        /// <summary>Between waves: a tower on each empty place (榴弹, 步枪, 短弓, 步枪, 短弓) as copper allows, then every
+        /// tower's upgrade points on attack through its upgrade panel.</summary>
+        static void Defend(DIJI[] diji)
+        {
+            int[] ta = { 6, 0, 2, 0, 2 };
+            for (int i = 0; i < diji.Length; i++)
+                if (diji[i].tadata == null)
+                    Run.Do("tap " + At(diji[i].transform), "call UI_JIANZAO.xuanze " + ta[i], "call UI_JIANZAO.jianzao", "frames 1");
+            foreach (DIJI d in diji)
+                if (d.tadata != null && d.tadata.SJD_Now > 0)
+                {
+                    Run.Do("tap " + At(d.transform));
+                    while (d.tadata.SJD_Now > 0) Run.Do("call UI_SHENGJI.button_jiadian 1");
+                }
+            Run.Do("call GameCtrl.Close_Allwin");
+        }
+
+        /// <summary>Runs the waves with the player's defence until the end screen stops the game: the next wave is called
+        /// once a wave is out and the field is clear (else the wave timer brings it); after wave <paramref name="sell"/>
+        /// the towers are sold.</summary>
+        static void Play(GameData gd, int sell)
+        {
+            DIJI[] diji = Bases(gd);
+            Defend(diji);
             Random.InitState(7); // the same waves and monster skills every run
             Run.Do("call BUTTON_nextbo.button_start", "call UI_BIANSU.biansu", "call UI_BIANSU.biansu");
             for (int i = 0; i < 2000 && !gd.Game_stop; i++)
             {
                 Run.Do("frames 10");
-                // the player's defence: every monster on the field is brought down through the monsters' own damage
-                if (gd.gamechuguai.now_bo <= defend)
-                    foreach (GuaiData g in CHI.Get_CHI.CHI_MapGuaidata.Values.ToArray())
-                        if (!g.die) g.zhenshi_shanghai(g.Hp_now, null);
-                if (!gd.gamechuguai.chuguai_ing && !gd.Game_stop) Run.Do("call BUTTON_nextbo.button_start");
+                if (gd.gamechuguai.chuguai_ing || gd.nowGuai > 0 || gd.Game_stop) continue;
+                if (gd.gamechuguai.now_bo < sell) Defend(diji);
+                else
+                    foreach (DIJI d in diji)
+                        if (d.tadata != null) Run.Do("tap " + At(d.transform), "call UI_SHENGJI.button_maichu");
+                Run.Do("call BUTTON_nextbo.button_start");
             }
             Assert.True(gd.Game_stop);
         }
@@ -150,7 +185,7 @@ namespace Game.Tests
             Game_Victory v = gd.gamevictory;
             string shown;
 
-            // the defence holds to the first task (wave 5), then the monsters fill the field
+            // the defence holds to the first task (wave 5), then its towers are sold and the monsters fill the field
             Play(gd, 5);
             Assert.True(gd.nowGuai >= v.shibai);
             Assert.True(v.renwu[0].IS_wancheng);

@@ -183,6 +183,7 @@ namespace Game.Tests
             Run.Do("call GameCtrl.Close_Allwin");
 
             ta.SJD_Now = 0;
+            gd.gamechuguai.now_bo = 20; // 第21波的怪够厚, 陨石落下时还活着
             Run.Do("call BUTTON_nextbo.button_start");
             bool stun = false;
             for (int i = 0; i < 30 && !stun; i++)

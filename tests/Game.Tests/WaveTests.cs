@@ -47,7 +47,7 @@ namespace Game.Tests
             Assert.Equal(10, gd.nowGuai);
             Assert.False(gd.gamechuguai.chuguai_ing);
             Assert.Contains("time: 00:1", Run.Do("show UI_Top"));
-            Assert.All(Guai(), g => Assert.Equal((int)((50 + 50 + 5) * 0.75f), g.Hp_max));
+            Assert.All(Guai(), g => Assert.Equal((int)((10 + 2 + 1 / 5) * 0.75f), g.Hp_max));
             // 提前出怪: the button calls the next wave now; wave 5 (task 1 of the easy table) ends with an elite
             gd.gamechuguai.now_bo = 4;
             Run.Do("call BUTTON_nextbo.button_start", "frames 3");
