@@ -7,13 +7,9 @@ namespace Game.Tests
     /// <summary>The grid battle's jobs (scene 2), run through the host's commands.</summary>
     public class BattleTests
     {
-        static readonly System.IO.StringWriter errors = new System.IO.StringWriter();
-
         /// <summary>Into the menu as the player would; the profile may be changed before the battle.</summary>
         static void Menu(System.Action<GAMEDATASAVE> profile = null)
         {
-            errors.GetStringBuilder().Clear();
-            System.Console.SetError(errors);
             Run.Start();
             PlayerPrefs.SetInt("siyin_s_2", 1);
             Run.Do("frames 12", "call landing.button_go_game", "frames 8");
@@ -72,7 +68,7 @@ namespace Game.Tests
             Assert.Contains("nandu: 困难", shown);
             Assert.Contains("renwu1: 完成第15波怪物", shown);
             Assert.Contains("biaoti: 技巧", shown);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         static int SceneManagerIndex() { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex; }
@@ -114,7 +110,7 @@ namespace Game.Tests
             Run.Do("tap 1000 1000");
             Assert.False(ctrl.UI_DIREN.gameObject.activeSelf);
             Assert.DoesNotContain(Object.FindObjectsOfType<UI_Kuang_Diren>(), k => k.gameObject.activeInHierarchy);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
@@ -180,7 +176,7 @@ namespace Game.Tests
             Assert.Equal(1, mg.Luzhang_now);
             Assert.DoesNotContain(new Vector2Int(8, 2), mg.fengdian);
             Assert.False(mg.Map_chi[8, 2].Spr.gameObject.activeSelf);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
@@ -229,7 +225,7 @@ namespace Game.Tests
             Run.Do("tap " + At(3, 3), "call Map_guanli.Map_button 0");
             Assert.Equal(MapMod.塔基2, mg.Map_chi[3, 3].mod);
             Assert.Contains(": 建筑上有防御塔,不能拆除.", Run.Do("show"));
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
@@ -276,7 +272,7 @@ namespace Game.Tests
             Assert.Equal(!texiao, gd.IS_Texiao);
             Assert.Equal(gd.IS_Texiao ? 1 : 0, PlayerPrefs.GetInt("IS_Texiao"));
             Assert.False(gd.ui_top.shezhi.gameObject.activeSelf);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
@@ -293,7 +289,7 @@ namespace Game.Tests
             Assert.Contains("ChongDian: +0.50", Run.Do("show UI_Top"));
             Run.Do("frames 800");
             Assert.Contains("Dian: 8 / 8", Run.Do("show UI_Top"));
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
@@ -330,7 +326,7 @@ namespace Game.Tests
             GuaiData[] back = CHI.Get_CHI.CHI_MapGuaidata.Values.Take(guai.Length).ToArray();
             Assert.Equal(hp, back.Select(g => g.Hp_now).ToArray());
             for (int i = 0; i < back.Length; i++) Assert.InRange(Vector3.Distance(where[i], back[i].transform.position), 0, 5);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]

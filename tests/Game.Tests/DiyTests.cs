@@ -7,13 +7,9 @@ namespace Game.Tests
     /// <summary>The DIY map's jobs (scene 3), run through the host's commands.</summary>
     public class DiyTests
     {
-        static readonly System.IO.StringWriter errors = new System.IO.StringWriter();
-
         /// <summary>Into the menu as the player would, then the DIY battle as the menu starts it.</summary>
         static DiyMap Diy()
         {
-            errors.GetStringBuilder().Clear();
-            System.Console.SetError(errors);
             Run.Start();
             PlayerPrefs.SetInt("siyin_s_2", 1);
             Run.Do("frames 12", "call landing.button_go_game", "frames 3");
@@ -49,7 +45,7 @@ namespace Game.Tests
             Assert.Equal(dm.lubiao[1].transform.position, g.now_go);
             Run.Do("frames 400");
             Assert.Equal(dm.lubiao[2].transform.position, g.now_go);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
@@ -204,7 +200,7 @@ namespace Game.Tests
             boss.zhenshi_shanghai(boss.Hp_now, null);
             Run.Do("frames 1");
             Assert.Equal(new[] { taji + 1, zaw + 1 }, new[] { dm.Taji, dm.zhangaiwu });
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
@@ -226,7 +222,7 @@ namespace Game.Tests
             Assert.Equal(zf.zf_name, zf2.zf_name);
             Assert.Equal(zf.Jn.Select(j => j.name), zf2.Jn.Select(j => j.name));
             Assert.Equal(zf.ZF_b, zf2.ZF_b);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
@@ -257,7 +253,7 @@ namespace Game.Tests
                 Assert.Same(pp, cell.now_zfpp);
                 Assert.Equal(zf.Jn.Select(j => j.get_jn(1)), cell.ta_diji.tadata.sueiji.Select(j => j.get_jineng));
             }
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
     }
 }

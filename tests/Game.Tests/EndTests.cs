@@ -9,18 +9,9 @@ namespace Game.Tests
     /// <summary>The end of a battle (tasks, defeat, settlement, the way back and the uploads), a battle each from the start.</summary>
     public class EndTests
     {
-        static readonly System.IO.StringWriter errors = new System.IO.StringWriter();
-
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).GetValue(o);
-        }
-
         /// <summary>From the launcher into the menu, then the grid map on easy as the level panel's start button does.</summary>
         static GameData Battle(string platform, GAMEDATASAVE save = null)
         {
-            errors.GetStringBuilder().Clear();
-            System.Console.SetError(errors);
             Run.Start(platform);
             PlayerPrefs.SetInt("siyin_s_2", 1);
             string id = platform == "Android" ? "local-user" : "GAMEDATASAVE";
@@ -89,7 +80,7 @@ namespace Game.Tests
         static void NoErrorOnTheEndPath()
         {
             foreach (string at in new[] { "at Game_Victory", "at GameStart", "at user_luru", "at GameLoad" })
-                Assert.DoesNotContain(at, errors.ToString());
+                Assert.DoesNotContain(at, Run.Errors.ToString());
         }
 
         /// <summary>The settlement's claim returns to the menu once its loading bar is full.</summary>
@@ -118,11 +109,11 @@ namespace Game.Tests
             Play(gd, int.MaxValue);
             Assert.All(v.renwu, r => Assert.True(r.IS_wancheng));
             Assert.Equal(15, gd.gamechuguai.now_bo);
-            Assert.True(Field<GameObject>(v, "renwu3_x").activeSelf);
-            Assert.Equal(Color.yellow, Field<Text>(v, "renwu2").color);
+            Assert.True(Run.Field<GameObject>(v, "renwu3_x").activeSelf);
+            Assert.Equal(Color.yellow, Run.Field<Text>(v, "renwu2").color);
             Assert.Contains("完成任务3", Run.Do("show"));
-            Assert.True(Field<GameObject>(v, "wanjieK_text_wancheng").activeSelf);
-            Assert.True(Field<Button>(v, "wanjieK_Button_jixu").gameObject.activeSelf);
+            Assert.True(Run.Field<GameObject>(v, "wanjieK_text_wancheng").activeSelf);
+            Assert.True(Run.Field<Button>(v, "wanjieK_Button_jixu").gameObject.activeSelf);
             Assert.Contains("wanjieK_text_zhanji: 你坚持了（15）波 怪物，共击败（" + gd.dieGuai + "）怪物。", Run.Do("show Game_Victory"));
             Assert.Equal(0, Time.timeScale);
 
@@ -133,20 +124,20 @@ namespace Game.Tests
             Assert.True(gd.ui_top.button_wujin.gameObject.activeSelf);
             Run.Do("frames 200", "call UI_Top.out_wujin");
             Assert.True(gd.Game_stop);
-            Assert.True(Field<GameObject>(v, "wanjieK").activeSelf);
+            Assert.True(Run.Field<GameObject>(v, "wanjieK").activeSelf);
             int bo = gd.gamechuguai.now_bo, die = gd.dieGuai;
 
             // settlement: 3 tasks, kills on map 2 (factor 0.36) on easy (1.2); the double window is open
             Run.Do("call Game_Victory.button_zhanli", "frames 3");
             float jiangli = 3 * 500 + 0.2f * die * (Scenes.GridMap * 0.18f) * 1.2f;
-            Assert.Equal("" + (int)jiangli, Field<Text>(v, "jiesuanK_text_jiangli").text);
-            Assert.True(Field<Button>(v, "jiesuank_button_2").interactable);
-            Assert.False(Field<Button>(v, "jiesuank_button_1").interactable);
-            Assert.False(Field<GameObject>(v, "jiesuank_lianjie").activeSelf);
-            Assert.Equal("两倍x1会员", Field<Text>(v, "hy_sb_text").text);
-            Assert.False(Field<Button>(v, "hy_ssb").gameObject.activeSelf);
+            Assert.Equal("" + (int)jiangli, Run.Field<Text>(v, "jiesuanK_text_jiangli").text);
+            Assert.True(Run.Field<Button>(v, "jiesuank_button_2").interactable);
+            Assert.False(Run.Field<Button>(v, "jiesuank_button_1").interactable);
+            Assert.False(Run.Field<GameObject>(v, "jiesuank_lianjie").activeSelf);
+            Assert.Equal("两倍x1会员", Run.Field<Text>(v, "hy_sb_text").text);
+            Assert.False(Run.Field<Button>(v, "hy_ssb").gameObject.activeSelf);
             Run.Do("call Game_Victory.hy_sb_click 1");
-            Assert.Equal("+" + (int)jiangli, Field<Text>(v, "jl_tishi").text);
+            Assert.Equal("+" + (int)jiangli, Run.Field<Text>(v, "jl_tishi").text);
             Assert.Equal(0, TD_static.static_GAMEDATASAVE.get_sb());
 
             // claim double: the membership's bonus is added after the doubling
@@ -165,7 +156,7 @@ namespace Game.Tests
 
             // back in the menu: no name yet, so the name comes first, then the record goes up; the cloud save goes up at once
             GameStart g = Home();
-            Assert.True(Field<GameObject>(g, "luru_name").activeSelf);
+            Assert.True(Run.Field<GameObject>(g, "luru_name").activeSelf);
             Run.Do("frames 3");
             Assert.Equal("网络保存成功", GameObject.Find("test_jiqima_text").GetComponent<Text>().text);
             var cloud = (GAMEDATASAVE)IOHelper.yz_save(Run.Server.saves["local-user"][0], typeof(GAMEDATASAVE));
@@ -189,9 +180,9 @@ namespace Game.Tests
             Play(gd, 5);
             Assert.True(gd.nowGuai >= v.shibai);
             Assert.True(v.renwu[0].IS_wancheng);
-            Assert.True(Field<GameObject>(v, "wanjieK_text_youxijiesu").activeSelf);
-            Assert.False(Field<GameObject>(v, "wanjieK_text_wancheng").activeSelf);
-            Assert.False(Field<Button>(v, "wanjieK_Button_jixu").gameObject.activeSelf);
+            Assert.True(Run.Field<GameObject>(v, "wanjieK_text_youxijiesu").activeSelf);
+            Assert.False(Run.Field<GameObject>(v, "wanjieK_text_wancheng").activeSelf);
+            Assert.False(Run.Field<Button>(v, "wanjieK_Button_jixu").gameObject.activeSelf);
             shown = Run.Do("show Game_Victory");
             Assert.Contains("wanjieK_text_shibai_yuanyin: 你虽然完成任务(1个)，但是地场上怪物超过" + v.shibai + "只，游戏结束。", shown);
             Assert.Contains("wanjieK_text_wancheng_1: 完成第5波怪物", shown);
@@ -200,12 +191,12 @@ namespace Game.Tests
             // twenty short runs before this one: the reward drops 1.6% for each; the double window is closed: only the plain claim is on
             PlayerPrefs.SetInt("lianshua", 20);
             Run.Do("call Game_Victory.button_zhanli", "frames 3");
-            Assert.Equal("完成任务(1)", Field<Text>(v, "jiesuanK_text_renwu").text);
+            Assert.Equal("完成任务(1)", Run.Field<Text>(v, "jiesuanK_text_renwu").text);
             int jiangli = (int)((500 + 0.2f * gd.dieGuai * (Scenes.GridMap * 0.18f) * 1.2f) * (1 - 20 * 0.016f));
-            Assert.Equal("" + jiangli, Field<Text>(v, "jiesuanK_text_jiangli").text);
-            Assert.True(Field<Button>(v, "jiesuank_button_1").interactable);
-            Assert.False(Field<Button>(v, "jiesuank_button_2").interactable);
-            Assert.False(Field<Button>(v, "hy_sb").gameObject.activeSelf);
+            Assert.Equal("" + jiangli, Run.Field<Text>(v, "jiesuanK_text_jiangli").text);
+            Assert.True(Run.Field<Button>(v, "jiesuank_button_1").interactable);
+            Assert.False(Run.Field<Button>(v, "jiesuank_button_2").interactable);
+            Assert.False(Run.Field<Button>(v, "hy_sb").gameObject.activeSelf);
 
             // a second press of the claim in the same battle credits nothing more
             int bo = gd.gamechuguai.now_bo;
@@ -219,7 +210,7 @@ namespace Game.Tests
 
             // back in the menu: the name panel, and no cloud upload without signing in
             GameStart g = Home();
-            Assert.True(Field<GameObject>(g, "luru_name").activeSelf);
+            Assert.True(Run.Field<GameObject>(g, "luru_name").activeSelf);
             Assert.Equal("ERROR..L.", GameObject.Find("test_jiqima_text").GetComponent<Text>().text);
             Assert.Empty(Run.Server.saves);
 

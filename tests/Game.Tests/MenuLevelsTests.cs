@@ -19,14 +19,9 @@ namespace Game.Tests
             return TD_static.static_GAMEDATASAVE;
         }
 
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
-        }
-
         static GK Record(int map, int[] xx, int[] max_bo) { return new GK { map = map, xx = xx, max_bo = max_bo }; }
 
-        static int Stars(GK_map m) { return Field<List<Image>>(m, "xing").Count(i => i.gameObject.activeSelf); }
+        static int Stars(GK_map m) { return Run.Field<List<Image>>(m, "xing").Count(i => i.gameObject.activeSelf); }
 
         [Fact]
         public void LevelPanelShowsTheChosenMapAndDifficulty()
@@ -44,25 +39,25 @@ namespace Game.Tests
             Assert.Contains("shibai: 场上怪物超过(初始值30)", shown);
             Assert.Contains("max_bo: 历史最高（12）", shown);
             Assert.Equal(3, Stars(m));
-            Assert.True(Field<Button>(m, "kn").interactable);
+            Assert.True(Run.Field<Button>(m, "kn").interactable);
             Assert.False(m.xing_4.gameObject.activeSelf);
 
             shown = Run.Do("call GK_map.xz_nandu_button 2", "show GK_map");
             Assert.Equal(2, m.Get_nandu);
             Assert.Equal(1.5f, m.Get_nandu_xishu);
-            Assert.Equal(Color.red, Field<Button>(m, "kn").colors.normalColor);
+            Assert.Equal(Color.red, Run.Field<Button>(m, "kn").colors.normalColor);
             Assert.Contains("renwu_0: 完成第15波怪物", shown);
             Assert.Contains("max_bo: 历史最高（700）", shown);
             Assert.Equal(1, Stars(m));
             Assert.True(m.xing_4.gameObject.activeSelf);
 
-            Assert.True(Field<Button>(m, "dg").interactable);
+            Assert.True(Run.Field<Button>(m, "dg").interactable);
             Run.Do("call GK_map.duoguai_C");
             Assert.True(TD_static.Static_duoguai);
             Assert.Equal(2, TD_static.static_duoguai_nd);
             Run.Do("call GK_map.duoguai_NDC");
             Assert.Equal(1, TD_static.static_duoguai_nd);
-            Assert.Equal("1级", Field<Button>(m, "dg_ND").GetComponent<Text>().text);
+            Assert.Equal("1级", Run.Field<Button>(m, "dg_ND").GetComponent<Text>().text);
             Run.Do("call GK_map.duoguai_C");
             Assert.False(TD_static.Static_duoguai);
         }
@@ -77,11 +72,11 @@ namespace Game.Tests
             Run.Do("call GK_map.newmap 2", "call GK_map.xz_nandu_button 2");
             string shown = Run.Do("call GK_map.newmap 3", "show GK_map");
             Assert.Equal(0, m.Get_nandu);
-            Assert.False(Field<Button>(m, "pt").interactable);
-            Assert.False(Field<Button>(m, "kn").interactable);
+            Assert.False(Run.Field<Button>(m, "pt").interactable);
+            Assert.False(Run.Field<Button>(m, "kn").interactable);
             Assert.Contains("max_bo: 历史最高（空）", shown);
             Assert.Equal(0, Stars(m));
-            Assert.False(Field<Button>(m, "dg").interactable);
+            Assert.False(Run.Field<Button>(m, "dg").interactable);
         }
 
         [Fact]
@@ -94,7 +89,7 @@ namespace Game.Tests
 
             string shown = Run.Do("call GK_map.newmap 2", "call GK_map.xz_nandu_button 1", "call GK_map.click_pxb 1", "frames 1", "show map_paixingbang");
             Assert.Contains("biaoti: <color=#FFFFFFFF>草原(普通)</color>", shown);
-            Assert.Equal("1. 玩家甲  第15波  杀怪300\n", Field<Text>(Run.Get<map_paixingbang>(), "neirong").text);
+            Assert.Equal("1. 玩家甲  第15波  杀怪300\n", Run.Field<Text>(Run.Get<map_paixingbang>(), "neirong").text);
             Assert.False(Run.Get<map_paixingbang>().lj.activeSelf);
 
             TD_static.static_duoguai_nd = 1;
@@ -112,8 +107,8 @@ namespace Game.Tests
             Assert.Contains("text_dieguai: 击败怪物：150", shown);
             zhanjirenwu[] cells = Run.Get<StartUi_Dow>().zj_win.GetComponentsInChildren<zhanjirenwu>();
             Assert.Equal(Scenes.Tasks().Count, cells.Length);
-            Assert.True(Field<GameObject>(cells[0], "biaoji").activeSelf);
-            Assert.False(Field<Button>(cells[1], "button").interactable);
+            Assert.True(Run.Field<GameObject>(cells[0], "biaoji").activeSelf);
+            Assert.False(Run.Field<Button>(cells[1], "button").interactable);
 
             cells[0].click();
             Assert.Equal("获取奖励", Run.Get<ZhanJi>().g_button_you.GetComponent<Text>().text);
@@ -125,7 +120,7 @@ namespace Game.Tests
             Assert.Equal("已获取", Run.Get<ZhanJi>().g_button_you.GetComponent<Text>().text);
             Assert.Equal(200, ((GAMEDATASAVE)IOHelper.GetData("GAMEDATASAVE", typeof(GAMEDATASAVE))).keyanbi);
 
-            Assert.True(Field<Button>(cells[1], "button").interactable);
+            Assert.True(Run.Field<Button>(cells[1], "button").interactable);
             cells[1].click();
             Assert.Equal("条件未满足", Run.Get<ZhanJi>().g_button_you.GetComponent<Text>().text);
         }
@@ -136,8 +131,8 @@ namespace Game.Tests
             GAMEDATASAVE save = Menu(new GAMEDATASAVE());
             youbian y = Run.Get<youbian>();
             Assert.Equal("2026-12-14", Nowtime.nowtime);
-            Assert.True(Field<GameObject>(y, "qiandao").activeSelf);
-            Assert.False(Field<GameObject>(y, "hy_qiandao").activeSelf);
+            Assert.True(Run.Field<GameObject>(y, "qiandao").activeSelf);
+            Assert.False(Run.Field<GameObject>(y, "hy_qiandao").activeSelf);
             Assert.True(TD_static.GG && TD_static.GG_BI == 1 && TD_static.GG_SHU == 3);
 
             Run.Do("call youbian.click_qiandao", "frames 1", "call youbian.click_qiandao", "frames 1");
@@ -146,7 +141,7 @@ namespace Game.Tests
             Assert.Equal(5, save.zj_jinbi);
             Assert.Equal(new List<string> { "2026-12-14" }, save.qiandao);
             Assert.Equal("获得金币+5", Run.Get<GameStart>().tishi.neirong.text);
-            Assert.False(Field<GameObject>(y, "qiandao").activeSelf);
+            Assert.False(Run.Field<GameObject>(y, "qiandao").activeSelf);
 
             Run.Do("call youbian.hy_qd");
             Assert.Empty(TD_static.static_GAMEDATASAVE.hy_qiandao);

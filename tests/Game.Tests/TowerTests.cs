@@ -8,22 +8,6 @@ namespace Game.Tests
     /// <summary>The towers' jobs in the grid battle (scene 2), run through the host's commands.</summary>
     public class TowerTests
     {
-        static readonly System.IO.StringWriter errors = new System.IO.StringWriter();
-
-        static GameData Battle()
-        {
-            errors.GetStringBuilder().Clear();
-            System.Console.SetError(errors);
-            Run.Start();
-            PlayerPrefs.SetInt("siyin_s_2", 1);
-            Run.Do("frames 12", "call landing.button_go_game", "frames 3");
-            TD_static.static_gk = Scenes.Levels();
-            TD_static.IS_load = false;
-            TD_static.nandu = 0;
-            Run.Do("scene " + Scenes.GridMap, "frames 60");
-            return GameData.gamedata;
-        }
-
         /// <summary>World (x, z) of grid tile (row, column), as Map_guanli lays them. Monsters walk along row 8.</summary>
         static string Tap(int row, int col) { return "tap " + (col * 30 - 240) + " " + (row * 30 - 240); }
 
@@ -54,7 +38,7 @@ namespace Game.Tests
         [Fact]
         public void TowerBuiltOnBaseKillsMonsterThatWalksIntoRange()
         {
-            GameData gd = Battle();
+            GameData gd = Run.GridBattle(0);
             // on both sides of the road: 榴弹塔 (火) and 步枪塔 (地), so the wave's element is never resisted by both
             TaData ta = Build(7, 4, 6);
             TaData ta2 = Build(9, 4, 0);
@@ -67,13 +51,13 @@ namespace Game.Tests
             Assert.True(ta.Shadi + ta2.Shadi > 0);
             Assert.True(gd.dieGuai >= ta.Shadi + ta2.Shadi);
             Assert.True(ta.exp > 0 || ta.dengji > 0);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
         public void UpgradePanelShowsTowerAndAdvancesThroughBranchAndSells()
         {
-            GameData gd = Battle();
+            GameData gd = Run.GridBattle(0);
             TaData ta = Build(7, 4, 2); // 短弓塔: 进阶分叉 长弓 或 机枪
             GameObject diji = ta.diji;
             Run.Do(Tap(7, 4));
@@ -131,13 +115,13 @@ namespace Game.Tests
             Assert.True(diji.activeSelf);
             Assert.Null(diji.GetComponent<DIJI>().tadata);
             Assert.False(sj.gameObject.activeSelf);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
         public void CommandAbilityBoostsTowerUntilItRunsOutAndWaitsItsCooldown()
         {
-            GameData gd = Battle();
+            GameData gd = Run.GridBattle(0);
             TD_static.KEJICHI["头脑风暴"] = 10;
             Run.Do("call GameData.tounao_new");
             TaData ta = Build(7, 4, 6); // 榴弹塔, 智慧10
@@ -164,13 +148,13 @@ namespace Game.Tests
             Time.timeScale = 1;
             Assert.False(ta.tounao);
             Assert.Equal(10, ta.zong_jineng);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
         public void EarthElementTowerCallsMeteorThatStunsAndShowsItsSkills()
         {
-            GameData gd = Battle();
+            GameData gd = Run.GridBattle(0);
             TaData ta = Build(7, 4, 19); // 石像塔: 元素, 土元素1
             Run.Do(Tap(7, 4));
             UI_SHENGJI sj = Run.Get<UI_SHENGJI>();
@@ -192,13 +176,13 @@ namespace Game.Tests
                 stun = CHI.Get_CHI.CHI_MapGuaidata.Values.Any(g => g.guaigo.xuanyun_time > 0);
             }
             Assert.True(stun);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
         public void ActiveSkillsToggleFromPanelAndShortcutBar()
         {
-            GameData gd = Battle();
+            GameData gd = Run.GridBattle(0);
             TaData ta = Build(7, 4, 0);
             TaData nb = Build(7, 5, 2);
             // a tower holding 乾坤1 and 土豪1 (skills the XML gives no tower yet)
@@ -228,13 +212,13 @@ namespace Game.Tests
             Assert.Equal(13, nb.zong_gongji);
             Run.Do("call hao_kuaijie.button_kuaijie 0");
             Assert.Equal(100, gd.money);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
         public void TowerTypesOnBuildingMatchCombinationAndGainItsSkills()
         {
-            GameData gd = Battle();
+            GameData gd = Run.GridBattle(0);
             TaData gong = Build(7, 4, 2); // 短弓 on a base of one: 远射 (强化探测)
             Assert.Equal(jineng.强化探测I, gong.sueiji.Single().get_jineng);
             Assert.Equal(55, gong.zong_fanwei);
@@ -260,13 +244,13 @@ namespace Game.Tests
             Run.Do("frames 2", "call zuhe_peifang.xianshi 2");
             Assert.Contains("shiyong: 适用2格(车)", Run.Do("show zuhe_peifang"));
             Assert.Equal(gd.gamezuhe.zuhe_2.Count, Run.Get<zuhe_peifang>().GetComponentsInChildren<ZUHE_ZHANSHI>().Length);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
    
         [Fact]
         public void BatteryAndGeneratorTowersStoreAndChargePowerUntilSold()
         {
-            GameData gd = Battle();
+            GameData gd = Run.GridBattle(0);
             gd.money = 1000;
             TaData xianquan = Build(7, 4, 20); // 线圈塔: 电池1 (8)
             Build(9, 4, 21);                   // 电网塔: 发电1 (0.5 a second)
@@ -281,7 +265,7 @@ namespace Game.Tests
             Run.Do(Tap(7, 4), "call UI_SHENGJI.button_maichu", "frames 2");
             Assert.False(xianquan);
             Assert.Equal(0, gd.Max_DianLiang);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]

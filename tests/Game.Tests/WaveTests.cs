@@ -7,23 +7,6 @@ namespace Game.Tests
     /// <summary>Waves and monsters in the grid battle (scene 2), run through the host's commands.</summary>
     public class WaveTests
     {
-        static readonly System.IO.StringWriter errors = new System.IO.StringWriter();
-
-        /// <summary>Into the menu, then the grid battle as the menu starts it.</summary>
-        static GameData Battle(int nandu = 1)
-        {
-            errors.GetStringBuilder().Clear();
-            System.Console.SetError(errors);
-            Run.Start();
-            PlayerPrefs.SetInt("siyin_s_2", 1);
-            Run.Do("frames 12", "call landing.button_go_game", "frames 3");
-            TD_static.static_gk = Scenes.Levels();
-            TD_static.IS_load = false;
-            TD_static.nandu = nandu;
-            Run.Do("scene " + Scenes.GridMap, "frames 60");
-            return GameData.gamedata;
-        }
-
         static GuaiData[] Guai() { return CHI.Get_CHI.CHI_MapGuaidata.Values.ToArray(); }
 
         /// <summary>A monster made as the game makes one (the split skill's way), at the spawn point.</summary>
@@ -39,7 +22,7 @@ namespace Game.Tests
         [Fact]
         public void NextWaveSpawnsTheSubWaveThenCountsDownAndCompletesTheWaveTask()
         {
-            GameData gd = Battle(0);
+            GameData gd = Run.GridBattle(0);
             Run.Do("call BUTTON_nextbo.button_start", "frames 3");
             Assert.Equal(1, gd.gamechuguai.now_bo);
             Assert.Contains("bo: 1波", Run.Do("show UI_Top"));
@@ -57,13 +40,13 @@ namespace Game.Tests
             GuaiData elite = Guai().Single(g => g.chenghao == "多强精英");
             Assert.Equal(gd.gamechuguai.gjn, elite.guai_jineng.get_guai_jineng);
             Assert.True(gd.gamevictory.renwu[0].IS_wancheng);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
         public void MultiMonsterModeSpawnsSeveralATickAndReachingTheCapEndsTheGame()
         {
-            GameData gd = Battle(2);
+            GameData gd = Run.GridBattle(2);
             TD_static.Static_duoguai = true;
             TD_static.static_duoguai_nd = 2;
             Run.Do("call BUTTON_nextbo.button_start", "frames 3");
@@ -76,13 +59,13 @@ namespace Game.Tests
             Assert.Equal(21, gd.nowGuai);
             TD_static.Static_duoguai = false;
             TD_static.static_duoguai_nd = 0;
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
         public void BossWaveEndsWithTheBossAndKillingItCompletesTheBossTask()
         {
-            GameData gd = Battle(0);
+            GameData gd = Run.GridBattle(0);
             gd.gamechuguai.now_bo = 9;
             Run.Do("call BUTTON_nextbo.button_start", "frames 3", "frames 600");
             GuaiData boss = Guai().Single(g => g.chenghao == "老板");
@@ -94,13 +77,13 @@ namespace Game.Tests
             Assert.Equal(1, gd.tj_boss);
             Assert.Equal(money + boss.money, gd.money);
             Assert.True(gd.gamevictory.renwu[1].IS_wancheng);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
         public void MonstersWalkTheRouteStopWhenStunnedOrPausedAndCostTheCapAtTheGoal()
         {
-            GameData gd = Battle();
+            GameData gd = Run.GridBattle(1);
             Map_guanli mg = gd.MapGuanli;
             Run.Do("call BUTTON_nextbo.button_start", "frames 3");
             GuaiData g = Guai()[0];
@@ -122,13 +105,13 @@ namespace Game.Tests
             int shibai = gd.gamevictory.shibai;
             Run.Do("frames 1000");
             Assert.True(gd.gamevictory.shibai < shibai);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
         public void DamageFollowsArmourElementAndImmunityAndDeathPaysCopper()
         {
-            GameData gd = Battle();
+            GameData gd = Run.GridBattle(1);
             GuaiData g = Make(gd, 10000, ShuXing.水, 100, Guai_JiNeng_enum.无);
             g.SH(0, 1000, null, ShuXing.地);     // 地 beats 水: 200%, armour 100 halves it
             Assert.Equal(9000, g.Hp_now);
@@ -154,13 +137,13 @@ namespace Game.Tests
             Assert.Equal(now - 1, gd.nowGuai);
             Assert.Empty(Guai());
             Assert.Contains("dieguai: 1只", Run.Do("show UI_Top"));
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
         public void MonsterSkillsApplyOnSpawnEverySecondOnHitAndOnDeath()
         {
-            GameData gd = Battle();
+            GameData gd = Run.GridBattle(1);
             GuaiData hp = Make(gd, 1000, ShuXing.地, 10, Guai_JiNeng_enum.生命值2);
             Assert.Equal(2000, hp.Hp_max);
             GuaiData ziyu = Make(gd, 1000, ShuXing.地, 10, Guai_JiNeng_enum.自愈);
@@ -187,13 +170,13 @@ namespace Game.Tests
             Assert.Equal(5, Guai().Count(g => g.chenghao == "分裂小怪"));
             Assert.All(Guai().Where(g => g.chenghao == "分裂小怪"), g => Assert.Equal(500, g.Hp_max));
             Assert.Equal(now, gd.nowGuai);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
 
         [Fact]
         public void TappingAMonsterOpensTheEnemyPanelWithItsBuffs()
         {
-            GameData gd = Battle();
+            GameData gd = Run.GridBattle(1);
             GuaiData g = Make(gd, 1000, ShuXing.火, 10, Guai_JiNeng_enum.魔免);
             Run.Do("frames 100");
             g.guaigo.xuanyun_time = 5;
@@ -208,7 +191,7 @@ namespace Game.Tests
             g.zhenshi_shanghai(1000, null);
             Run.Do("frames 2");
             Assert.False(gd.gamectrl.UI_DIREN.gameObject.activeSelf);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", Run.Errors.ToString());
         }
     }
 }
