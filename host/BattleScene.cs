@@ -130,6 +130,11 @@ public static partial class Scenes
         Inspector(tishi.AddComponent<UI_tishi>(), "cd", 1f);
         gd.ui_top.Top_Tishi = tishi;
         gd.ui_top.shezhi = Panel<UI_shezhi>(canvas, "UI_shezhi");
+        // the settings panel's quality menu (high, medium, low) and sensitivity slider call their handlers
+        Dropdown huazhi = gd.ui_top.shezhi.transform.Find("huazhi").GetComponent<Dropdown>();
+        huazhi.AddOptions(new List<string> { "高", "中", "低" });
+        huazhi.onValueChanged.AddListener(v => gd.ui_top.shezhi.click_huazhi());
+        gd.ui_top.shezhi.transform.Find("mingan").GetComponent<Slider>().onValueChanged.AddListener(v => gd.ui_top.shezhi.mingandu());
         Fill(gd.ui_top);
         gd.gamevictory = Hold(Fill(Obj("Game_Victory", canvas).AddComponent<Game_Victory>()));
         ((Button)typeof(Game_Victory).GetField("biansu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gd.gamevictory)).gameObject.AddComponent<UI_BIANSU>();

@@ -272,6 +272,12 @@ namespace Game.Tests
             Assert.Equal(!texiao, gd.IS_Texiao);
             Assert.Equal(gd.IS_Texiao ? 1 : 0, PlayerPrefs.GetInt("IS_Texiao"));
             Assert.False(gd.ui_top.shezhi.gameObject.activeSelf);
+            // quality and sensitivity: the dropdown's and the slider's handlers store and apply them
+            Run.Do("call UI_shezhi.button_shezhi", "set UI_shezhi.huazhi.value 2", "set UI_shezhi.mingan.value 0.5", "call UI_shezhi.button_shezhi");
+            Assert.Equal(0, QualitySettings.GetQualityLevel());
+            Assert.Equal(2, PlayerPrefs.GetInt("HUAZHI"));
+            Assert.Equal(0.5f, gd.mingandu);
+            Assert.Equal(0.5f, PlayerPrefs.GetFloat("YIDONG_MINGAN"));
             Assert.Equal("", Run.Errors.ToString());
         }
 
