@@ -7,11 +7,6 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    static void Serialized(object o, string field, object value)
-    {
-        o.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
-    }
-
     /// <summary>A button whose label Text sits on the button's own object, as GK_map and ZhanJi read it.</summary>
     static Button LabelButton(Component parent, string name)
     {
@@ -57,10 +52,10 @@ public static partial class Scenes
             xing.Add(Child<Image>(m, "xing_" + i));
             renwu.Add(Child<Text>(m, "renwu_" + i));
         }
-        Serialized(m, "xing", xing);
-        Serialized(m, "renwu", renwu);
-        Serialized(m, "dg", LabelButton(m, "dg"));
-        Serialized(m, "dg_ND", LabelButton(m, "dg_ND"));
+        Inspector(m, "xing", xing);
+        Inspector(m, "renwu", renwu);
+        Inspector(m, "dg", LabelButton(m, "dg"));
+        Inspector(m, "dg_ND", LabelButton(m, "dg_ND"));
         Fill(m);
         var dd = (Dropdown)typeof(GK_map).GetField("Dropdown_nandu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m);
         dd.AddOptions(new List<string> { "简单", "普通", "困难" });
@@ -77,18 +72,18 @@ public static partial class Scenes
         GameObject cell = Engine.Prefab("zhanji_renwu_ui");
         Fill(cell.AddComponent<zhanjirenwu>());
         GameObject win = g.GetComponentInChildren<StartUi_Dow>(true).zj_win;
-        Serialized(z, "zhanji_windows", win);
-        Serialized(z, "zhanji_renwu_ui", cell);
-        Serialized(z, "lujing", Child<RectTransform>(win.transform, "lujing"));
-        Serialized(z, "button_you", LabelButton(win.transform, "button_you"));
-        Serialized(z, "yinbi", Blank());
-        Serialized(z, "jinbi", Blank());
+        Inspector(z, "zhanji_windows", win);
+        Inspector(z, "zhanji_renwu_ui", cell);
+        Inspector(z, "lujing", Child<RectTransform>(win.transform, "lujing"));
+        Inspector(z, "button_you", LabelButton(win.transform, "button_you"));
+        Inspector(z, "yinbi", Blank());
+        Inspector(z, "jinbi", Blank());
         z.zj_rw = Tasks();
         Fill(z);
         g.zhanji = z;
 
         youbian y = g.youbian;
-        Serialized(y, "hy", y.gameObject.AddComponent<huiyuan>());
+        Inspector(y, "hy", y.gameObject.AddComponent<huiyuan>());
         foreach (string f in new[] { "qiandao", "hy_qiandao", "kan_gg_jb", "sb_k" })
             ((GameObject)typeof(youbian).GetField(f, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(y)).SetActive(false);
         g.nowtime = Child<Nowtime>(g, "nowtime");

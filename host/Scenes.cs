@@ -63,7 +63,6 @@ public static partial class Scenes
     /// the lower menu (StartUi_Dow with GameLoad) with its windows (shop, gift codes, achievements) and loading overlay.</summary>
     public static void Menu()
     {
-        void Inspector(object o, string field, object v) { o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, v); }
         T Window<T>(Component parent, string name) where T : Component { T c = Fill(Child<T>(parent, name)); c.gameObject.SetActive(false); return c; }
         GameObject Panel(Component parent, string name) { var go = new GameObject(name); go.transform.SetParent(parent.transform, false); go.SetActive(false); return go; }
 
