@@ -186,6 +186,7 @@ public class GameChuguai : MonoBehaviour {
         int hp = (int)((10 + now_bo * 2 + now_bo * now_bo / 5) * nandu_xishu * beishu);
         int jia = now_bo / 3;
         gd.new_guai_shezhi(hp, xb.shuxing, jia, jia, 15, (2 + now_bo / 10) * beishu, beishu, chenghao, Vector3.one * daxiao, beishu, jineng);
+        gd.bo = now_bo;
         gd.guaigo.go_nextlubiao(dian.position);
     }
 }

@@ -1368,6 +1368,7 @@ public class GameData : MonoBehaviour
             guai_temp.now_go_z = go.now_go.z;
 
             guai_temp.chenghao = temp.chenghao;
+            guai_temp.bo = temp.bo;
             guai_temp.Guai_Xing = temp.Guai_Xing;
             guai_temp.Hp_max = temp.Hp_max;
             guai_temp.Hp_now = temp.Hp_now;
@@ -1705,6 +1706,7 @@ public class GameData : MonoBehaviour
             bc.moxing = save.guai[i].moxing;
 
             bc.chenghao = save.guai[i].chenghao;
+            bc.bo = save.guai[i].bo;
             bc.Guai_Xing = save.guai[i].Guai_Xing;
             bc.Hp_max = save.guai[i].Hp_max;
             bc.Hp_now = save.guai[i].Hp_now;

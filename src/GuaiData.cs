@@ -15,6 +15,7 @@ public class GuaiData : MonoBehaviour {
     public Renderer[] renderers;
     public int moxing;                  //模型(GameData.Guai 下标)
     public string chenghao;             //称号 老板 多强精英 分裂小怪
+    public int bo;                      //出场的波数(老板任务按它提交)
     public int Guai_Xing;
     public bool die;
 
@@ -353,7 +354,7 @@ public class GuaiData : MonoBehaviour {
         if (chenghao == "老板")
         {
             gamedata.tj_boss++;
-            gamedata.gamevictory.tijiaorenwu(2, gamedata.gamechuguai.now_bo);
+            gamedata.gamevictory.tijiaorenwu(2, bo);
             //自定义地图: 击败老板奖励塔基和障碍
             if (gamedata.isDiyMap)
             {

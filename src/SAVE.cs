@@ -40,6 +40,7 @@ public class GUAI_save
     public float now_go_z;
 
     public string chenghao;
+    public int bo;
 
 
     public int Guai_Xing;

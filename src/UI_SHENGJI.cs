@@ -229,6 +229,9 @@ public class UI_SHENGJI : MonoBehaviour {
         DIJI diji = jiu.diji.GetComponent<DIJI>();
         diji.tadata = xin;
         Destroy(jiu.gameObject);
+        //塔在帧末才销毁: 先移出电量表,上边UI的电量不算它
+        gd.max_dian.Remove(jiu);
+        gd.max_cdian.Remove(jiu);
         gd.gamesource.playsource(3, 1f, 1f);
         if (!gd.isDiyMap && diji.g_jianzhu)
         {
@@ -237,6 +240,7 @@ public class UI_SHENGJI : MonoBehaviour {
         tadata = xin;
         xin.NEW();
         NEW();
+        gd.ui_top.ui_new();
     }
 
     /// <summary>
@@ -256,6 +260,9 @@ public class UI_SHENGJI : MonoBehaviour {
         diji.tadata = null;
         ta.diji.SetActive(true);
         Destroy(ta.gameObject);
+        //塔在帧末才销毁: 先移出电量表,上边UI的电量不算它
+        gd.max_dian.Remove(ta);
+        gd.max_cdian.Remove(ta);
         gd.ui_top.top_tishi("出售" + ta.ta_name + ",获得" + ta.maichu_money + "铜币.", Color.green);
         gd.gamectrl.Close_Allwin();
         gd.ui_top.ui_new();

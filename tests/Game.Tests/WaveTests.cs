@@ -63,7 +63,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BossWaveEndsWithTheBossAndKillingItCompletesTheBossTask()
+        public void BossWaveEndsWithTheBossAndKillingItInTheNextWaveCompletesTheBossTask()
         {
             GameData gd = Run.GridBattle(0);
             gd.gamechuguai.now_bo = 9;
@@ -71,6 +71,8 @@ namespace Game.Tests
             GuaiData boss = Guai().Single(g => g.chenghao == "老板");
             Assert.Equal(gd.gamechuguai.gjn, boss.guai_jineng.get_guai_jineng);
             Assert.Equal(2f, boss.transform.localScale.x);
+            Run.Do("call BUTTON_nextbo.button_start", "frames 3");
+            Assert.Equal(11, gd.gamechuguai.now_bo);
             long money = gd.money;
             boss.zhenshi_shanghai(boss.Hp_now, null);
             Run.Do("frames 1");
