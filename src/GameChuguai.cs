@@ -20,8 +20,19 @@ public class GameChuguai : MonoBehaviour {
     public ChuGuaiKou chuguaikou = new ChuGuaiKou();
     public float bo_time = 30;          //每波时间
     float chuguai_time;                 //出怪间隔计时
-    //利息
-    public float money_xs;
+    //利息: 场上塔的利息技能之和,最高5%
+    public float money_xs
+    {
+        get
+        {
+            float xs = 0;
+            foreach (TaData ta in CHI.Get_CHI.CHI_Tadata.Values)
+            {
+                xs += ta.lixi;
+            }
+            return Mathf.Min(xs, 0.05f);
+        }
+    }
     //地图15 16
     public Tu15 tu15;
     public Tu16 tu16;

@@ -44,6 +44,8 @@ public class GuaiData : MonoBehaviour {
     public float jiansu_time;
     public int zs_hujia;                //战术塔降低的护甲
     public int zs_mokang;               //战术塔降低的魔抗
+    public int zs_ruodian;              //弱点光环 受到伤害+%
+    public int zs_xuruo;                //虚弱光环 减速%
     //技能
     public Guai_JiNeng guai_jineng = new Guai_JiNeng();
     public float ziyu_time;
@@ -141,6 +143,17 @@ public class GuaiData : MonoBehaviour {
                 jiansu_bl = 0;
             }
         }
+        //战术塔光环(弱点 虚弱): 同类不叠加,取范围内最高的
+        zs_ruodian = 0;
+        zs_xuruo = 0;
+        foreach (TaData ta in CHI.Get_CHI.CHI_Tadata.Values)
+        {
+            if ((ta.ruodian > 0 || ta.xuruo > 0) && Vector3.Distance(ta.transform.position, tran.position) <= ta.zong_fanwei)
+            {
+                zs_ruodian = System.Math.Max(zs_ruodian, ta.ruodian);
+                zs_xuruo = System.Math.Max(zs_xuruo, ta.xuruo);
+            }
+        }
         LIJI_jiansu();
         yanse();
         //毒(魔法伤害)
@@ -202,7 +215,7 @@ public class GuaiData : MonoBehaviour {
         float sd = max_speed * (1 + JC_speed);
         if (guai_jineng.get_guai_jineng != Guai_JiNeng_enum.冲锋)
         {
-            sd *= 1 - jiansu_bl;
+            sd *= (1 - jiansu_bl) * (1 - zs_xuruo * 0.01f);
         }
         nav.speed = sd * UI_BIANSU.SU;
     }
@@ -236,7 +249,8 @@ public class GuaiData : MonoBehaviour {
         switch (lei)
         {
             case 0:
-                kouxue((long)(sh * jianmian(hujia_ - zs_hujia) * (1 - wumian * 0.1f)));
+                //破甲 无视部分护甲
+                kouxue((long)(sh * jianmian((int)((hujia_ - zs_hujia) * (1 - (tadata ? tadata.pojia : 0)))) * (1 - wumian * 0.1f)));
                 break;
             case 1:
                 mofashanghai(sh, tadata);
@@ -315,7 +329,8 @@ public class GuaiData : MonoBehaviour {
         {
             return;
         }
-        Hp_now -= sh;
+        //弱点: 受到伤害增加
+        Hp_now -= sh * (100 + zs_ruodian) / 100;
         if (Hp_now <= 0)
         {
             Hp_now = 0;

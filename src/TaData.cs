@@ -123,6 +123,16 @@ public class TaData : MonoBehaviour {
     public float jn_dancang;
     public int duochong;                //多重箭 额外目标
     public int tuyuansu_cishu;          //地元素 每攻击几次召唤陨石
+    public float jn_jingyan;            //悟性 经验获得率
+    public float jn_chongneng;          //充能强化 换弹速度
+    public int baoji_lv;                //强化暴击 暴击率(%)
+    public int baoji_sh;                //强化暴击 暴击伤害(%)
+    public float pojia;                 //破甲 无视护甲比例
+    public float[] guanghuan = new float[2];    //给附近友军的光环 攻击 攻速(0.1 = 10%)
+    public int ruodian;                 //弱点 附近敌人受到伤害+%
+    public int xuruo;                   //虚弱 附近敌人减速%
+    public float lixi;                  //利息 每波当前铜币的比例
+    public float yuansuli;              //元素力
 
     //总数值
     public int zong_gongji;
@@ -135,6 +145,8 @@ public class TaData : MonoBehaviour {
     int gongji_cishu;
     int zhihui_zt;                      //指挥建筑增益(有无)
     Ta_CDtiao cdtiao;
+    float miao_time;                    //每秒计时
+    float[] gh_shou = new float[2];     //收到的友军光环 攻击 攻速
 
     //缓存
     static int chi_shu;
@@ -191,6 +203,12 @@ public class TaData : MonoBehaviour {
             return;
         }
         float dt = Time.deltaTime * UI_BIANSU.SU;
+        miao_time += dt;
+        if (miao_time >= 1)
+        {
+            miao_time -= 1;
+            meimiao();
+        }
         if (gongji_cd > 0)
         {
             gongji_cd -= dt;
@@ -254,14 +272,30 @@ public class TaData : MonoBehaviour {
             cdtiao.cd = gongji_cd;
         }
         DANCANG--;
+        //前触技能(集束炸弹 燃烧)
+        List<JiNeng> jn = suoyou_jineng();
+        int ewai = 0;
+        for (int i = 0; i < jn.Count; i++)
+        {
+            ewai += jn[i].qianchu(this, mubiao[0]);
+        }
         if (DANCANG <= 0)
         {
             huandan_time = zong_huandan;
         }
         paotai.LookAt(mubiao[0].tran);
-        for (int i = 0; i < mubiao.Count && i <= duochong; i++)
+        for (int i = 0; i < mubiao.Count && i <= duochong + ewai; i++)
         {
             fashe(mubiao[i]);
+        }
+        //后触技能(装填 连射 动能)
+        for (int i = 0; i < jn.Count; i++)
+        {
+            if (jn[i].houchu(this))
+            {
+                //连射: 下次攻击速度加倍
+                gongji_cd /= 2;
+            }
         }
         //地元素：每攻击几次召唤陨石
         gongji_cishu++;
@@ -283,6 +317,11 @@ public class TaData : MonoBehaviour {
         zidan_xiaoguo xg = new zidan_xiaoguo();
         xg.shanghai = zong_gongji;
         xg.shuxing = shuxing;
+        //强化暴击
+        if (Random.Range(0, 100) < baoji_lv)
+        {
+            xg.shanghai = xg.shanghai * (100 + baoji_sh) / 100;
+        }
         ZIDAN zd = CHI.Get_CHI.Instantiate_ZIDAN(GameData.gamedata.YJzidan[(int)ta_fl], paotai.position, paotai.rotation);
         zd.zd(gd, this, xg);
         //枪口特效
@@ -297,6 +336,44 @@ public class TaData : MonoBehaviour {
                 dx.tx_new(zong_fanwei * 0.1f, zong_fanwei * 0.1f);
             }
         }
+    }
+
+    /// <summary>
+    /// 每秒: 定时启动的技能(元素力 释放技能), 收到的友军光环取范围内最高的
+    /// </summary>
+    void meimiao()
+    {
+        List<JiNeng> jn = suoyou_jineng();
+        for (int i = 0; i < jn.Count; i++)
+        {
+            jn[i].xiaoguo(this, JN_SY.定时启动);
+        }
+        float[] gh = new float[2];
+        foreach (TaData ta in chi.CHI_Tadata.Values)
+        {
+            if (ta != this && Vector3.Distance(ta.transform.position, transform.position) <= ta.zong_fanwei)
+            {
+                gh[0] = System.Math.Max(gh[0], ta.guanghuan[0]);
+                gh[1] = System.Math.Max(gh[1], ta.guanghuan[1]);
+            }
+        }
+        if (gh[0] != gh_shou[0] || gh[1] != gh_shou[1])
+        {
+            Guanghuan_gongji += gh[0] - gh_shou[0];
+            Guanghuan_sudu += gh[1] - gh_shou[1];
+            gh_shou = gh;
+            z_data();
+        }
+    }
+
+    /// <summary>
+    /// 被动和随机(组合 阵法)技能
+    /// </summary>
+    public List<JiNeng> suoyou_jineng()
+    {
+        List<JiNeng> jn = new List<JiNeng>(beidong);
+        jn.AddRange(sueiji);
+        return jn;
     }
 
     /// <summary>
@@ -316,7 +393,7 @@ public class TaData : MonoBehaviour {
         {
             return;
         }
-        exp += (long)(sh * jingyan_beishu * (chengzhang ? chengzhang.jiacheng : 1));
+        exp += (long)(sh * jingyan_beishu * (1 + jn_jingyan) * (chengzhang ? chengzhang.jiacheng : 1));
         while (dengji < zong_maxdengji && exp >= shengji_exp)
         {
             exp -= shengji_exp;
@@ -361,7 +438,7 @@ public class TaData : MonoBehaviour {
             zong_dancangmax += System.Math.Max(1, (int)(zong_dancangmax * gd.dyck_jc));
         }
         //换弹 (迅速填充)
-        zong_huandan = 2f / ((DNACANG_HUANDAN_sudu + x_hd) * (1 + Guanghuan_chongneng + (gd.Gs_xstc.Count > 0 ? gd.xstc_jc : 0)));
+        zong_huandan = 2f / ((DNACANG_HUANDAN_sudu + x_hd) * (1 + jn_chongneng + Guanghuan_chongneng + (gd.Gs_xstc.Count > 0 ? gd.xstc_jc : 0)));
         //最大等级 (超越极限 最少+1)
         zong_maxdengji = jichu_maxdengji;
         if (gd.Gs_cyjx.Count > 0)
@@ -386,6 +463,15 @@ public class TaData : MonoBehaviour {
         jn_dancang = 0;
         duochong = 0;
         tuyuansu_cishu = 0;
+        jn_jingyan = 0;
+        jn_chongneng = 0;
+        baoji_lv = 0;
+        baoji_sh = 0;
+        pojia = 0;
+        guanghuan = new float[2];
+        ruodian = 0;
+        xuruo = 0;
+        lixi = 0;
         dianchi_l = 0;
         beiyong_dianchi_l = 0;
         fadian_l = 0;

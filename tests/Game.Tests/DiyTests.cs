@@ -8,7 +8,7 @@ namespace Game.Tests
     public class DiyTests
     {
         /// <summary>Into the menu as the player would, then the DIY battle as the menu starts it.</summary>
-        static DiyMap Diy()
+        internal static DiyMap Diy()
         {
             Run.Start();
             PlayerPrefs.SetInt("siyin_s_2", 1);
@@ -20,7 +20,7 @@ namespace Game.Tests
         }
 
         /// <summary>Taps the cell (x, y): its centre in world units.</summary>
-        static string Tap(int x, int y) { return "tap " + x * 10 + " " + y * 10; }
+        internal static string Tap(int x, int y) { return "tap " + x * 10 + " " + y * 10; }
 
         [Fact]
         public void StartGivesStockFirstOfferAndPresetRoute()
@@ -225,22 +225,28 @@ namespace Game.Tests
             Assert.Equal("", Run.Errors.ToString());
         }
 
+        /// <summary>Takes offer k and builds its towers on tower bases laid around cell (5, 3): the formation is active.</summary>
+        internal static ZhenFa Buzhen(DiyMap dm, int k)
+        {
+            Run.Do("call DiyMap_xuanzejl.button_ljl " + k);
+            ZhenFa zf = dm.list_Zhenfa.Single();
+            GameData.gamedata.money = 10000;
+            GameData.gamedata.ta_renkou_max = 50;
+            foreach (var c in zf.ZF_b)
+            {
+                Vector2Int zb = new Vector2Int(5, 3) + c.Key;
+                Run.Do(Tap(zb.x, zb.y), "call DiyMap.button_jz 1001", Tap(zb.x, zb.y), "call UI_JIANZAO.xuanze " + 2 * ((int)c.Value - 1), "call UI_JIANZAO.jianzao");
+            }
+            return zf;
+        }
+
         [Fact]
         public void AnActiveFormationIsResumedOnItsTowers()
         {
             DiyMap dm = Diy();
-            GameData gd = GameData.gamedata;
             int k = Enumerable.Range(0, 3).OrderBy(i => new ZhenFa(dm.jl3x1_int[i]).ZF_b.Count).First();
-            Run.Do("call DiyMap_xuanzejl.button_ljl " + k);
-            ZhenFa zf = dm.list_Zhenfa.Single();
-            gd.money = 10000;
-            gd.ta_renkou_max = 50;
+            ZhenFa zf = Buzhen(dm, k);
             Vector2Int zx = new Vector2Int(5, 3);
-            foreach (var c in zf.ZF_b)
-            {
-                Vector2Int zb = zx + c.Key;
-                Run.Do(Tap(zb.x, zb.y), "call DiyMap.button_jz 1001", Tap(zb.x, zb.y), "call UI_JIANZAO.xuanze " + 2 * ((int)c.Value - 1), "call UI_JIANZAO.jianzao");
-            }
             Assert.Single(dm.list_Zhenfa_sy);
             Run.Do("call UI_shezhi.button_save", "frames 2", "scene 1", "frames 10", "call GameLoad.load", "frames 160");
             dm = DiyMap.diymap;

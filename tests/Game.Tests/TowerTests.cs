@@ -9,22 +9,22 @@ namespace Game.Tests
     public class TowerTests
     {
         /// <summary>World (x, z) of grid tile (row, column), as Map_guanli lays them. Monsters walk along row 8.</summary>
-        static string Tap(int row, int col) { return "tap " + (col * 30 - 240) + " " + (row * 30 - 240); }
+        internal static string Tap(int row, int col) { return "tap " + (col * 30 - 240) + " " + (row * 30 - 240); }
 
         /// <summary>Builds a base (button 2: 塔基1, 3: 塔基2) on the tile, as the player taps and presses.</summary>
-        static void Base(int row, int col, int button = 2)
+        internal static void Base(int row, int col, int button = 2)
         {
             Run.Do(Tap(row, col), "call Map_guanli.Map_button " + button, "frames 2");
         }
 
         /// <summary>Taps a tower base at world (x, z) and builds tower i of GameData.Ta on it.</summary>
-        static TaData Build(float x, float z, int i)
+        internal static TaData Build(float x, float z, int i)
         {
             Run.Do(System.FormattableString.Invariant($"tap {x} {z}"), "call UI_JIANZAO.xuanze " + i, "call UI_JIANZAO.jianzao", "frames 2");
             return CHI.Get_CHI.CHI_Tadata.Values.Last();
         }
 
-        static TaData Build(int row, int col, int i)
+        internal static TaData Build(int row, int col, int i)
         {
             Base(row, col);
             return Build((float)(col * 30 - 240), (float)(row * 30 - 240), i);
