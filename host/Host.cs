@@ -1,6 +1,8 @@
 // The start: does what Unity and the scene files would. It registers the scenes, loads scene 0,
 // then runs frames and the typed commands of shared/DESIGN.md (frames, call, set, show, tap, key, scene, quit),
 // and touch X Z DX DZ [X2 Z2 DX2 DZ2]: one frame with fingers moved from (X, Z) by (DX, DZ) on the screen.
+// A Type in call, set and show may be NAME:Type, the one on the object of that name, or N:Type, the Nth active one.
+// press NAME clicks the active object of that name as a tap would; pointer enter|exit|down|up NAME sends that event.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -9,6 +11,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -58,6 +61,8 @@ public static class Host
                 }
                 Engine.SetTouches(fingers); Engine.Frame();
                 Engine.SetTouches(); return "";
+            case "press": return Pointer("click", w[1]);
+            case "pointer": return Pointer(w[1], w[2]);
             case "key": Engine.PressKey(Enum.Parse<KeyCode>(w[1])); Engine.Frame(); return "";
             case "scene": SceneManager.LoadScene(int.Parse(w[1])); return "";
             case "quit": return null;
@@ -84,17 +89,26 @@ public static class Host
 
     static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-    /// <summary>The active, enabled component of that type (by class name); for a call, else a closed panel of it, as its button reaches it.</summary>
+    /// <summary>The active, enabled component of that type (by class name), or of NAME:Type on the object of that name,
+    /// or of N:Type the Nth of them; for a call, else a closed panel of it, as its button reaches it.</summary>
     public static Component Find(string type, bool closed = false)
     {
-        foreach (GameObject go in Engine.Objects())
-            if (go.activeInHierarchy)
-                foreach (Component c in go.GetComponents<Component>())
-                    if (c.GetType().Name == type && (!(c is Behaviour b) || b.enabled)) return c;
-        foreach (GameObject go in Engine.Objects())
-            foreach (Component c in go.GetComponents<Component>())
-                if (closed && c.GetType().Name == type) return c;
-        throw new ArgumentException("no active " + type);
+        string[] on = type.Split(':');
+        bool nth = int.TryParse(on[0], out int n);
+        int i = nth ? n - 1 : 0;
+        var all = Engine.Objects().SelectMany(g => g.GetComponents<Component>())
+            .Where(c => c.GetType().Name == on[on.Length - 1] && (on.Length == 1 || nth || c.name == on[0])).ToList();
+        var live = all.Where(c => c.gameObject.activeInHierarchy && (!(c is Behaviour b) || b.enabled));
+        return live.ElementAtOrDefault(i) ?? (closed ? all.ElementAtOrDefault(i) : null) ?? throw new ArgumentException("no active " + type);
+    }
+
+    /// <summary>Sends a pointer event (enter, exit, down, up, click) to the enabled handlers on the active object of that name.</summary>
+    static string Pointer(string e, string name)
+    {
+        GameObject go = GameObject.Find(name);
+        foreach (Behaviour c in go ? go.GetComponents<Behaviour>() : new Behaviour[0])
+            if (c.enabled) c.GetType().GetInterface("IPointer" + char.ToUpper(e[0]) + e.Substring(1) + "Handler")?.GetMethods()[0].Invoke(c, new object[] { new PointerEventData(EventSystem.current) });
+        return "";
     }
 
     static string Call(string target, string[] args)

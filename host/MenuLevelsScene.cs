@@ -71,6 +71,7 @@ public static partial class Scenes
         ZhanJi z = Child<ZhanJi>(g, "zhanji");
         GameObject cell = Engine.Prefab("zhanji_renwu_ui");
         Fill(cell.AddComponent<zhanjirenwu>());
+        cell.transform.Find("biaoji").gameObject.SetActive(false); // the claimable marker, shown by the cell when met
         GameObject win = g.GetComponentInChildren<StartUi_Dow>(true).zj_win;
         Inspector(z, "zhanji_windows", win);
         Inspector(z, "zhanji_renwu_ui", cell);

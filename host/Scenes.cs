@@ -80,20 +80,21 @@ public static partial class Scenes
         Fill(Child<XiaoTiShi>(g, "xiaotishi")).XH_TIME = 5;
 
         // lower menu: its buttons open the windows; GameLoad shares its object
-        StartUi_Dow dow = Fill(Child<StartUi_Dow>(g, "dow"));
+        StartUi_Dow dow = Child<StartUi_Dow>(g, "dow");
+        dow.zj_win = Panel(dow, "zj_win");
+        Fill(dow);
         dow.gameObject.AddComponent<GameLoad>();
         dow.loading_wawa.SetActive(false);
         // the shop runs on the menu (its badges show there, its recharge poll keeps going); its window holds the device id
         g.shangdian = Child<Shangdian>(dow, "Shangdian");
         g.shangdian.is_ty_pay = true;
         Inspector(g.shangdian, "dow", dow);
-        GameObject shop = Panel(dow, "shangdian_win"), zj = Panel(dow, "zj_win");
+        GameObject shop = Panel(dow, "shangdian_win");
         Inspector(g.shangdian, "jiqima_zs", Child<InputField>(shop.transform, "jiqima_zs"));
         Inspector(g.shangdian, "huifu_win", Panel(dow, "huifu_win"));
         Fill(g.shangdian);
         LiBao libao = Window<LiBao>(dow, "libao");
-        dow.zj_win = zj;
-        foreach (GameObject win in new[] { shop, libao.gameObject, zj })
+        foreach (GameObject win in new[] { shop, libao.gameObject, dow.zj_win })
         {
             Button b = Child<Button>(dow, "button_" + win.name);
             b.onClick.AddListener(() => dow.click_windows_open(win));

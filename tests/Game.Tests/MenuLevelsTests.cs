@@ -108,6 +108,7 @@ namespace Game.Tests
             zhanjirenwu[] cells = Run.Get<StartUi_Dow>().zj_win.GetComponentsInChildren<zhanjirenwu>();
             Assert.Equal(Scenes.Tasks().Count, cells.Length);
             Assert.True(Run.Field<GameObject>(cells[0], "biaoji").activeSelf);
+            Assert.All(cells.Skip(1), c => Assert.False(Run.Field<GameObject>(c, "biaoji").activeSelf)); // unmet: no marker
             Assert.False(Run.Field<Button>(cells[1], "button").interactable);
 
             cells[0].click();

@@ -64,7 +64,7 @@ namespace Game.Tests
             UI_SHENGJI sj = Run.Get<UI_SHENGJI>();
             Assert.Same(ta, sj.tadata);
             Assert.Contains("ta_name: 短弓塔", Run.Do("show UI_SHENGJI"));
-            Hover(sj.GetComponentsInChildren<onText>().First(t => t.shuxing_no == 1));
+            Run.Do("pointer enter onText1"); // the attack's tooltip
             Assert.StartsWith("攻击力：10", sj.zhuxi.text.text);
             Hover(sj.GetComponentsInChildren<on_zhuxi_BUFF>().First(b => b.BUFF == 10));
             Assert.Equal("【风】属性相克：\n【风 > 地(200%)】\n【风 > 水(100%)】\n【风 > 火(40%)】\n【风 > 风(100%)】", sj.zhuxi.text.text);
