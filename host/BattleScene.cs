@@ -144,6 +144,11 @@ public static partial class Scenes
         gd.hao_kj = Obj("hao_kj", canvas).AddComponent<hao_kuaijie>();
         gd.hao_kj.gameObject.SetActive(false);
         Hold(Fill(gd));
+        // the ultimates' icon: held down it shows the bonuses to all towers in its panel
+        Ui_ZhongJi zj = gd.UI_zhongji.AddComponent<Ui_ZhongJi>();
+        zj.UI_obj = Obj("UI_obj", zj.transform);
+        zj.UI = Obj("UI", zj.UI_obj.transform).AddComponent<Text>();
+        zj.UI_obj.SetActive(false);
         gd.UI_zhongji.SetActive(false);
 
         GameCtrl ctrl = gd.gamectrl = Obj("GameCtrl").AddComponent<GameCtrl>();

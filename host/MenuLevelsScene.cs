@@ -62,6 +62,7 @@ public static partial class Scenes
         dd.onValueChanged.AddListener(v => m.xz_nandu());
         foreach (string nd in new[] { "pt", "kn" })
             ((Button)typeof(GK_map).GetField(nd, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m)).interactable = false;
+        Fill(Child<ui_map_yincangxing>(m, "yincang")).text.SetActive(false); // the hidden-info label, shown on hover
         Child<Button>(m, "kaishi").onClick.AddListener(() => Object.FindObjectOfType<GameLoad>().New_Game(m.Get_gk.map, m.Get_nandu));
 
         g.pxb = Fill(Child<map_paixingbang>(g, "pxb"));
