@@ -109,6 +109,43 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HitSkillsPierceArmourAddWoundDamageAndSplashHalfOnNeighbours()
+        {
+            GameData gd = Battle();
+            TaData ta = Build(1, 4, 0);        // 步枪塔 (地, 智慧5) away from the road, its skills set below
+            GuaiData Guai(float x)
+            {
+                GuaiData g = CHI.Get_CHI.Instantiate_GuaiData(0, gd.Guai[0], new Vector3(x, 0, 200), Quaternion.identity);
+                g.new_guai_shezhi(10000, ShuXing.地, 100, 0, 15, 0, 1, "", Vector3.one, 1, Guai_JiNeng_enum.无);
+                return g;
+            }
+            void Hit(GuaiData g, params jineng[] jn)
+            {
+                ta.sueiji.Clear();
+                ta.beidong = jn.Select(j => new JiNeng { now_JINENG = j }).ToList();
+                ta.NEW();
+                gd.JINENG.jizhong(new zidan_xiaoguo { shanghai = 100, shuxing = ta.shuxing }, ta, g, false);
+            }
+            GuaiData a = Guai(0), b = Guai(5), c = Guai(30);
+
+            Hit(a);                            // 100 through armour 100: 100 * 100 / 200
+            Assert.Equal(10000 - 50, a.Hp_now);
+            Hit(a, jineng.破甲1);              // 10% of the armour ignored: 100 * 100 / 190
+            Assert.Equal(10000 - 50 - 52, a.Hp_now);
+            a.Shang_buff = 10;
+            Hit(a, jineng.火攻I);              // + 智慧80% + 100 = 104 magic, +1% a wound: 114
+            Assert.Equal(10000 - 50 - 52 - 50 - 114, a.Hp_now);
+            Hit(a, jineng.溅射);               // half of the hit on those within 10 of it
+            Assert.Equal(10000 - 25, b.Hp_now);
+            Assert.Equal(10000, c.Hp_now);
+            gd.Now_DianLiang = 1;              // 电击1 wants 2 power: the plain hit only
+            Hit(b, jineng.电击1);
+            Assert.Equal(10000 - 25 - 50, b.Hp_now);
+            Assert.Equal(1f, gd.Now_DianLiang);
+            Assert.Equal("", Run.Errors.ToString());
+        }
+
+        [Fact]
         public void AfterShotsKineticPowerAndChargeSpeedUpReload()
         {
             GameData gd = Battle();
