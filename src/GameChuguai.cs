@@ -86,7 +86,8 @@ public class GameChuguai : MonoBehaviour {
         //利息
         if (money_xs > 0)
         {
-            long lixi = (long)(gamedata.money * money_xs);
+            //利息按千分比整算(技能都是0.1%的整数倍,浮点相加会差一点)
+            long lixi = gamedata.money * (long)System.Math.Round(money_xs * 1000) / 1000;
             int shangxian = gamedata.game_xkj.lixi ? 1000 : 800;
             if (lixi > shangxian)
             {

@@ -500,6 +500,9 @@ public class TaData : MonoBehaviour {
         dian(GameData.gamedata.max_dian, dianchi_l > 0);
         dian(GameData.gamedata.beiyong_max_dian, beiyong_dianchi_l > 0);
         dian(GameData.gamedata.max_cdian, fadian_l > 0);
+        //上边UI: 电量和利息算上这座塔
+        GameData.gamedata.ui_top.ui_dianliang();
+        GameData.gamedata.ui_top.ui_new_money();
         z_data();
     }
     void dian(List<TaData> lb, bool you)

@@ -239,6 +239,7 @@ public class UI_SHENGJI : MonoBehaviour {
         }
         tadata = xin;
         xin.NEW();
+        if (gd.Now_DianLiang > gd.Max_DianLiang) gd.Now_DianLiang = gd.Max_DianLiang;
         NEW();
         gd.ui_top.ui_new();
     }
@@ -260,9 +261,11 @@ public class UI_SHENGJI : MonoBehaviour {
         diji.tadata = null;
         ta.diji.SetActive(true);
         Destroy(ta.gameObject);
-        //塔在帧末才销毁: 先移出电量表,上边UI的电量不算它
+        //塔在帧末才销毁: 先移出电量表,不再算利息,上边UI的电量和利息不算它
         gd.max_dian.Remove(ta);
         gd.max_cdian.Remove(ta);
+        if (gd.Now_DianLiang > gd.Max_DianLiang) gd.Now_DianLiang = gd.Max_DianLiang;
+        ta.lixi = 0;
         gd.ui_top.top_tishi("出售" + ta.ta_name + ",获得" + ta.maichu_money + "铜币.", Color.green);
         gd.gamectrl.Close_Allwin();
         gd.ui_top.ui_new();

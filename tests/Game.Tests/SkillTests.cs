@@ -191,14 +191,20 @@ namespace Game.Tests
         public void BankTowerPaysInterestEachWaveUpToItsCap()
         {
             GameData gd = Run.GridBattle(0);
-            Build(1, 4, 16);                   // 钱庄塔: 利息1 0.3%
-            gd.money = 10000;
+            TowerTests.Base(1, 6, 3);
+            TowerTests.Build(-67.5f, -210, 16); // 钱庄塔: 利息1 0.3%
+            TowerTests.Build(-52.5f, -210, 22); // 新人塔 beside it: 后勤保障 gives both 利息1, 0.9% in all
+            Assert.Equal("+0.9%", gd.ui_top.money_lixi.text);
+            gd.money = 5000;
             Run.Do("call BUTTON_nextbo.button_start", "frames 1");
-            Assert.Equal(10030, gd.money);
-            Assert.Equal("+0.3%", gd.ui_top.money_lixi.text);
+            Assert.Equal(5045, gd.money);
             gd.money = 1000000;
             Assert.True(Until(() => gd.gamechuguai.now_bo == 2));
             Assert.Equal(1000800, gd.money);
+
+            // the bank tower sold: no interest is left, and the label says so at once
+            Run.Do("tap -67.5 -210", "call UI_SHENGJI.button_maichu");
+            Assert.Equal("", gd.ui_top.money_lixi.text);
             Assert.Equal("", Run.Errors.ToString());
         }
 

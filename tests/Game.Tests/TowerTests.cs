@@ -253,6 +253,7 @@ namespace Game.Tests
             GameData gd = Run.GridBattle(0);
             gd.money = 1000;
             TaData xianquan = Build(7, 4, 20); // 线圈塔: 电池1 (8)
+            Assert.Equal("0 / 8", gd.ui_top.Dian.text);
             Build(9, 4, 21);                   // 电网塔: 发电1 (0.5 a second)
             Assert.Equal(8, gd.Max_DianLiang);
             Assert.Equal(0.5f, gd.Max_CDianLiang);
@@ -265,6 +266,7 @@ namespace Game.Tests
             Run.Do(Tap(7, 4), "call UI_SHENGJI.button_maichu", "frames 2");
             Assert.False(xianquan);
             Assert.Equal(0, gd.Max_DianLiang);
+            Assert.Equal(0f, gd.Now_DianLiang);
             Assert.Equal("", Run.Errors.ToString());
         }
 
