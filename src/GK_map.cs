@@ -324,6 +324,7 @@ public class GK_map : MonoBehaviour
             GameStart.gamestart.pxb.lj.SetActive(false);
         }
 
+        www_phb.Dispose();
         AssetBundle.UnloadAllAssetBundles(false);
     }
     /// <summary>

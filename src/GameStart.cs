@@ -269,7 +269,7 @@ public class GameStart : MonoBehaviour {
         print(bb);
         WWW www_phb = new WWW("http://www.velvaro.example/KHD/PHBSC.php?sbm=" + SystemInfo.deviceUniqueIdentifier
                                         + "&uid=" + TD_static.gameid
-                                        + "&mz=" + TD_static.static_GAMEDATASAVE.user_name
+                                        + "&mz=" + System.Uri.EscapeDataString(TD_static.static_GAMEDATASAVE.user_name)
                                         + "&map=" + TD_static.pxb.map//是哪张图
                                         + "&nd=" + TD_static.pxb.nandu//游戏难度
                                         + "&bo=" + TD_static.pxb.bo//波数

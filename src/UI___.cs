@@ -470,21 +470,25 @@ public class UI_zuhejieshao : MonoBehaviour
             for (int i = 0; i < zuhe.zuhe_1.Count; i++)
             {
                 UI_Z_zuheZS u1 = sc_zuhetiao(zuhe.zuhe_1[i]);
+                zh1++;
             }
             //生成双组合
             for (int i = 0; i < zuhe.zuhe_2.Count; i++)
             {
                 UI_Z_zuheZS u1 = sc_zuhetiao(zuhe.zuhe_2[i]);
+                zh2++;
             }
             //生成4组合
             for (int i = 0; i < zuhe.zuhe_4.Count; i++)
             {
                 UI_Z_zuheZS u1 = sc_zuhetiao(zuhe.zuhe_4[i]);
+                zh4++;
             }
             //生成6组合
             for (int i = 0; i < zuhe.zuhe_6.Count; i++)
             {
                 UI_Z_zuheZS u1 = sc_zuhetiao(zuhe.zuhe_6[i]);
+                zh6++;
             }
         }
         else
@@ -492,7 +496,6 @@ public class UI_zuhejieshao : MonoBehaviour
             for (int i = 0; i < TD_static.Zuhexml.Count; i++)
             {
                 UI_Z_zuheZS u1 = sc_zuhetiao(TD_static.Zuhexml[i]);
-                // The section counts are filled only here. With the built-in lists they stay 0.
                 // Lengths other than 1, 2, 4 and 6 are listed but not counted.
                 switch (TD_static.Zuhexml[i].tj.Length)
                 {

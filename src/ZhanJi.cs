@@ -160,8 +160,11 @@ public class ZhanJi : MonoBehaviour
             GameStart.gamestart.shengyin_3.Play();
         }
 
-        jd.new_zjrw(jd.get_zjrw);
-        jd.click();
+        if (jd != null)
+        {
+            jd.new_zjrw(jd.get_zjrw);
+            jd.click();
+        }
     }
 
     private void new_zhanjirenwu_ui()

@@ -284,6 +284,25 @@ namespace Game.Tests
             Assert.Equal("2组合", js.list_jieshao[3].zuhe_text.text);
             Assert.Equal(new[] { true, true, false }, js.list_jieshao[3].ta.Take(3).Select(t => t.gameObject.activeSelf));
             Assert.Equal(70 + TD_static.Zuhexml.Count * 105, js.uitudi.sizeDelta.y);
+
+            // without the XML data the window lists the combinations its scene holds; a section button
+            // still scrolls past the sections before it
+            Run.Start();
+            PlayerPrefs.SetInt("siyin_s_2", 1);
+            Run.Do("frames 12", "call landing.button_go_game", "frames 3");
+            js = (UI_zuhejieshao)Host.Find("UI_zuhejieshao", true);
+            var lists = new[] { js.zuhe.zuhe_1, js.zuhe.zuhe_2, js.zuhe.zuhe_4, js.zuhe.zuhe_6 };
+            foreach (zuhe z in TD_static.Zuhexml) lists[System.Array.IndexOf(new[] { 1, 2, 4, 6 }, z.tj.Length)].Add(z);
+            try
+            {
+                TD_static.Is_Zuhexml_data = false;
+                GameObject.Find("button_zuhejieshao_win").GetComponent<Button>().onClick.Invoke();
+                Run.Do("frames 2", "call UI_zuhejieshao.button_xuanze 3");
+            }
+            finally { TD_static.Is_Zuhexml_data = true; }
+            Assert.Equal(TD_static.Zuhexml.Count, js.list_jieshao.Count);
+            Assert.Equal((js.zuhe.zuhe_1.Count + js.zuhe.zuhe_2.Count + js.zuhe.zuhe_4.Count) * 105, js.uitudi.anchoredPosition.y);
+            Assert.True(js.zuhe.zuhe_4.Count > 0);
         }
     }
 }
