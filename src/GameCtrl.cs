@@ -60,6 +60,7 @@ public class GameCtrl : MonoBehaviour {
     // Update is called once per frame
     void Update () {
         ctrl_xuanding();//选定单位页面
+        ctrl_camera_PC();//控制相机_PC
         ctrl_camera_phone();//控制相机_手机
 
 

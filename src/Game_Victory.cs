@@ -412,24 +412,25 @@ public class Game_Victory : MonoBehaviour
         jiesuank_lianjie.SetActive(true);
         WWW SB = new WWW("http://www.game-server.example/KHD/data/ShuangBei_time/ShuangBei.php");
         yield return SB;
-        // On a network error the connecting overlay stays visible and the two buttons keep their
-        // previous state. float.Parse throws if the reply is not a number.
+        // A network error or a reply that is not a number counts as a closed window.
+        float sb = 0;
         if (SB.error == null)
         {
-            // A reply of 1 enables the second button and disables the first. Any other number does
-            // the reverse.
-            if (float.Parse(SB.text) == 1)
-            {
-                jiesuank_button_2.interactable = true;
-                jiesuank_button_1.interactable = false;
-            }
-            else
-            {
-                jiesuank_button_2.interactable = false;
-                jiesuank_button_1.interactable = true;
-            }
-            jiesuank_lianjie.SetActive(false);
+            float.TryParse(SB.text, out sb);
         }
+        // A reply of 1 enables the second button and disables the first. Anything else does the
+        // reverse.
+        if (sb == 1)
+        {
+            jiesuank_button_2.interactable = true;
+            jiesuank_button_1.interactable = false;
+        }
+        else
+        {
+            jiesuank_button_2.interactable = false;
+            jiesuank_button_1.interactable = true;
+        }
+        jiesuank_lianjie.SetActive(false);
     }
     public void GG_BUTTON()
     {
@@ -513,9 +514,9 @@ public class Game_Victory : MonoBehaviour
         int last_map = PlayerPrefs.GetInt("last_map");
         int lianshua = PlayerPrefs.GetInt("lianshua");
         int nowmap = GameData.gamedata.map;
-        // The repeat-play count only counts against short runs. At 100 waves or more this returns
-        // 0, so no penalty applies.
-        if (GameData.gamedata.gamechuguai.now_bo < 100)//判断低波比率
+        // The repeat-play count only counts against short runs on the map played last. At 100 waves
+        // or more, or on another map, this returns 0, so no penalty applies.
+        if (GameData.gamedata.gamechuguai.now_bo < 100 && nowmap == last_map)//判断低波比率
         {
             return lianshua;
         }
@@ -527,8 +528,9 @@ public class Game_Victory : MonoBehaviour
         int last_map = PlayerPrefs.GetInt("last_map");
         int lianshua = PlayerPrefs.GetInt("lianshua");
         int nowmap = GameData.gamedata.map;
-        // Only runs that end below 100 waves raise the count. Longer runs leave it as it is but
-        // still update last_map.
+        // A run on another map starts the count again. Only runs that end below 100 waves raise the
+        // count. Longer runs leave it as it is but still update last_map.
+        if (nowmap != last_map) { lianshua = 0; }
         if (GameData.gamedata.gamechuguai.now_bo < 100)//判断低波比率
         {
             lianshua++;

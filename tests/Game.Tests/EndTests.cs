@@ -127,7 +127,10 @@ namespace Game.Tests
             Assert.True(Run.Field<GameObject>(v, "wanjieK").activeSelf);
             int bo = gd.gamechuguai.now_bo, die = gd.dieGuai;
 
-            // settlement: 3 tasks, kills on map 2 (factor 0.36) on easy (1.2); the double window is open
+            // settlement: 3 tasks, kills on map 2 (factor 0.36) on easy (1.2); the double window is open;
+            // twenty short runs were on another map, so they cut nothing
+            PlayerPrefs.SetInt("lianshua", 20);
+            PlayerPrefs.SetInt("last_map", Scenes.DiyMapId);
             Run.Do("call Game_Victory.button_zhanli", "frames 3");
             float jiangli = 3 * 500 + 0.2f * die * (Scenes.GridMap * 0.18f) * 1.2f;
             Assert.Equal("" + (int)jiangli, Run.Field<Text>(v, "jiesuanK_text_jiangli").text);
@@ -153,6 +156,8 @@ namespace Game.Tests
             Assert.Equal(new[] { 3, 0, 0 }, gk.xx);
             Assert.Equal(bo, gk.max_bo[0]);
             Assert.Equal(bo, TD_static.pxb.bo);
+            Assert.Equal(1, PlayerPrefs.GetInt("lianshua"));
+            Assert.Equal(Scenes.GridMap, PlayerPrefs.GetInt("last_map"));
 
             // back in the menu: no name yet, so the name comes first, then the record goes up; the cloud save goes up at once
             GameStart g = Home();
@@ -188,14 +193,20 @@ namespace Game.Tests
             Assert.Contains("wanjieK_text_wancheng_1: 完成第5波怪物", shown);
             Assert.False(gd.gamectrl.UI_JIANZAO.gameObject.activeSelf);
 
-            // twenty short runs before this one: the reward drops 1.6% for each; the double window is closed: only the plain claim is on
+            // twenty short runs on this map before this one: the reward drops 1.6% for each; the double window's server is
+            // out of reach: the connecting overlay goes and only the plain claim is on
             PlayerPrefs.SetInt("lianshua", 20);
+            PlayerPrefs.SetInt("last_map", Scenes.GridMap);
+            string online = System.Environment.GetEnvironmentVariable("GAME_SERVER");
+            System.Environment.SetEnvironmentVariable("GAME_SERVER", null);
             Run.Do("call Game_Victory.button_zhanli", "frames 3");
+            System.Environment.SetEnvironmentVariable("GAME_SERVER", online);
             Assert.Equal("完成任务(1)", Run.Field<Text>(v, "jiesuanK_text_renwu").text);
             int jiangli = (int)((500 + 0.2f * gd.dieGuai * (Scenes.GridMap * 0.18f) * 1.2f) * (1 - 20 * 0.016f));
             Assert.Equal("" + jiangli, Run.Field<Text>(v, "jiesuanK_text_jiangli").text);
             Assert.True(Run.Field<Button>(v, "jiesuank_button_1").interactable);
             Assert.False(Run.Field<Button>(v, "jiesuank_button_2").interactable);
+            Assert.False(Run.Field<GameObject>(v, "jiesuank_lianjie").activeSelf);
             Assert.False(Run.Field<Button>(v, "hy_sb").gameObject.activeSelf);
 
             // a second press of the claim in the same battle credits nothing more
