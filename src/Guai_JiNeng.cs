@@ -84,7 +84,7 @@ public class Guai_JiNeng {
                 shuom = "有钱人2：额外携带铜币100%";
                 break;
             case Guai_JiNeng_enum.分裂:
-                shuom = "分裂：死亡后分裂出5个小怪。小怪血量只有死前怪物的30%(不计数量)。";
+                shuom = "分裂：死亡后分裂出5个小怪。小怪血量只有死前怪物的50%(不计数量)。";
                 break;
             case Guai_JiNeng_enum.魔甲:
                 shuom = "魔甲：魔抗*" + ((int)(bo_zengqiang() * 50)) + "%。";
@@ -117,7 +117,7 @@ public class Guai_JiNeng {
                 shuom = "闪避:90%几率闪避子弹.";
                 break;
             case Guai_JiNeng_enum.冲锋:
-                shuom = "冲锋:无视减速效果,并且额外获移动速度400%.";
+                shuom = "冲锋:无视减速效果,并且额外获移动速度300%.";
                 break;
             case Guai_JiNeng_enum.自愈:
                 shuom = "自愈:每10秒恢复1%生命.";
@@ -625,15 +625,15 @@ public class Guai_JiNeng {
             // The lookup result is used without a null check, so every collider on layer 9 must
             // map to a GuaiData.
             GuaiData guai = CHI.Get_CHI.GetChi_Guaidata(crazyzhujue[i].gameObject);
-            // Once a neighbour titled "老板" is seen, xishu stays at 6 for every later collider in
-            // this loop, not just for that one.
+            // A neighbour titled "老板" heals 6%; the others keep xishu.
+            int xs = xishu;
             if (guai.chenghao == "老板")
             {
-                xishu = 6;
+                xs = 6;
             }
             // Heals a percentage of each neighbour's own max health using integer division. With
             // Hp_max 1000 and xishu 15, the neighbour gets 150.
-            long xm = (guai.Hp_max * xishu) / 100;
+            long xm = (guai.Hp_max * xs) / 100;
             guai.ziliao(xm);
         }
         GameData.gamedata.chu_GameObject(GameData.gamedata.Texiao_on[53], guaidata.transform.position, guaidata.transform.rotation);

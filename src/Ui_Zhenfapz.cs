@@ -442,7 +442,7 @@ public class Ui_Zhenfapz : MonoBehaviour
         }
 
         int dengji = Jd.issy_zhenfa();
-        if(DiKuai.now_zfpp!=null && DiKuai.now_zfpp.zhenfa == Jd.zhenfa)
+        if(DiKuai.now_zfpp!=null && DiKuai.now_zfpp.zhenfa == Jd.zhenfa && DiKuai.now_zfpp.Zx == Jd.Zx)
         {
          
                 dengji = 99;

@@ -46,6 +46,10 @@ public class texiao : MonoBehaviour {
     public void NEW(GameObject genmubiao_,bool bu_gz)
     {
         genmubiao = genmubiao_;
+        if (genmubiao != null)
+        {
+            genmubiao_tran = genmubiao.transform;
+        }
         die_time = Time.time+Destroy_time;
         isbugenzhong = bu_gz;
     }
