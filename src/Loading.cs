@@ -39,7 +39,7 @@ public class Loading : MonoBehaviour
 
     void async_Process()
     {
-        if (async==null&&nowProcess==100)
+        if (async==null||nowProcess==100)
         {
             return;
         }

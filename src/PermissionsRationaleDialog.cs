@@ -11,7 +11,10 @@ public class PermissionsRationaleDialog : MonoBehaviour
     {//窗口
         GUI.Label(new Rect(10, 20, kDialogWidth - 20, 50), "是否开启摄像头权限.");//标签
 
-        GUI.Button(new Rect(10, kDialogHeight - 30, 100, 20), "No");//按钮
+        if (GUI.Button(new Rect(10, kDialogHeight - 30, 100, 20), "No"))//按钮
+        {
+            windowOpen = false;//关闭窗口
+        }
         if (GUI.Button(new Rect(kDialogWidth - 110, kDialogHeight - 30, 100, 20), "Yes"))
         {
             Permission.RequestUserPermission(Permission.Camera);//获取手机摄像头

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 using System.Text;
+using System.Globalization;
 public class TaData_xml : MonoBehaviour {
     static Dictionary<string, int> bk;
     static Dictionary<string, int> bl;
@@ -39,6 +40,8 @@ public class TaData_xml : MonoBehaviour {
         }
         catch
         {
+            TaXml_error();
+            return;
         }
         Dictionary<int, TaXML> taxml = new Dictionary<int, TaXML>();
         bool su_cl = false;
@@ -103,19 +106,19 @@ public class TaData_xml : MonoBehaviour {
                             case "Gs":
                                 if (!string.IsNullOrEmpty(node2.InnerText))
                                 {
-                                    taxml2.Ta_Gs = float.Parse(node2.InnerText);
+                                    taxml2.Ta_Gs = float.Parse(node2.InnerText, CultureInfo.InvariantCulture);
                                 }
                                 break;
                             case "Hd":
                                 if (!string.IsNullOrEmpty(node2.InnerText))
                                 {
-                                    taxml2.Ta_Hd = float.Parse(node2.InnerText);
+                                    taxml2.Ta_Hd = float.Parse(node2.InnerText, CultureInfo.InvariantCulture);
                                 }
                                 break;
                             case "Jy":
                                 if (!string.IsNullOrEmpty(node2.InnerText))
                                 {
-                                    taxml2.Ta_Jy = float.Parse(node2.InnerText);
+                                    taxml2.Ta_Jy = float.Parse(node2.InnerText, CultureInfo.InvariantCulture);
                                 }
                                 break;
                             case "Name":
@@ -173,7 +176,9 @@ public class TaData_xml : MonoBehaviour {
         else
         {
             Debug.Log("TaXml_load error !! TaXml_error yong bei fen");
-            TaXml_ReadXMLMono(new WWW(Application.streamingAssetsPath + "/Ta_Data_" + TD_static.game_bb + ".xml"));
+            WWW bf = new WWW(Application.streamingAssetsPath + "/Ta_Data_" + TD_static.game_bb + ".xml");
+            while (!bf.isDone) { }//等本地文件读完
+            TaXml_ReadXMLMono(bf);
         }
     }
     public IEnumerator ZuheXml_load()
@@ -204,6 +209,8 @@ public class TaData_xml : MonoBehaviour {
         }
         catch
         {
+            ZuheXml_error();
+            return;
         }
         List<zuhe> GAMEDATA_xml = new List<zuhe>();
 
@@ -328,7 +335,9 @@ public class TaData_xml : MonoBehaviour {
         else
         {
             Debug.Log("ZuheXml_load error !! ZuheXml_error yong bei fen");
-            ZuheXml_ReadXMLMono(new WWW(Application.streamingAssetsPath + "/Zuhe_Data.xml"));
+            WWW bf = new WWW(Application.streamingAssetsPath + "/Zuhe_Data.xml");
+            while (!bf.isDone) { }//等本地文件读完
+            ZuheXml_ReadXMLMono(bf);
         }
     }
     public void Zuhe_load_data()

@@ -10,6 +10,7 @@ using MySql.Data.MySqlClient;
 using System.Security.Cryptography;
 using System;
 using System.Xml;
+using System.Globalization;
 
 public class landing : MonoBehaviour
 {
@@ -61,6 +62,8 @@ public class landing : MonoBehaviour
     public GameObject win_jcdcl;
 
     static Dictionary<string, int> bj;
+
+    string jcdcl_uid; //已问过旧存档转绑的账号
 
     void Awake()
     {
@@ -397,7 +400,7 @@ public class landing : MonoBehaviour
                         case "hp":
                             if (!string.IsNullOrEmpty(username.InnerText))
                             {
-                                float k = float.Parse(username.InnerText);
+                                float k = float.Parse(username.InnerText, CultureInfo.InvariantCulture);
                                 PlayerPrefs.SetFloat("WEB_HP", k);
                             }
                             break;
@@ -405,7 +408,7 @@ public class landing : MonoBehaviour
                         case "jia":
                             if (!string.IsNullOrEmpty(username.InnerText))
                             {
-                                float k = float.Parse(username.InnerText);
+                                float k = float.Parse(username.InnerText, CultureInfo.InvariantCulture);
                                 PlayerPrefs.SetFloat("WEB_JIA", k);
 
                             }
@@ -584,8 +587,9 @@ public class landing : MonoBehaviour
     //旧存档转绑
     void jiucundang()
     {
-        if(PlayerPrefs.HasKey("GAMEDATASAVE"))
+        if(PlayerPrefs.HasKey("GAMEDATASAVE") && jcdcl_uid != TD_static.Qui_sdk.get_uid())
         {
+            jcdcl_uid = TD_static.Qui_sdk.get_uid();
             text_jcdcl.text = "旧版本存档升级:是否将改存档,绑定账号ID[" + TD_static.Qui_sdk.get_uid() + "]?.绑定后即可将存档保存至网络.";
             win_jcdcl.SetActive(true);
         }

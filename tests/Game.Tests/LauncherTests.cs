@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -9,8 +10,14 @@ namespace Game.Tests
         [Fact]
         public void StartUpLoadsConfigDataAnnouncementAndScene1()
         {
-            Run.Start();
-            string shown = Run.Do("frames 15", "show");
+            // a phone set to a comma-decimal language reads the data's dot decimals as written
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            string shown;
+            try { Run.Start(); shown = Run.Do("frames 15", "show"); }
+            finally { CultureInfo.CurrentCulture = culture; }
+            Assert.Equal(1.2f, TD_static.Taxml_data[0].Ta_Gs);
+            Assert.Equal(0.6f, TD_static.Taxml_data[1].Ta_Hd);
             Assert.Contains("banben_text: 游戏版本:1.1", shown);
             Assert.Contains("SBM: 设备:" + SystemInfo.deviceUniqueIdentifier, shown);
             Assert.Equal(10, PlayerPrefs.GetInt("GG_J"));
@@ -100,6 +107,9 @@ namespace Game.Tests
             Run.Do("frames 2", "call landing.button_denglu", "frames 20");
             landing l = Run.Get<landing>();
             Assert.True(l.win_jcdcl.activeSelf);
+            l.win_jcdcl.SetActive(false); // closed without binding: it stays closed
+            Run.Do("frames 40");
+            Assert.False(l.win_jcdcl.activeSelf);
             Run.Do("call landing.button_jcdcl", "frames 2");
             Assert.Equal("网络保存成功", l.loading_text.text);
             Assert.False(PlayerPrefs.HasKey("GAMEDATASAVE"));
