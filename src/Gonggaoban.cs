@@ -47,7 +47,8 @@ public class Gonggaoban : MonoBehaviour
             if(GameStart.gamestart != null)
                 GameStart.gamestart.shengyin_3.Play();
         }
-
+        nr.Dispose();
+        bt.Dispose();
 
         AssetBundle.UnloadAllAssetBundles(false);
         
