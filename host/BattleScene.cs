@@ -155,6 +155,7 @@ public static partial class Scenes
         ctrl.game_camera = cam;
         ctrl.seep_camera = ctrl.seep_camera_phone = 0.5f;
         ctrl.fangda_seep_camera = 5;
+        ctrl.seep_jianpan = 10;
         ctrl.maxX_camera = ctrl.maxZ_camera = 240;
         ctrl.minX_camera = ctrl.minZ_camera = -240;
         ctrl.maxY_camera = 400;

@@ -53,7 +53,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Return = 13, Escape = 27, Space = 32
+        None = 0, Return = 13, Escape = 27, Space = 32, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276
     }
 
     public static class Input
@@ -74,7 +74,13 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
         public static bool GetMouseButton(int button) { return button == 0 && held; }
-        public static float GetAxis(string axisName) { return 0f; }
+        /// <summary>The arrow keys, as the default Horizontal and Vertical axes (no smoothing).</summary>
+        public static float GetAxis(string axisName)
+        {
+            if (axisName == "Horizontal") return (keys.Contains(KeyCode.RightArrow) ? 1f : 0f) - (keys.Contains(KeyCode.LeftArrow) ? 1f : 0f);
+            if (axisName == "Vertical") return (keys.Contains(KeyCode.UpArrow) ? 1f : 0f) - (keys.Contains(KeyCode.DownArrow) ? 1f : 0f);
+            return 0f;
+        }
         internal static void BeginFrame()
         {
             keys = pendingKeys; pendingKeys = new HashSet<KeyCode>();

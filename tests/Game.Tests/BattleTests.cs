@@ -126,6 +126,9 @@ namespace Game.Tests
             Assert.Equal(295, cam.position.y);
             Run.Do("touch 0 0 -1000 1000", "frames 1");
             Assert.Equal(new Vector3(240, 295, -240), cam.position);
+            // on a desktop the arrow keys move it too
+            Run.Do("key LeftArrow", "key UpArrow");
+            Assert.Equal(new Vector3(240 - 5 * (gd.mingandu + 0.2f), 295, -240 + 5 * (gd.mingandu + 0.2f)), cam.position);
         }
 
         [Fact]
